@@ -1,0 +1,27 @@
+using Android.App;
+using Android.Content;
+using TalteTor.Services;
+
+namespace TalteTor.BroadcastReceivers
+{
+    [BroadcastReceiver(Enabled = true), IntentFilter(new[] { Android.Content.Intent.ActionBootCompleted })]
+    public class BootReceiver : BroadcastReceiver
+    {
+        // Errors are swallowed, so a failed reschedule is lost until the next boot.
+        public override void OnReceive(Context context, Intent intent)
+        {
+            try
+            {
+                TripService.RescheduleTrip(context);
+
+                // The card check is rescheduled only when setting 12, which defaults to 2, is
+                // above zero.
+                if (App.LoadIntSetting(12, 2) > 0)
+                {
+                    CardService.RescheduleCheck(context, 5);
+                }
+            }
+            catch { }
+        }
+    }
+}

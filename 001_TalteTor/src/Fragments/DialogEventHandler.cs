@@ -1,0 +1,7 @@
+namespace TalteTor.Fragments
+{
+    /// <summary>
+    /// Handler signature for dialog events carrying DialogEventArgs.
+    /// </summary>
+    public delegate void DialogEventHandler(object sender, DialogEventArgs args);
+}
