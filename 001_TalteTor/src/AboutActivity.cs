@@ -3,7 +3,6 @@ using Android.App;
 using Android.Widget;
 using TalteTor.UIHelpers;
 using Android.Support.Design.Widget;
-using TalteTor.DataModel;
 using Android.Views;
 using System;
 using Android.Text.Method;
@@ -27,7 +26,7 @@ namespace TalteTor
       base.OnCreate(savedInstanceState);
 
       // Create your application here
-      SetContentView(Resource.Layout.activity_about);
+      SetContentView(Resource.Layout.About);
 
       InitUI();
     }
@@ -40,21 +39,21 @@ namespace TalteTor
     private void InitUI()
     {
       // Init drawer UI
-      InitDrawerUI(Resource.Id.aboutContent, false);
+      InitDrawerUI(Resource.Id.about, false);
 
       // Display app version
-      TextView versionText = (TextView)FindViewById(Resource.Id.aboutVersionContent);
+      TextView versionText = (TextView)FindViewById(Resource.Id.version);
       // Flags of 0 request only the basic package info, which is enough to read the version name.
       Android.Content.PM.PackageInfo info = PackageManager.GetPackageInfo(PackageName, 0);
-      versionText.Text = Resources.GetString(Resource.String.about_version) + " " + info.VersionName;
+      versionText.Text = Resources.GetString(Resource.String.version) + " " + info.VersionName;
 
       // Make links clickable
-      TextView licenseLink = (TextView)FindViewById(Resource.Id.licenseLink);
+      TextView licenseLink = (TextView)FindViewById(Resource.Id.privacyPolicyLink);
       // Without a movement method, links in the text are displayed but do not respond to taps.
       licenseLink.MovementMethod = LinkMovementMethod.Instance;
 
       // Set email button click handler
-      FloatingActionButton emailButton = (FloatingActionButton)FindViewById(Resource.Id.floatingEmailButton);
+      FloatingActionButton emailButton = (FloatingActionButton)FindViewById(Resource.Id.emailButton);
       emailButton.Click += EmailButton_Click;
     }
 
@@ -66,7 +65,7 @@ namespace TalteTor
     private void EmailButton_Click(object sender, EventArgs e)
     {
       // Initiate an email through an external application
-      ActivityHelper.InitiateMail(this, Resources.GetString(Resource.String.email_address));
+      ActivityHelper.InitiateMail(this, Resources.GetString(Resource.String.email_value));
     }
     #endregion
   }

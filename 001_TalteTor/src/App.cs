@@ -1,12 +1,8 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using TalteTor.Client.Localization;
 using TalteTor.Client.Models;
 using TalteTor.Helpers;
-using TalteTor.Client.Services.Requests;
-using TalteTor.Client.Services.Responses;
-using TalteTor.Client.Services;
 using Android.App;
 using Android.Content;
 using TalteTor.UIHelpers;
@@ -135,7 +131,7 @@ namespace TalteTor
                     {
                         NotificationType = (NOTIFICATION_TYPE)notificationType.IntValue;
                     }
-                    if(NotificationType == NOTIFICATION_TYPE.NONE)
+                    if(NotificationType == NOTIFICATION_TYPE.OTHER)
                     {
                         NotificationType = NOTIFICATION_TYPE.STANDARD;
                     }

@@ -50,7 +50,7 @@ namespace TalteTor
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            SetContentView(Resource.Layout.card_activity);
+            SetContentView(Resource.Layout.Card);
 
             // A missing "CardId" extra yields 0, which means a new card; any positive id means
             // edit an existing one.
@@ -82,16 +82,16 @@ namespace TalteTor
                 SupportActionBar.SetTitle(Resource.String.edit_card);
             }
 
-            nameEditText = FindViewById<EditText>(Resource.Id.nameEditText);
+            nameEditText = FindViewById<EditText>(Resource.Id.name);
 
-            numberEditText = FindViewById<EditText>(Resource.Id.numberEditText);
+            numberEditText = FindViewById<EditText>(Resource.Id.number);
             numberEditText.TextChanged += NumberEditText_TextChanged;
 
-            typeEditText = FindViewById<EditText>(Resource.Id.typeEditText);
+            typeEditText = FindViewById<EditText>(Resource.Id.type);
             ((GradientDrawable)typeEditText.GetCompoundDrawables()[2]).SetColor(ContextCompat.GetColor(this, Resource.Color.separator));
             typeEditText.Touch += TypeEditText_Touch;
 
-            notifyEditText = FindViewById<EditText>(Resource.Id.notifyEditText);
+            notifyEditText = FindViewById<EditText>(Resource.Id.notify);
             notifyEditText.Touch += this.NotifyEditText_Touch;
 
             doneButton = FindViewById<FloatingActionButton>(Resource.Id.doneButton);
@@ -211,7 +211,7 @@ namespace TalteTor
                 {
                     card.Name = nameEditText.Text;
                     if (card.Pan.Length == 8)
-                        card.Pan = ((card.Type == (int)CARD_TYPE.STUDENT) || (card.Type == (int)CARD_TYPE.PENSIONER)) ? "96431085033" + card.Pan : "96439085033" + card.Pan;
+                        card.Pan = ((card.Type == (int)CARD_TYPE.CARD_STUDENT) || (card.Type == (int)CARD_TYPE.CARD_SOCIAL)) ? "96431085033" + card.Pan : "96439085033" + card.Pan;
                     // With no name given, the text after the first 14 characters of the formatted
                     // number is used as the name; shorter formatted numbers leave the name empty.
                     if (string.IsNullOrEmpty(card.Name))
@@ -272,16 +272,16 @@ namespace TalteTor
 
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
-            MenuInflater.Inflate(Resource.Menu.delete_menu, menu);
+            MenuInflater.Inflate(Resource.Menu.delete_scan_toolbar_menu, menu);
 
             // Delete only makes sense for a stored card, and scanning needs a camera, so each item
             // is hidden when its condition fails.
             if (!editMode)
-                menu.FindItem(Resource.Id.action_delete).SetVisible(false);
+                menu.FindItem(Resource.Id.delete).SetVisible(false);
             
             if (!PackageManager.HasSystemFeature(PackageManager.FeatureCamera))
             {
-                menu.FindItem(Resource.Id.action_scan_card).SetVisible(false);
+                menu.FindItem(Resource.Id.scan).SetVisible(false);
             }
 
             return true;
@@ -294,10 +294,10 @@ namespace TalteTor
                 case Android.Resource.Id.Home:
                     Finish();
                     return true;
-                case Resource.Id.action_delete:
+                case Resource.Id.delete:
                     DisplayDeleteDialog();
                     return true;
-                case Resource.Id.action_scan_card:
+                case Resource.Id.scan:
                     // The scan result comes back in OnActivityResult as the "CardPan" extra.
                     StartActivityForResult(new Intent(this, typeof(ScanActivity)), 0);
                     return true;                    
@@ -311,7 +311,7 @@ namespace TalteTor
             {
                 // The dialog calls OnFinishCardTypeDialog on this activity, which owns the card
                 // type from then on.
-                CardTypeDialogFragment dialog = new CardTypeDialogFragment((card != null) ? (CARD_TYPE)card.Type : CARD_TYPE.OTHER, this);
+                CardTypeDialogFragment dialog = new CardTypeDialogFragment((card != null) ? (CARD_TYPE)card.Type : CARD_TYPE.CARD_UNIDENTIFIED, this);
                 dialog.Show(SupportFragmentManager, "CardTypeDialog");
             }
             catch { }
@@ -324,9 +324,9 @@ namespace TalteTor
                 // Id -1 and a null listener make this a plain notice with only an OK button.
                 ConfirmDialogFragment dialog = new ConfirmDialogFragment(-1,
                                                                          0,
-                                                                         Resource.String.message_card_already_exists,                                                                         
+                                                                         Resource.String.card_exists,                                                                         
                                                                          0,
-                                                                         Resource.String.action_common_ok,
+                                                                         Resource.String.ok,
                                                                          null);
                 dialog.Show(SupportFragmentManager, "CardExistsDialog");
             }
@@ -339,8 +339,8 @@ namespace TalteTor
             {                
                 ConfirmDialogFragment dialog = new ConfirmDialogFragment(CONFIRM_DELETE_DIALOG,
                                                                          0,
-                                                                         Resource.String.message_card_delete_confirm,
-                                                                         Resource.String.action_common_delete,
+                                                                         Resource.String.card_delete_confirm,
+                                                                         Resource.String.delete,
                                                                          0,
                                                                          this);
                 dialog.Show(SupportFragmentManager, "ConfirmDeleteDialog");
@@ -353,10 +353,10 @@ namespace TalteTor
             try
             {
                 ConfirmDialogFragment dialog = new ConfirmDialogFragment(-1,
-                                                                         Resource.String.action_card_number_wrong,
-                                                                         Resource.String.message_card_number_wrong,
+                                                                         Resource.String.card_number_wrong,
+                                                                         Resource.String.card_number_wrong_desc,
                                                                          0,
-                                                                         Resource.String.action_common_ok,
+                                                                         Resource.String.ok,
                                                                          null);
                 dialog.Show(SupportFragmentManager, "CardExistsDialog");
             }
@@ -368,7 +368,7 @@ namespace TalteTor
             try
             {                
                 SingleChoiceDialogFragment dialog = new SingleChoiceDialogFragment(SETUP_NOTIFICATION_DIALOG,    
-                                                                                   Resource.String.notify_settings,
+                                                                                   Resource.String.notify_trips_left,
                                                                                    Resource.Array.NotifyNames,
                                                                                    card.NotifyTripsLeft + 1, this, LocalizedContext);
                 dialog.Show(SupportFragmentManager, "NotificationsDialog");
@@ -468,9 +468,9 @@ namespace TalteTor
                 refresher.Enabled = false;
 
                 if (updated)
-                    Toast.MakeText(this, $"{card.Balance} {Resources.GetString(Resource.String.bgn)}", ToastLength.Long).Show();
+                    Toast.MakeText(this, $"{card.Balance} {Resources.GetString(Resource.String.tenge)}", ToastLength.Long).Show();
                 else
-                    Toast.MakeText(this, Resources.GetString(Resource.String.card_info_reload_error), ToastLength.Long).Show();
+                    Toast.MakeText(this, Resources.GetString(Resource.String.failed_loading_card_info), ToastLength.Long).Show();
             }
         }
 

@@ -50,7 +50,7 @@ namespace TalteTor
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            SetContentView(Resource.Layout.cards_activity);
+            SetContentView(Resource.Layout.Cards);
 
             InitUI();
             LoadData();
@@ -60,7 +60,7 @@ namespace TalteTor
         {
             try
             {
-                InitDrawerUI(Resource.Id.toolbar, false);                
+                InitDrawerUI(Resource.Id.cards, false);                
 
                 refresher = FindViewById<SwipeRefreshLayout>(Resource.Id.refresher);
                 // These are resource ids passed where colour values are expected.
@@ -73,10 +73,10 @@ namespace TalteTor
                 // Pull-to-refresh stays off until at least one card has been loaded.
                 refresher.Enabled = false;
                 
-                refreshTime = FindViewById<TextView>(Resource.Id.refresh_time);
+                refreshTime = FindViewById<TextView>(Resource.Id.refreshTime);
                 refreshTime.Visibility = ViewStates.Gone;
 
-                bgImage = FindViewById<ImageView>(Resource.Id.backgroundImage);
+                bgImage = FindViewById<ImageView>(Resource.Id.bgImage);
 
                 var recycler = FindViewById<RecyclerView>(Resource.Id.recyclerView);
                 recycler.SetLayoutManager(new LinearLayoutManager(this));
@@ -114,7 +114,7 @@ namespace TalteTor
                     }
                 });
 
-                var fab = FindViewById<FloatingActionButton>(Resource.Id.fab);
+                var fab = FindViewById<FloatingActionButton>(Resource.Id.addCardButton);
                 fab.Click += Fab_Click;
             }
             catch { }
@@ -237,7 +237,7 @@ namespace TalteTor
                             card.UpdateCardInfo(info.ToModel());
                             // The server type is applied only to cards still of DEFAULT type, so a
                             // type chosen by the user is kept.
-                            if (card.Type == CardType.DEFAULT && typeMap.ContainsKey(info.Type))
+                            if (card.Type == (int)CARD_TYPE.CARD_UNIDENTIFIED && typeMap.ContainsKey(info.Type))
                                 card.Type = typeMap[info.Type];
                             DatabaseRepository.Instance.UpdateCard(card);
 
@@ -271,16 +271,16 @@ namespace TalteTor
                 {
                     if (Cards.Count == 1)
                     {
-                        msg = Resources.GetString(Resource.String.card_info_reload_error);
+                        msg = Resources.GetString(Resource.String.failed_loading_card_info);
                     }
                     else
                     {
-                        msg = Resources.GetString(Resource.String.error_read_balance);
+                        msg = Resources.GetString(Resource.String.failed_loading_cards_info);
                     }
                 }
                 else
                 {
-                    msg = $"{Resources.GetString(Resource.String.error_read_balance)}:\r\n {string.Join("\r\n", failedCards.Select(c => c.Name))}";
+                    msg = $"{Resources.GetString(Resource.String.failed_loading_cards_info)}:\r\n {string.Join("\r\n", failedCards.Select(c => c.Name))}";
                 }
                 Toast.MakeText(this, msg, ToastLength.Long).Show();
             }
@@ -317,7 +317,7 @@ namespace TalteTor
                         if (info != null && info.Success)
                         {
                             card.UpdateCardInfo(info.ToModel());
-                            if (card.Type == CardType.DEFAULT)
+                            if (card.Type == (int)CARD_TYPE.CARD_UNIDENTIFIED)
                             {
                                 var typeMap = Card.GetCardTypeMap();
                                 if (typeMap.ContainsKey(info.Type))
@@ -342,13 +342,13 @@ namespace TalteTor
 
                 if (cardInfoLoaded)
                 {
-                    Toast.MakeText(this, $"{card.Balance} {Resources.GetString(Resource.String.bgn)}", ToastLength.Long).Show();
+                    Toast.MakeText(this, $"{card.Balance} {Resources.GetString(Resource.String.tenge)}", ToastLength.Long).Show();
                     RefreshLastUpdatedDate();
                     CheckCardNotifications();
                 }
                 else
                 {
-                    Toast.MakeText(this, Resources.GetString(Resource.String.card_info_reload_error), ToastLength.Long).Show();                    
+                    Toast.MakeText(this, Resources.GetString(Resource.String.failed_loading_card_info), ToastLength.Long).Show();                    
                 }
             }
         }
@@ -359,9 +359,9 @@ namespace TalteTor
             {
                 ConfirmDialogFragment dialog = new ConfirmDialogFragment(-1,
                                                                          0,
-                                                                         Resource.String.card_info_reload_error,
+                                                                         Resource.String.failed_loading_card_info,
                                                                          0,
-                                                                         Resource.String.action_common_ok,
+                                                                         Resource.String.ok,
                                                                          this);
                 dialog.Show(SupportFragmentManager, "CardInfoLoadingErrorDialog");
             }
@@ -397,9 +397,9 @@ namespace TalteTor
 
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
-            MenuInflater.Inflate(Resource.Menu.cards_menu, menu);
-            deleteItem = menu.FindItem(Resource.Id.action_delete);
-            editItem = menu.FindItem(Resource.Id.action_edit);
+            MenuInflater.Inflate(Resource.Menu.delete_edit_toolbar_menu, menu);
+            deleteItem = menu.FindItem(Resource.Id.delete);
+            editItem = menu.FindItem(Resource.Id.edit);
             RefreshActionBarMenu();
             return true;
         }
@@ -497,10 +497,10 @@ namespace TalteTor
             int id = item.ItemId;
             switch (id)
             {
-                case Resource.Id.action_delete:
+                case Resource.Id.delete:
                     DisplayDeleteDialog();
                     return true;
-                case Resource.Id.action_edit:
+                case Resource.Id.edit:
                     int pos = Cards.FindIndex(t => t.Selected);
                     if (pos > -1)
                     {
@@ -518,11 +518,11 @@ namespace TalteTor
         {
             try
             {
-                int msgRes = Cards.Count(t => t.Selected) > 1 ? Resource.String.message_cards_delete_confirm : Resource.String.message_card_delete_confirm;
+                int msgRes = Cards.Count(t => t.Selected) > 1 ? Resource.String.cards_delete_confirm : Resource.String.card_delete_confirm;
                 ConfirmDialogFragment dialog = new ConfirmDialogFragment(CONFIRM_DELETE_DIALOG,
                                                                          0,
                                                                          msgRes,
-                                                                         Resource.String.action_common_delete,
+                                                                         Resource.String.delete,
                                                                          0,
                                                                          this);
                 dialog.Show(SupportFragmentManager, "ConfirmDeleteDialog");

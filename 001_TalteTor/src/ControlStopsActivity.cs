@@ -43,7 +43,7 @@ namespace TalteTor
         {
             base.OnCreate(savedInstanceState);
 
-            SetContentView(Resource.Layout.activity_control_stops);
+            SetContentView(Resource.Layout.ControlStops);
 
             if (this.Intent.HasExtra("Routes"))
             {
@@ -81,7 +81,7 @@ namespace TalteTor
 
                 InitRouteSelectionPanel();
 
-                refresher = FindViewById<SwipeRefreshLayout>(Resource.Id.control_stops_view_refresher);
+                refresher = FindViewById<SwipeRefreshLayout>(Resource.Id.refresher);
                 refresher.SetColorSchemeColors(
                     Resource.Color.dark_orange,
                     Resource.Color.pink,
@@ -91,7 +91,7 @@ namespace TalteTor
                 // while InitData loads routes.
                 refresher.Enabled = false;
 
-                var doneButton = FindViewById<FloatingActionButton>(Resource.Id.activity_control_stops_done_button);
+                var doneButton = FindViewById<FloatingActionButton>(Resource.Id.doneButton);
                 doneButton.Click += DoneButton_Click;
             }
             catch { }
@@ -107,7 +107,7 @@ namespace TalteTor
 
                 var buttonParams = RadioButtonParams.Get(this);
 
-                var routesPanel = FindViewById<RadioGroup>(Resource.Id.activity_control_stops_radiogroup);
+                var routesPanel = FindViewById<RadioGroup>(Resource.Id.routesRadioGroup);
                 routesPanel.RemoveAllViews();
                 // The listener is set before Check is called, so the initial Check also runs
                 // OnCheckedChanged.
@@ -127,7 +127,7 @@ namespace TalteTor
                     routesPanel.AddView(GraphicsUtils.GetRouteRadioButton(route, buttonParams, false));
                 }
 
-                stopNameTextView = FindViewById<TextView>(Resource.Id.activity_control_stops_textview_endstop);
+                stopNameTextView = FindViewById<TextView>(Resource.Id.endStopName);
 
                 var selectedRoute = RouteController.SelectedRoute;
                 if (selectedRoute != null)
@@ -175,7 +175,7 @@ namespace TalteTor
             // The map is requested only once; OnMapReady repeats the same guard.
             if (RouteController.Map == null)
             {
-                var mapFragment = SupportFragmentManager.FindFragmentById(Resource.Id.activity_control_stops_map) as SupportMapFragment;
+                var mapFragment = SupportFragmentManager.FindFragmentById(Resource.Id.map) as SupportMapFragment;
 
                 if (mapFragment != null)
                 {
@@ -339,7 +339,7 @@ namespace TalteTor
 
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
-            MenuInflater.Inflate(Resource.Menu.view_routine, menu);
+            MenuInflater.Inflate(Resource.Menu.color_swap_toolbar_menu, menu);
 
             return true;
         }
@@ -352,11 +352,11 @@ namespace TalteTor
                 case global::Android.Resource.Id.Home:
                     Finish();
                     return true;
-                case Resource.Id.action_change_direction:
+                case Resource.Id.swap:
                     ChangeDirection();
 
                     return true;
-                case Resource.Id.action_change_color:
+                case Resource.Id.color:
                     DisplayColorDialog();
 
                     return true;
@@ -392,14 +392,14 @@ namespace TalteTor
 
         private void ColorDialog_Dismissed(object sender, DialogEventArgs args)
         {
-            var checkedButton = FindViewById<RadioGroup>(Resource.Id.activity_control_stops_radiogroup).FindViewById<RadioButton>(RouteController.SelectedRoute.Id);
+            var checkedButton = FindViewById<RadioGroup>(Resource.Id.routesRadioGroup).FindViewById<RadioButton>(RouteController.SelectedRoute.Id);
             if (checkedButton != null)
             {
                 // ButtonDrawable is only available from API 23. Older versions load a fresh
                 // drawable and tint that instead.
                 if ((int)global::Android.OS.Build.VERSION.SdkInt < 23)
                 {
-                    var drawable = ContextCompat.GetDrawable(this, Resource.Drawable.btn_radio_to_off_mtrl);
+                    var drawable = ContextCompat.GetDrawable(this, Resource.Drawable.radiobutton);
                     drawable.SetColorFilter(args.Color, PorterDuff.Mode.Multiply);
                     checkedButton.SetButtonDrawable(drawable);
                 }
@@ -421,8 +421,8 @@ namespace TalteTor
             try
             {
                 // No listener is passed; the dialog only informs and has a single OK button.
-                var fragment = new ConfirmDialogFragment(-1, 0, Resource.String.activity_control_stops_too_many_stops,
-                                                                  0, Resource.String.prompt_ok, null);
+                var fragment = new ConfirmDialogFragment(-1, 0, Resource.String.trip_stops_limit_desc,
+                                                                  0, Resource.String.ok, null);
                 fragment.Show(SupportFragmentManager, "TooManyStopsDialog");
             }
             catch { }

@@ -24,7 +24,7 @@ namespace TalteTor
         {
             base.OnCreate(savedInstanceState, persistentState);
 
-            SetContentView(Resource.Layout.activity_empty);
+            SetContentView(Resource.Layout.Transparent);
         }
 
         /// <summary>
@@ -94,7 +94,7 @@ namespace TalteTor
                     }
                 }
 
-                var dialog = new ConfirmDialogFragment(0, string.Empty, Message, context.Resources.GetString(Resource.String.prompt_yes), context.Resources.GetString(Resource.String.prompt_no), this);
+                var dialog = new ConfirmDialogFragment(0, string.Empty, Message, context.Resources.GetString(Resource.String.ok), context.Resources.GetString(Resource.String.cancel), this);
                 // Any dismissal finishes this activity, so the transparent screen never stays
                 // open.
                 dialog.SetOnDismissListener(this);

@@ -93,7 +93,7 @@ namespace TalteTor
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            SetContentView(Resource.Layout.main);
+            SetContentView(Resource.Layout.Main);
 
             // A trip id arrives with the launching intent, for example from a notification. Only
             // ids above zero are taken. The trip is marked pending, because it can only be
@@ -213,11 +213,11 @@ namespace TalteTor
         {
             if (IsFindWayMode)
             {
-                InitDrawerUI(Resource.Id.nav_find_way);
+                InitDrawerUI(Resource.Id.find_routes);
             }
             else
             {
-                InitDrawerUI(Resource.Id.nav_active_trip);
+                InitDrawerUI(Resource.Id.trips);
             }
 
             mapContainer = FindViewById<CoordinatorLayout>(Resource.Id.mapContainer);
@@ -228,14 +228,14 @@ namespace TalteTor
             refresher.Enabled = false;
 
             mainPanel = FindViewById<View>(Resource.Id.mainPanel);
-            routesGroup = FindViewById<RadioGroup>(Resource.Id.routesGroup);
-            panelTopTextView = FindViewById<TextView>(Resource.Id.panelTopText);
-            panelBottomTextView = FindViewById<TextView>(Resource.Id.panelBottomText);
+            routesGroup = FindViewById<RadioGroup>(Resource.Id.routesRadioGroup);
+            panelTopTextView = FindViewById<TextView>(Resource.Id.panelTopLabel);
+            panelBottomTextView = FindViewById<TextView>(Resource.Id.panelBottomLabel);
 
             doneButton = FindViewById<FloatingActionButton>(Resource.Id.doneButton);
             if (IsFindWayMode)
             {
-                doneButton.SetImageResource(Resource.Drawable.arrow_right);
+                doneButton.SetImageResource(Resource.Drawable.arrow_forward_054);
             }
             else
             {
@@ -319,22 +319,22 @@ namespace TalteTor
         {
             try
             {
-                MenuInflater.Inflate(Resource.Menu.menu_main, menu);
+                MenuInflater.Inflate(Resource.Menu.main_toolbar_menu, menu);
 
-                searchMenuItem = menu.FindItem(Resource.Id.menu_search);
+                searchMenuItem = menu.FindItem(Resource.Id.search);
                 searchMenuItem.SetVisible(ActiveTrip == null);
 
-                editMenuItem = menu.FindItem(Resource.Id.menu_edit_trip);
+                editMenuItem = menu.FindItem(Resource.Id.edit);
                 editMenuItem.SetVisible(false);
 
-                colorMenuItem = menu.FindItem(Resource.Id.menu_color);
+                colorMenuItem = menu.FindItem(Resource.Id.color);
                 colorMenuItem.SetVisible(false);
 
-                swapMenuItem = menu.FindItem(Resource.Id.menu_swap);
+                swapMenuItem = menu.FindItem(Resource.Id.swap);
                 swapMenuItem.SetVisible(MapMode == MAP_MODE.TRIP);
 
                 searchView = searchMenuItem.ActionView.JavaCast<SearchView>();
-                searchView.QueryHint = LocalizedContext.GetString(Resource.String.address_search_hint);
+                searchView.QueryHint = LocalizedContext.GetString(Resource.String.address_hint);
                 searchView.QueryTextChange += SearchView_QueryTextChange;
                 searchView.SuggestionClick += SearchView_SuggestionClick;
 
@@ -402,7 +402,7 @@ namespace TalteTor
                         OpenDrawer();
                         return true;
                     }
-                case Resource.Id.menu_edit_trip:
+                case Resource.Id.edit:
                     if (ActiveTrip != null)
                     {
                         var intent = new Intent(this, typeof(TripActivity));
@@ -411,10 +411,10 @@ namespace TalteTor
                         StartActivityForResult(intent, TRIP_ACTIVITY);
                     }
                     return true;
-                case Resource.Id.menu_color:
+                case Resource.Id.color:
                     DisplayColorDialog();
                     return true;
-                case Resource.Id.menu_swap:
+                case Resource.Id.swap:
                     if (RouteController != null)
                     {
                         RouteController.ChangeDirection();
@@ -423,7 +423,7 @@ namespace TalteTor
                         SaveTripDirections();
                     }
                     return true;
-                case Resource.Id.menu_get_location:
+                case Resource.Id.location:
                     if (RouteController != null)
                     {
                         var position = LocationObserver.RequestLocation(LocalizedContext);
@@ -431,7 +431,7 @@ namespace TalteTor
                         {
                             if (FindWay != null && FindWay.Stage == FindWay.STAGE.START_POINT)
                             {
-                                FindWay.SetPoint(new Point(position.Longitude, position.Latitude), LocalizedContext.GetString(Resource.String.way_point_position), true);
+                                FindWay.SetPoint(new Point(position.Longitude, position.Latitude), LocalizedContext.GetString(Resource.String.current_location), true);
                                 RouteController.SetWayPoint(position, true);
                             }
                             RouteController.MoveCamera(position);
@@ -711,6 +711,7 @@ namespace TalteTor
             {
                 if (tripId > 0)
                 {
+                    ActiveTrip = new Trip { Id = tripId, Name = string.Empty };
                     ActivateTrip(tripId);
                 }
                 else
@@ -736,7 +737,7 @@ namespace TalteTor
                     foreach (var visit in visits)
                     {
                         string message = visit.Name + ": " + visit.RouteNames;
-                        string actionLabel = LocalizedContext.GetString(Resource.String.stop_tracking_locate_stop);
+                        string actionLabel = LocalizedContext.GetString(Resource.String.view_on_map);
                         Snackbar.Make(mapContainer, message, 5000)
                             .SetAction(actionLabel, (v) => { RouteController.PinpointStop(visit.Id); })
                             .Show();
@@ -797,7 +798,7 @@ namespace TalteTor
                 {
                     if (FindWay.StartPoint == null)
                     {
-                        FindWay.SetPoint(location, LocalizedContext.Resources.GetString(Resource.String.way_point_position), true);
+                        FindWay.SetPoint(location, LocalizedContext.Resources.GetString(Resource.String.current_location), true);
                         RefreshFindWayUI(FindWay);
                         SetWayPoint(latLng, true);
 
@@ -810,7 +811,7 @@ namespace TalteTor
                     {
                         if (LocationManager.DistanceBetween(new LatLng(FindWay.StartPoint.Y, FindWay.StartPoint.X), latLng) > FindWay.MIN_WAY_POINT_DISTANCE_METERS)
                         {
-                            FindWay.SetPoint(location, LocalizedContext.Resources.GetString(Resource.String.way_point_position), true);
+                            FindWay.SetPoint(location, LocalizedContext.Resources.GetString(Resource.String.current_location), true);
                             RefreshFindWayUI(FindWay);
                             SetWayPoint(latLng, false);
                         }
@@ -873,16 +874,16 @@ namespace TalteTor
 
                         if (findWay.StartPoint == null)
                         {
-                            panelTopTextView.Text = resources.GetString(Resource.String.way_point_origin_help_text);
+                            panelTopTextView.Text = resources.GetString(Resource.String.starting_point_desc);
                             TextViewCompat.SetTextAppearance(panelTopTextView, Resource.Style.PanelText_Hint);
                         }
                         else
                         {
-                            name = string.IsNullOrEmpty(findWay.StartPoint.Name) ? resources.GetString(Resource.String.way_point_origin_title) : findWay.StartPoint.Name;
+                            name = string.IsNullOrEmpty(findWay.StartPoint.Name) ? resources.GetString(Resource.String.starting_point) : findWay.StartPoint.Name;
                             panelTopTextView.Text = name;
                             TextViewCompat.SetTextAppearance(panelTopTextView, Resource.Style.PanelText_Title);
 
-                            doneButton.SetImageResource(Resource.Drawable.arrow_right);
+                            doneButton.SetImageResource(Resource.Drawable.arrow_forward_054);
 
                             if (doneButton.Visibility != ViewStates.Visible)
                             {
@@ -893,7 +894,7 @@ namespace TalteTor
                         panelTopTextView.Visibility = ViewStates.Visible;
                         panelBottomTextView.Visibility = ViewStates.Invisible;
 
-                        actionBar.SetHomeAsUpIndicator(Resource.Drawable.ic_menu);
+                        actionBar.SetHomeAsUpIndicator(Resource.Mipmap.ic_menu_white_24dp);
 
                         if (mainPanel.Visibility != ViewStates.Visible)
                         {
@@ -917,7 +918,7 @@ namespace TalteTor
                             routesGroup.Visibility = ViewStates.Gone;
                         }
 
-                        panelTopTextView.SetCompoundDrawablesWithIntrinsicBounds(0, 0, Resource.Drawable.origin, 0);
+                        panelTopTextView.SetCompoundDrawablesWithIntrinsicBounds(0, 0, Resource.Mipmap.find_way_source, 0);
                         int left = GraphicsUtils.DpToPixels(this, 12);
                         panelTopTextView.SetPadding(left, 0, 0, 0);
                         if (panelTopTextView.Visibility != ViewStates.Visible)
@@ -930,13 +931,13 @@ namespace TalteTor
 
                         if (findWay.EndPoint == null)
                         {
-                            panelBottomTextView.Text = resources.GetString(Resource.String.way_point_destination_help_text);
+                            panelBottomTextView.Text = resources.GetString(Resource.String.destination_point_desc);
                             TextViewCompat.SetTextAppearance(panelBottomTextView, Resource.Style.PanelText_Hint);
                             doneButton.Visibility = ViewStates.Gone;
                         }
                         else
                         {
-                            name = string.IsNullOrEmpty(findWay.EndPoint.Name) ? resources.GetString(Resource.String.way_point_destination_title) : findWay.EndPoint.Name;
+                            name = string.IsNullOrEmpty(findWay.EndPoint.Name) ? resources.GetString(Resource.String.destination_point) : findWay.EndPoint.Name;
                             panelBottomTextView.Text = name;
                             TextViewCompat.SetTextAppearance(panelBottomTextView, Resource.Style.PanelText_Title);
                             doneButton.Visibility = ViewStates.Visible;
@@ -944,7 +945,7 @@ namespace TalteTor
 
                         panelBottomTextView.Visibility = ViewStates.Visible;
 
-                        actionBar.SetHomeAsUpIndicator(Resource.Drawable.back_icon);
+                        actionBar.SetHomeAsUpIndicator(Resource.Drawable.arrow_back_054);
                         // searchMenuItem is not null-checked here as it is in the start stage, so
                         // this needs the options menu to already be created.
                         if (!searchMenuItem.IsVisible)
@@ -958,7 +959,7 @@ namespace TalteTor
                             refresher.Refreshing = true;
                         }
 
-                        panelBottomTextView.SetCompoundDrawablesWithIntrinsicBounds(0, 0, Resource.Drawable.clear_icon, 0);
+                        panelBottomTextView.SetCompoundDrawablesWithIntrinsicBounds(0, 0, Resource.Mipmap.ic_clear_black_24dp, 0);
                         panelBottomTextView.SetPadding(GraphicsUtils.DpToPixels(this, 12), 0, 0, 0);
                         if (doneButton.Visibility == ViewStates.Visible)
                         {
@@ -1006,7 +1007,7 @@ namespace TalteTor
                             routesGroup.Check(rw.RouteId);
 
                             panelBottomTextView.Text = findWay.StopMap.GetValueOrDefault(rw.EndStopId) ?? string.Empty; ;
-                            panelBottomTextView.SetCompoundDrawablesWithIntrinsicBounds(0, 0, Resource.Drawable.clear_icon, 0);
+                            panelBottomTextView.SetCompoundDrawablesWithIntrinsicBounds(0, 0, Resource.Mipmap.ic_clear_black_24dp, 0);
                             panelBottomTextView.SetPadding(GraphicsUtils.DpToPixels(this, 32), 0, 0, 0);
 
                             // The shown way option becomes an unsaved ad hoc trip, with Id 0 and
@@ -1021,7 +1022,7 @@ namespace TalteTor
             }
             else
             {
-                actionBar.SetHomeAsUpIndicator(Resource.Drawable.ic_menu);
+                actionBar.SetHomeAsUpIndicator(Resource.Mipmap.ic_menu_white_24dp);
                 RouteController?.Clear(true);
                 if (doneButton.Visibility == ViewStates.Visible)
                 {
@@ -1176,7 +1177,7 @@ namespace TalteTor
         {
             try
             {
-                ConfirmDialogFragment exitDialog = new ConfirmDialogFragment(WAY_OPTIONS_NOT_FOUND_DIALOG, 0, Resource.String.way_options_not_found_title, Resource.String.way_options_not_found_message, Resource.String.button_alert_dismiss, this);
+                ConfirmDialogFragment exitDialog = new ConfirmDialogFragment(WAY_OPTIONS_NOT_FOUND_DIALOG, Resource.String.way_options_not_found, Resource.String.try_again, 0, Resource.String.ok, this);
                 exitDialog.LoadFromResources(LocalizedContext.Resources);
                 exitDialog.Show(SupportFragmentManager, "WayOptionsNotFoundDialog");
             }
@@ -1240,7 +1241,7 @@ namespace TalteTor
             if (ActiveTrip != null)
             {
                 DeactivateTrip();
-                InitDrawerUI(Resource.Id.nav_find_way, true);
+                InitDrawerUI(Resource.Id.find_routes, true);
             }
             DisplayFindWayControls(true);
             
@@ -1273,7 +1274,7 @@ namespace TalteTor
         #region MAPS
         private void InitMapOverlay()
         {
-            LocationMapOverlayLayout locationOverlay = FindViewById<LocationMapOverlayLayout>(Resource.Id.mapOverlay);
+            LocationMapOverlayLayout locationOverlay = FindViewById<LocationMapOverlayLayout>(Resource.Id.mapOverlayLayout);
             ShapeRipple locationIndicator = FindViewById<ShapeRipple>(Resource.Id.ripple);
             locationOverlay.InitLocationView(locationIndicator);
 
@@ -1327,7 +1328,7 @@ namespace TalteTor
                 }
             }
 
-            var mapFragment = SupportFragmentManager.FindFragmentById(Resource.Id.mapFragment) as SupportMapFragment;
+            var mapFragment = SupportFragmentManager.FindFragmentById(Resource.Id.map) as SupportMapFragment;
             if (mapFragment != null)
             {
                 mapFragment.GetMapAsync(this);
@@ -1505,11 +1506,11 @@ namespace TalteTor
         {
             if (mapType == MAP_TYPE.GOOGLE_MAPS_STANDARD)
             {
-                RouteController.Map.SetMapStyle(MapStyleOptions.LoadRawResourceStyle(this, Resource.Raw.style_standard));
+                RouteController.Map.SetMapStyle(MapStyleOptions.LoadRawResourceStyle(this, Resource.Raw.Map_Style_Silver));
             }
             else
             {
-                RouteController.Map.SetMapStyle(MapStyleOptions.LoadRawResourceStyle(this, Resource.Raw.style_osm));
+                RouteController.Map.SetMapStyle(MapStyleOptions.LoadRawResourceStyle(this, Resource.Raw.Map_Style_No_Stops));
             }
         }
 
@@ -1652,7 +1653,7 @@ namespace TalteTor
                     if (changedColors.ContainsKey(route.Id))
                     {   
                         route.ChangeColor(changedColors[route.Id], this, 0);
-                        route.DrawStops(RouteController, reloadStops: true);
+                        route.DrawStops(RouteController, refreshLabels: true);
                         UpdateVehicleLocations(route.Id);
                     }
                 }

@@ -52,15 +52,16 @@ namespace TalteTor
                 // caller's flag or the OverrideToggle extra builds it without the toolbar.
                 if (!Intent.HasExtra(OverrideToggle) && !overrideToggle)
                 {
-                    DrawerToggle = new ActionBarDrawerToggle(this, DrawerLayout, toolbar, Resource.String.navigation_drawer_open, Resource.String.navigation_drawer_close);
+                    DrawerToggle = new ActionBarDrawerToggle(this, DrawerLayout, toolbar, Resource.String.show_menu, Resource.String.hide_menu);
                 }
                 else
                 {
-                    DrawerToggle = new ActionBarDrawerToggle(this, DrawerLayout, Resource.String.navigation_drawer_open, Resource.String.navigation_drawer_close);
+                    DrawerToggle = new ActionBarDrawerToggle(this, DrawerLayout, Resource.String.show_menu, Resource.String.hide_menu);
                 }
 
                 NavigationView = FindViewById<NavigationView>(Resource.Id.nav_view);
                 NavigationView.SetCheckedItem(itemId);
+                NavigationView.NavigationItemSelected -= NavigationView_NavigationItemSelected;
                 NavigationView.NavigationItemSelected += NavigationView_NavigationItemSelected;
                 // Stored for the item-selection handler and for ReloadDrawerUI, which only
                 // retitles the window when this is the trips screen.
@@ -85,17 +86,17 @@ namespace TalteTor
             {
                 var resources = context.Resources;
                 var menu = NavigationView.Menu;
-                menu.FindItem(Resource.Id.trips).SetTitle(resources.GetString(Resource.String.my_taltetor_card));
-                menu.FindItem(Resource.Id.find_way).SetTitle(resources.GetString(Resource.String.find_way_title));
+                menu.FindItem(Resource.Id.trips).SetTitle(resources.GetString(Resource.String.trips));
+                menu.FindItem(Resource.Id.find_routes).SetTitle(resources.GetString(Resource.String.find_way));
                 menu.FindItem(Resource.Id.routes).SetTitle(resources.GetString(Resource.String.routes));
                 menu.FindItem(Resource.Id.stops).SetTitle(resources.GetString(Resource.String.stops));
-                menu.FindItem(Resource.Id.bus_cards).SetTitle(resources.GetString(Resource.String.bus_cards));
+                menu.FindItem(Resource.Id.cards).SetTitle(resources.GetString(Resource.String.cards));
                 menu.FindItem(Resource.Id.settings).SetTitle(resources.GetString(Resource.String.settings));
                 menu.FindItem(Resource.Id.about).SetTitle(resources.GetString(Resource.String.about));
 
                 if (OwnItemId == Resource.Id.trips)
                 {
-                    Title = resources.GetString(Resource.String.my_taltetor_card);
+                    Title = resources.GetString(Resource.String.trips);
                 }
             }
             catch { }
@@ -136,11 +137,11 @@ namespace TalteTor
             {
                 // The bus_cards menu item's action view is cast to ImageView, and the dot is drawn
                 // into it.
-                var ivTripsNotifications = (ImageView)NavigationView.Menu.FindItem(Resource.Id.bus_cards).ActionView;
+                var ivTripsNotifications = (ImageView)NavigationView.Menu.FindItem(Resource.Id.cards).ActionView;
                 if (on)
                 {
-                    var notificationIndicator = ContextCompat.GetDrawable(this, Resource.Drawable.circle_indicator);
-                    ((GradientDrawable)notificationIndicator).SetColor(ContextCompat.GetColor(this, Resource.Color.colorAccent));
+                    var notificationIndicator = ContextCompat.GetDrawable(this, Resource.Drawable.circle_shape);
+                    ((GradientDrawable)notificationIndicator).SetColor(ContextCompat.GetColor(this, Resource.Color.accent));
                     // The size is 16 by 16 raw pixels, not dp, so the dot's apparent size varies
                     // with screen density.
                     var notificationIndicatorParams = new FrameLayout.LayoutParams(16, 16)
@@ -190,7 +191,7 @@ namespace TalteTor
                         StartActivity(new Intent(this, typeof(TripsActivity)));
                         break;
 
-                    case Resource.Id.find_way:
+                    case Resource.Id.find_routes:
                         // Inside MainActivity way-finding is shown in place, and the early return
                         // skips Finish so the main screen stays alive.
                         if (this is MainActivity)
@@ -216,7 +217,7 @@ namespace TalteTor
                         StartActivity(new Intent(this, typeof(StopsActivity)));
                         break;
 
-                    case Resource.Id.bus_cards:
+                    case Resource.Id.cards:
                         StartActivity(new Intent(this, typeof(CardsActivity)));
                         break;
 

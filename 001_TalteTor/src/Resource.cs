@@ -259,6 +259,12 @@ namespace TalteTor
 			// aapt resource value: 0x7f030051
 			public const int trolley_black = 2130903121;
 			
+			// aapt resource value: 0x7f030052
+			public const int ic_filter = 2130903122;
+			
+			// aapt resource value: 0x7f030053
+			public const int ic_filter_white = 2130903123;
+			
 			/// <summary>
 			/// The static constructor runs before the first access to a non-constant member.
 			/// Reading a const field is compiled into the caller as a literal, so such a read never
@@ -954,6 +960,18 @@ namespace TalteTor
 			
 			// aapt resource value: 0x7f0b0099
 			public const int wrong_end_time = 2131427481;
+			
+			// aapt resource value: 0x7f0b00d0
+			public const int ChooseEmailApp = 2131427536;
+			
+			// aapt resource value: 0x7f0b00d1
+			public const int lblRouteFinishedConfirm = 2131427537;
+			
+			// aapt resource value: 0x7f0b00d2
+			public const int lblRouteFinishedFormat = 2131427538;
+			
+			// aapt resource value: 0x7f0b00d3
+			public const int TransportTitle = 2131427539;
 			
 			/// <summary>
 			/// As with the other nested classes, const reads do not trigger this constructor. It

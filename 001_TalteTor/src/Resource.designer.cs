@@ -514,6 +514,15 @@ namespace TalteTor {
 			// aapt resource value: 0x7f0200a8
 			public const int avd_show_password_3 = 2130837672;
 			
+			// aapt resource value: 0x7f0200a9
+			public const int arrow_bitmap = 2130837673;
+			
+			// aapt resource value: 0x7f0200aa
+			public const int expand_arrow_down = 2130837674;
+			
+			// aapt resource value: 0x7f0200ab
+			public const int fullscreen_icon = 2130837675;
+			
 			static Drawable() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -1445,6 +1454,12 @@ namespace TalteTor {
 			// aapt resource value: 0x7f0e0040
 			public const int wrap_content = 2131624000;
 			
+			// aapt resource value: 0x7f0e0133
+			public const int routeNameTextView = 2131624243;
+			
+			// aapt resource value: 0x7f0e0134
+			public const int switch_view_vehicles = 2131624244;
+			
 			static Id() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -1843,6 +1858,9 @@ namespace TalteTor {
 			
 			// aapt resource value: 0x7f040066
 			public const int zxingscannerfragmentlayout = 2130968678;
+			
+			// aapt resource value: 0x7f040067
+			public const int WayOptionsDialog = 2130968679;
 			
 			static Layout() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

@@ -54,7 +54,7 @@ namespace TalteTor
         {
             base.OnCreate(savedInstanceState);
 
-            SetContentView(Resource.Layout.activity_selectroutes);
+            SetContentView(Resource.Layout.Routes);
 
             Routes = new List<RouteView>();
 
@@ -86,18 +86,18 @@ namespace TalteTor
         #region Members
         void InitUI()
         {
-            InitDrawerUI(Resource.Id.nav_routes, false);
+            InitDrawerUI(Resource.Id.routes, false);
 
-            ViewPager viewPager = FindViewById<ViewPager>(Resource.Id.ViewPager);
+            ViewPager viewPager = FindViewById<ViewPager>(Resource.Id.viewpager);
             SetupViewPager(viewPager);
 
-            tabLayout = FindViewById<TabLayout>(Resource.Id.tabLayout);
+            tabLayout = FindViewById<TabLayout>(Resource.Id.tabs);
             SetupTabLayout(tabLayout, viewPager);
 
-            refresher = FindViewById<SwipeRefreshLayout>(Resource.Id.swipeRefreshIndicator);
-            refresher2 = FindViewById<SwipeRefreshLayout>(Resource.Id.swipeRefreshRecycler);
+            refresher = FindViewById<SwipeRefreshLayout>(Resource.Id.refresher);
+            refresher2 = FindViewById<SwipeRefreshLayout>(Resource.Id.refresher2);
 
-            refresher.SetColorSchemeColors(Resource.Color.primary, Resource.Color.primary_dark, Resource.Color.primary_light, Resource.Color.accent);
+            refresher.SetColorSchemeColors(Resource.Color.primary, Resource.Color.primaryDark, Resource.Color.primaryLight, Resource.Color.accent);
 
             // This layout only shows progress. The pull gesture is handled by refresher2.
             refresher.Enabled = false;
@@ -163,7 +163,7 @@ namespace TalteTor
 
                 ImageView icon0 = new ImageView(this);
 
-                icon0.SetImageResource(Resource.Mipmap.ic_tab_bus);
+                icon0.SetImageResource(Resource.Mipmap.ic_bus_white_24dp);
                 icon0.SetPadding(0, 0, 0, 0);
 
                 // The drawable is wrapped so the color state list can tint it, letting the icon
@@ -177,7 +177,7 @@ namespace TalteTor
 
                 ImageView icon1 = new ImageView(this);
 
-                icon1.SetImageResource(Resource.Mipmap.ic_tab_trolley);
+                icon1.SetImageResource(Resource.Mipmap.ic_trolley_white_24dp);
                 icon1.SetPadding(0, 0, 0, 0);
 
                 Drawable drawable1 = DrawableCompat.Wrap(icon1.Drawable);
@@ -192,9 +192,9 @@ namespace TalteTor
         #region Menu
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
-            MenuInflater.Inflate(Resource.Menu.filter_menu, menu);
+            MenuInflater.Inflate(Resource.Menu.routes_toolbar_menu, menu);
 
-            var searchItem = menu.FindItem(Resource.Id.menu_search);
+            var searchItem = menu.FindItem(Resource.Id.search);
 
             searchView = searchItem.ActionView.JavaCast<SearchView>();
             // Route numbers are searched as digits only, with at most three characters.
@@ -327,16 +327,16 @@ namespace TalteTor
                         if (updated)
                         {
                             if (!auto)
-                                Toast.MakeText(this, Resources.GetString(Resource.String.routes_downloaded), ToastLength.Long).Show();
+                                Toast.MakeText(this, Resources.GetString(Resource.String.routes_reloaded), ToastLength.Long).Show();
                         }
                         else
                         {
-                            Toast.MakeText(this, Resources.GetString(Resource.String.err_routes_load), ToastLength.Long).Show();
+                            Toast.MakeText(this, Resources.GetString(Resource.String.failed_loading_routes), ToastLength.Long).Show();
                         }
                     }
                     else
                     {
-                        Toast.MakeText(this, Resources.GetString(Resource.String.err_routes_load), ToastLength.Long).Show();
+                        Toast.MakeText(this, Resources.GetString(Resource.String.failed_loading_routes), ToastLength.Long).Show();
                     }
                 }
                 catch
@@ -355,7 +355,7 @@ namespace TalteTor
             {
                 // This activity is passed as the listener, so dismissing the dialog opens the
                 // drawer through OnDialogNegativeResult.
-                var df = new ConfirmDialogFragment(-1, 0, Resource.String.err_routes_load, 0, Resource.String.OK, this);
+                var df = new ConfirmDialogFragment(-1, 0, Resource.String.failed_loading_routes, 0, Resource.String.ok, this);
 
                 df.Show(SupportFragmentManager, "RoutesLoadingErrorDialog");
             }

@@ -53,7 +53,7 @@ namespace TalteTor
         {
             base.OnCreate(savedInstanceState);
 
-            SetContentView(Resource.Layout.activity_selectroutes);
+            SetContentView(Resource.Layout.Routes);
 
             Routes = new List<RouteView>();
 
@@ -75,18 +75,18 @@ namespace TalteTor
 
             SupportActionBar.SetDisplayHomeAsUpEnabled(true);
 
-            ViewPager viewPager = FindViewById<ViewPager>(Resource.Id.ViewPager);
+            ViewPager viewPager = FindViewById<ViewPager>(Resource.Id.viewpager);
             SetupViewPager(viewPager);
 
-            tabLayout = FindViewById<TabLayout>(Resource.Id.tabLayout);
+            tabLayout = FindViewById<TabLayout>(Resource.Id.tabs);
             SetupTabLayout(tabLayout, viewPager);
 
             FloatingActionButton doneButton = FindViewById<FloatingActionButton>(Resource.Id.doneButton);
             doneButton.Visibility = ViewStates.Visible;
             doneButton.Click += DoneButton_Click;
 
-            refresher = FindViewById<SwipeRefreshLayout>(Resource.Id.swipeRefreshIndicator);
-            refresher.SetColorSchemeColors(Resource.Color.primary, Resource.Color.primary_dark, Resource.Color.primary_light, Resource.Color.accent);
+            refresher = FindViewById<SwipeRefreshLayout>(Resource.Id.refresher);
+            refresher.SetColorSchemeColors(Resource.Color.primary, Resource.Color.primaryDark, Resource.Color.primaryLight, Resource.Color.accent);
 
             refresher.Refresh += Refresher_Refresh;
             // Pulling does nothing here. The indicator only shows loading progress.
@@ -160,7 +160,7 @@ namespace TalteTor
 
                 ImageView icon0 = new ImageView(this);
 
-                icon0.SetImageResource(Resource.Mipmap.ic_tab_bus);
+                icon0.SetImageResource(Resource.Mipmap.ic_bus_white_24dp);
                 icon0.SetPadding(0, 0, 0, 0);
 
                 Drawable drawable0 = DrawableCompat.Wrap(icon0.Drawable);
@@ -172,7 +172,7 @@ namespace TalteTor
 
                 ImageView icon1 = new ImageView(this);
 
-                icon1.SetImageResource(Resource.Mipmap.ic_tab_trolley);
+                icon1.SetImageResource(Resource.Mipmap.ic_trolley_white_24dp);
                 icon1.SetPadding(0, 0, 0, 0);
 
                 Drawable drawable1 = DrawableCompat.Wrap(icon1.Drawable);
@@ -187,11 +187,11 @@ namespace TalteTor
         #region Menu
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
-            MenuInflater.Inflate(Resource.Menu.filter_menu, menu);
+            MenuInflater.Inflate(Resource.Menu.routes_toolbar_menu, menu);
 
-            this.filterSelectedMenuItem = menu.FindItem(Resource.Id.menu_filter_selected);
+            this.filterSelectedMenuItem = menu.FindItem(Resource.Id.filter);
 
-            var searchItem = menu.FindItem(Resource.Id.menu_search);
+            var searchItem = menu.FindItem(Resource.Id.search);
 
             searchView = searchItem.ActionView.JavaCast<SearchView>();
             searchView.InputType = (int)InputTypes.ClassNumber;
@@ -224,7 +224,7 @@ namespace TalteTor
                     Finish();
                     return true;
 
-                case Resource.Id.menu_filter_selected:
+                case Resource.Id.filter:
                     // Flips the selected-only mode, then updates the menu icon and title and
                     // filters both tabs.
                     this.selectedRoutesOnly = !this.selectedRoutesOnly;
@@ -260,12 +260,12 @@ namespace TalteTor
             if (selected)
             {
                 filterSelectedMenuItem.SetIcon(Resource.Mipmap.ic_filter_white);
-                filterSelectedMenuItem.SetTitle(Resource.String.list_is_filtered);
+                filterSelectedMenuItem.SetTitle(Resource.String.show_selected_routes);
             }
             else
             {
                 filterSelectedMenuItem.SetIcon(Resource.Mipmap.ic_filter);
-                filterSelectedMenuItem.SetTitle(Resource.String.list_is_not_filtered);
+                filterSelectedMenuItem.SetTitle(Resource.String.show_all_routes);
             }
         }
         void DisplayTooManyRoutesDialog()
@@ -273,7 +273,7 @@ namespace TalteTor
             try
             {
                 // The listener is null, so dismissing this dialog triggers no further action.
-                var df = new ConfirmDialogFragment(-1, 0, Resource.String.win_route_max, 0, Resource.String.OK, null);
+                var df = new ConfirmDialogFragment(-1, 0, Resource.String.too_many_routes, 0, Resource.String.ok, null);
 
                 df.Show(SupportFragmentManager, "TooManyRoutesDialog");
             }
@@ -316,6 +316,7 @@ namespace TalteTor
                     {
                         filterSelectedMenuItem.SetVisible(false);
 
+                        selectedRoutesOnly = false;
                         ToggleSelectedRoutesMenuItem(false);
                         SwitchSelectedRoutesFilter(false);
                     }
@@ -406,7 +407,7 @@ namespace TalteTor
         {
             try
             {
-                var df = new ConfirmDialogFragment(-1, 0, Resource.String.err_routes_load, 0, Resource.String.OK, this);
+                var df = new ConfirmDialogFragment(-1, 0, Resource.String.failed_loading_routes, 0, Resource.String.ok, this);
 
                 df.Show(SupportFragmentManager, "RoutesLoadingErrorDialog");
             }

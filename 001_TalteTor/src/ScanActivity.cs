@@ -39,7 +39,7 @@ namespace TalteTor
         {
             // The overlay view is inflated without a parent; the scanner attaches it, so the
             // toolbar and flash button below live inside it rather than in an activity layout.
-            scanAreaView = LayoutInflater.FromContext(this).Inflate(Resource.Layout.scan_area, null);
+            scanAreaView = LayoutInflater.FromContext(this).Inflate(Resource.Layout.Scan, null);
 
             scanner.UseCustomOverlay = true;
             scanner.CustomOverlay = scanAreaView;
@@ -51,7 +51,7 @@ namespace TalteTor
             SetSupportActionBar(toolbar);
             SupportActionBar.SetDisplayHomeAsUpEnabled(true);
 
-            toggleFlashButton = scanAreaView.FindViewById<FloatingActionButton>(Resource.Id.toggle_flash_button);
+            toggleFlashButton = scanAreaView.FindViewById<FloatingActionButton>(Resource.Id.toggleFlashButton);
             // Without a flash the button is hidden but still takes up space, and no click handler
             // is attached.
             if (!PackageManager.HasSystemFeature(PackageManager.FeatureCameraFlash))
@@ -67,7 +67,7 @@ namespace TalteTor
         void ScanAreaView_ViewAttachedToWindow(object sender, View.ViewAttachedToWindowEventArgs e)
         {
             scanner.Torch(false);
-            toggleFlashButton.SetImageResource(Resource.Drawable.flash_off);
+            toggleFlashButton.SetImageResource(Resource.Mipmap.ic_flash_off_white_24dp);
         }
 
         protected override void OnResume()
@@ -167,11 +167,11 @@ namespace TalteTor
 
             if (scanner.IsTorchOn)
             {
-                toggleFlashButton.SetImageResource(Resource.Drawable.flash_on);
+                toggleFlashButton.SetImageResource(Resource.Mipmap.ic_flash_on_white_24dp);
             }
             else
             {
-                toggleFlashButton.SetImageResource(Resource.Drawable.flash_off);
+                toggleFlashButton.SetImageResource(Resource.Mipmap.ic_flash_off_white_24dp);
             }
         }
     }

@@ -33,7 +33,7 @@ namespace TalteTor
         {
             base.OnCreate(savedInstanceState);
 
-            SetContentView(Resource.Layout.schedule_activity);
+            SetContentView(Resource.Layout.Schedule);
 
             if (Intent.HasExtra("Schedule"))
             {
@@ -60,17 +60,17 @@ namespace TalteTor
             SupportActionBar.SetDisplayHomeAsUpEnabled(true);
 
             // start time
-            var startEditText = FindViewById<EditText>(Resource.Id.startEditText);
+            var startEditText = FindViewById<EditText>(Resource.Id.timeStart);
             startEditText.Click += StartButton_Click;
             startEditText.InputType = InputTypes.Null;
 
             // end time
-            endEditText = FindViewById<EditText>(Resource.Id.endEditText);
+            endEditText = FindViewById<EditText>(Resource.Id.timeEnd);
             endEditText.Click += EndButton_Click;
             endEditText.InputType = InputTypes.Null;
 
             // clear button
-            clearButton = FindViewById<Button>(Resource.Id.clearButton);
+            clearButton = FindViewById<Button>(Resource.Id.clear);
             clearButton.Click += ClearButton_Click;
 
             // edit mode
@@ -90,9 +90,9 @@ namespace TalteTor
             }
 
             // days of week 
-            int[] checkBoxIds = { Resource.Id.sundayCheckBox, Resource.Id.mondayCheckBox, Resource.Id.tuesdayCheckBox,
-                                  Resource.Id.wednesdayCheckBox, Resource.Id.thursdayCheckBox, Resource.Id.fridayCheckBox,
-                                  Resource.Id.saturdayCheckBox };
+            int[] checkBoxIds = { Resource.Id.sunday, Resource.Id.monday, Resource.Id.tuesday,
+                                  Resource.Id.wednesday, Resource.Id.thursday, Resource.Id.friday,
+                                  Resource.Id.saturday };
             // The checkbox index is used as a DayOfWeek, so the id order must stay Sunday first to
             // match Sunday = 0.
             for (int i = 0; i < 7; i++)
@@ -109,7 +109,7 @@ namespace TalteTor
             }
 
             // done button
-            var doneButton = FindViewById<FloatingActionButton>(Resource.Id.done_button);
+            var doneButton = FindViewById<FloatingActionButton>(Resource.Id.doneButton);
             doneButton.Click += DoneButton_Click;
         }
 
@@ -117,9 +117,9 @@ namespace TalteTor
         {
             var checkbox = sender as CheckBox;
 
-            var checkBoxIds = new List<int>() { Resource.Id.sundayCheckBox, Resource.Id.mondayCheckBox, Resource.Id.tuesdayCheckBox,
-                                                Resource.Id.wednesdayCheckBox, Resource.Id.thursdayCheckBox, Resource.Id.fridayCheckBox,
-                                                Resource.Id.saturdayCheckBox};
+            var checkBoxIds = new List<int>() { Resource.Id.sunday, Resource.Id.monday, Resource.Id.tuesday,
+                                                Resource.Id.wednesday, Resource.Id.thursday, Resource.Id.friday,
+                                                Resource.Id.saturday};
             // The index is matched against the same Sunday-first list used in InitUI; an unknown
             // sender id is ignored.
             var index = checkBoxIds.IndexOf(checkbox.Id);
@@ -223,7 +223,7 @@ namespace TalteTor
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
             // Inflate the menu; this adds items to the action bar if it is present.
-            MenuInflater.Inflate(Resource.Menu.SettingsMenu, menu);
+            MenuInflater.Inflate(Resource.Menu.delete_toolbar_menu, menu);
 
             var deleteMenuItem = menu.FindItem(Resource.Id.delete);
             if (!editMode)
@@ -259,19 +259,19 @@ namespace TalteTor
 
         void DisplayStartTimeDialog()
         {
-            var fragment = new ConfirmDialogFragment(0, 0, Resource.String.trip_notification_time_not_set, 0, Resource.String.ok, null);
+            var fragment = new ConfirmDialogFragment(0, 0, Resource.String.specify_start_time, 0, Resource.String.ok, null);
             fragment.Show(SupportFragmentManager, "StartTimeDialog");
         }
 
         void DisplayEndTimeDialog()
         {
-            var fragment = new ConfirmDialogFragment(0, 0, Resource.String.trip_notification_end_time_invalid, 0, Resource.String.ok, null);
+            var fragment = new ConfirmDialogFragment(0, 0, Resource.String.wrong_end_time, 0, Resource.String.ok, null);
             fragment.Show(SupportFragmentManager, "EndTimeDialog");
         }
 
         void DisplayDaysOfWeekDialog()
         {
-            var fragment = new ConfirmDialogFragment(0, 0, Resource.String.trip_notification_date_not_set, 0, Resource.String.ok, null);
+            var fragment = new ConfirmDialogFragment(0, 0, Resource.String.specify_days_of_week, 0, Resource.String.ok, null);
             fragment.Show(SupportFragmentManager, "DaysOfWeekDialog");
         }
     }

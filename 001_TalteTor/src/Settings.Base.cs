@@ -22,7 +22,7 @@ namespace TalteTor
 
     public enum MAP_MODE
     {
-        ROUTE, CONTROL_STOPS, TRIP, FIND_WAY, STOPS
+        ROUTE, CONTROL_STOPS, TRIP, FIND_WAY, STOPS, EDIT
     }
 
     public enum NOTIFICATION_TYPE

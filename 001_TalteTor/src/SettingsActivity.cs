@@ -51,7 +51,7 @@ namespace TalteTor
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            SetContentView(Resource.Layout.SettingsActivity);
+            SetContentView(Resource.Layout.Settings);
             NotificationTypes = new List<string>();
             InitUI();
 
@@ -62,7 +62,7 @@ namespace TalteTor
 
         void InitUI()
         {
-            InitDrawerUI(Resource.Id.toolbar);
+            InitDrawerUI(Resource.Id.settings);
             recyclerView = FindViewById<RecyclerView>(Resource.Id.recyclerView);
             SetupRecyclerView(recyclerView);
         }
@@ -93,13 +93,13 @@ namespace TalteTor
                 // read rows by index, so reordering breaks them.
                 var items = new List<SettingView>()
                 {
-                    new SettingView { Caption = GetString(Resource.String.language), Value = language, IconId = Resource.Drawable.icon_language, Type = SettingType.Choice },
-                    new SettingView { Caption = GetString(Resource.String.map_type), Value = mapType, IconId = Resource.Drawable.icon_map, Type = SettingType.Choice },
-                    new SettingView { Caption = GetString(Resource.String.location_color), Value = locationColor, IconId = Resource.Drawable.icon_location_color, Type = SettingType.Color },
-                    new SettingView { Caption = GetString(Resource.String.check_balance), Value = checkBalance, IconId = Resource.Drawable.icon_clock, Type = SettingType.Choice },
-                    new SettingView { Caption = GetString(Resource.String.notification_type), Value = notificationType, IconId = Resource.Drawable.icon_notification, Type = SettingType.Choice },
-                    new SettingView { Caption = GetString(Resource.String.notification_volume), Value = notificationVolume, IconId = Resource.Drawable.ic_volume, Type = SettingType.SeekBar },
-                    new SettingView { Caption = GetString(Resource.String.display_all_vehicles), Value = displayAllVehicles, IconId = Resource.Drawable.icon_panel, Type = SettingType.Switch },
+                    new SettingView { Caption = GetString(Resource.String.language), Value = language, IconId = Resource.Drawable.lang_transp_054, Type = SettingType.Choice },
+                    new SettingView { Caption = GetString(Resource.String.map_style), Value = mapType, IconId = Resource.Drawable.map_transp_054, Type = SettingType.Choice },
+                    new SettingView { Caption = GetString(Resource.String.my_location_color), Value = locationColor, IconId = Resource.Drawable.gps_transp_054, Type = SettingType.Color },
+                    new SettingView { Caption = GetString(Resource.String.check_balance), Value = checkBalance, IconId = Resource.Drawable.sched_transp_054, Type = SettingType.Choice },
+                    new SettingView { Caption = GetString(Resource.String.notify_sound), Value = notificationType, IconId = Resource.Drawable.notify_transp_054, Type = SettingType.Choice },
+                    new SettingView { Caption = GetString(Resource.String.notify_volume), Value = notificationVolume, IconId = Resource.Drawable.vol_transp_054, Type = SettingType.SeekBar },
+                    new SettingView { Caption = GetString(Resource.String.display_all_vehicles), Value = displayAllVehicles, IconId = Resource.Drawable.bus_transp_054, Type = SettingType.Switch },
                 };
 
                 Adapter = new SettingRecyclerAdapter(items);
@@ -180,7 +180,7 @@ namespace TalteTor
             if (bool.TryParse(Adapter.GetItem(6).Value, out newVal) && newVal != App.DisplayVehiclesInBothDirections)
             {
                 App.DisplayVehiclesInBothDirections = newVal;
-                App.SaveSettingAsync(App.SettingNames.DISPLAY_VEHICLES, newVal ? 1 : 0);
+                App.SaveSettingAsync((int)Setting.KEYS.DISPLAY_VEHICLES_IN_BOTH_DIRECTIONS, newVal ? 1 : 0);
             }
         }
 
@@ -190,7 +190,7 @@ namespace TalteTor
             if (int.TryParse(Adapter.GetItem(5).Value, out newVolume) && newVolume != App.NotificationVolume)
             {
                 App.NotificationVolume = newVolume;
-                App.SaveSettingAsync(App.SettingNames.NOTIFICATION_VOLUME, newVolume);
+                App.SaveSettingAsync((int)Setting.KEYS.NOTIFICATION_VOLUME, newVolume);
             }
         }
 
@@ -213,7 +213,7 @@ namespace TalteTor
 
         void DisplayMapTypeDialog()
         {
-            var dialog = new SingleChoiceDialogFragment(SELECT_MAP_TYPE_DIALOG, Resource.String.map_type, Resource.Array.map_types, (int)MapType, this, LocalizedContext);
+            var dialog = new SingleChoiceDialogFragment(SELECT_MAP_TYPE_DIALOG, Resource.String.map_style, Resource.Array.map_types, (int)MapType, this, LocalizedContext);
             dialog.Show(SupportFragmentManager, "MapTypeDialog");
         }
 
@@ -235,7 +235,7 @@ namespace TalteTor
             // The colour is kept as a packed ARGB int and shown in the row as its decimal string.
             var color = args.Color.ToArgb();
             App.LocationColor = color;
-            App.SaveSettingAsync(SettingNames.LOCATION_COLOR, color);
+            App.SaveSettingAsync((int)Setting.KEYS.LOCATION_COLOR, color);
 
             if (2 < Adapter.ItemCount)
             {
@@ -259,7 +259,7 @@ namespace TalteTor
         {
             // This overload takes the built list, which may end with the custom sound file name
             // after the resource entries.
-            var dialog = new SingleChoiceDialogFragment(SELECT_NOTIFICATION_TYPE_DIALOG, Resource.String.notification_type, NotificationTypes.ToArray(), false, (int)NotificationType, this, LocalizedContext);
+            var dialog = new SingleChoiceDialogFragment(SELECT_NOTIFICATION_TYPE_DIALOG, Resource.String.notify_sound, NotificationTypes.ToArray(), false, (int)NotificationType, this, LocalizedContext);
             dialog.Show(SupportFragmentManager, "NotificationTypeDialog");
         }
 
@@ -267,7 +267,7 @@ namespace TalteTor
         {
             Intent ringtoneIntent = new Intent(RingtoneManager.ActionRingtonePicker);
             ringtoneIntent.PutExtra(RingtoneManager.ExtraRingtoneType, (int)RingtoneType.Notification);
-            ringtoneIntent.PutExtra(RingtoneManager.ExtraRingtoneTitle, GetString(Resource.String.notification_type));
+            ringtoneIntent.PutExtra(RingtoneManager.ExtraRingtoneTitle, GetString(Resource.String.notify_sound));
             StartActivityForResult(ringtoneIntent, SELECT_NOTIFICATION_SOUND_DIALOG);
         }
 
@@ -283,7 +283,7 @@ namespace TalteTor
                 case 0:
                     {
                         App.Language = (LANGUAGE)choice;
-                        App.SaveSetting(App.SettingNames.LANGUAGE, (int)App.Language);
+                        App.SaveSetting((int)Setting.KEYS.LANGUAGE, (int)App.Language);
                         LocalizedContext = LocaleManager.UpdateResources(BaseContext, App.Language.ToLocaleString());
                         ReloadUI(LocalizedContext);
 
@@ -292,7 +292,7 @@ namespace TalteTor
                 case SELECT_MAP_TYPE_DIALOG:
                     {
                         App.MapType = (MAP_TYPE)choice;
-                        App.SaveSettingAsync(App.SettingNames.MAP_TYPE, (int)App.MapType);
+                        App.SaveSettingAsync((int)Setting.KEYS.MAP_TYPE, (int)App.MapType);
 
                         if (null != item)
                         {
@@ -306,7 +306,7 @@ namespace TalteTor
                 case SELECT_CHECK_BALANCE_DIALOG:
                     {
                         App.CheckBalanceTimesADay = choice;
-                        App.SaveSettingAsync(App.SettingNames.CHECK_BALANCE, App.CheckBalanceTimesADay);
+                        App.SaveSettingAsync((int)Setting.KEYS.CHECK_BALANCE_TIMES_A_DAY, App.CheckBalanceTimesADay);
 
                         if (null != item)
                         {
@@ -328,7 +328,7 @@ namespace TalteTor
                         else
                         {
                             App.NotificationType = (NOTIFICATION_TYPE)choice;
-                            App.SaveSettingAsync(App.SettingNames.NOTIFICATION_TYPE, (int)App.NotificationType);
+                            App.SaveSettingAsync((int)Setting.KEYS.NOTIFICATION_TYPE, (int)App.NotificationType);
                             // The list is rebuilt in the current language so the row text matches
                             // the chosen index.
                             BuildNotificationTypes(LocalizedContext.Resources);
@@ -380,11 +380,11 @@ namespace TalteTor
             Title = res.GetString(Resource.String.settings);
 
             var captions = new string[] { res.GetString(Resource.String.language),
-                                          res.GetString(Resource.String.map_type),
-                                          res.GetString(Resource.String.location_color),
+                                          res.GetString(Resource.String.map_style),
+                                          res.GetString(Resource.String.my_location_color),
                                           res.GetString(Resource.String.check_balance),
-                                          res.GetString(Resource.String.notification_type),
-                                          res.GetString(Resource.String.notification_volume),
+                                          res.GetString(Resource.String.notify_sound),
+                                          res.GetString(Resource.String.notify_volume),
                                           res.GetString(Resource.String.display_all_vehicles) };
             BuildNotificationTypes(res);
             // Null entries mark rows that are not choices; their values come straight from
@@ -437,9 +437,9 @@ namespace TalteTor
 
                     // Type, uri and file name are saved together so a custom sound always has its
                     // source.
-                    App.SaveSettingAsync(App.SettingNames.NOTIFICATION_TYPE, (int)App.NotificationType);
-                    App.SaveSettingAsync(App.SettingNames.NOTIFICATION_URI, App.NotificationUri);
-                    App.SaveSettingAsync(App.SettingNames.NOTIFICATION_FILE, App.NotificationFileName);
+                    App.SaveSettingAsync((int)Setting.KEYS.NOTIFICATION_TYPE, (int)App.NotificationType);
+                    App.SaveSettingAsync((int)Setting.KEYS.CUSTOM_NOTIFICATION_URI, App.NotificationUri);
+                    App.SaveSettingAsync((int)Setting.KEYS.CUSTOM_NOTIFICATION_FILE_NAME, App.NotificationFileName);
 
                     var item = 4 < Adapter.ItemCount ? Adapter.GetItem(4) : null;
                     if (null != item)

@@ -29,6 +29,9 @@ using LiteDB;
 using ZXing.Net.Mobile.Android;
 using Fragment = Android.Support.V4.App.Fragment;
 using SearchView = Android.Support.V7.Widget.SearchView;
+using Point = TalteTor.Client.Models.Point;
+using Stop = TalteTor.Client.Models.Stop;
+using Route = TalteTor.Client.Models.Route;
 
 namespace TalteTor
 {
@@ -110,32 +113,32 @@ namespace TalteTor
 
 		private void InitUI()
 		{
-			InitDrawerUI(Resource.Id.NavigationDrawer, false);
+			InitDrawerUI(Resource.Id.stops, false);
 
-			refresher = FindViewById<SwipeRefreshLayout>(Resource.Id.RefresherLayout);
-			refresher.SetColorSchemeColors(Resource.Color.accent_light_blue, Resource.Color.colorPrimary,
-			                               Resource.Color.accent_orange, Resource.Color.colorPrimaryDark);
+			refresher = FindViewById<SwipeRefreshLayout>(Resource.Id.refresher);
+			refresher.SetColorSchemeColors(Resource.Color.accent_light_blue, Resource.Color.primary,
+			                               Resource.Color.accent_orange, Resource.Color.primaryDark);
 			refresher.Enabled = false;
 
-			infoTextView = FindViewById<TextView>(Resource.Id.InfoSelection);
-			routesGroup = FindViewById<RadioGroup>(Resource.Id.RoutesGroup);
+			infoTextView = FindViewById<TextView>(Resource.Id.info);
+			routesGroup = FindViewById<RadioGroup>(Resource.Id.routesRadioGroup);
 
-			LinearLayout stopsLayout = FindViewById<LinearLayout>(Resource.Id.BottomSheetLayout);
-			stopNameTextView = stopsLayout.FindViewById<TextView>(Resource.Id.StopName);
+			LinearLayout stopsLayout = FindViewById<LinearLayout>(Resource.Id.bottomSheet);
+			stopNameTextView = stopsLayout.FindViewById<TextView>(Resource.Id.stopName);
 
-			busLayout = stopsLayout.FindViewById<LinearLayout>(Resource.Id.BusesLayout);
+			busLayout = stopsLayout.FindViewById<LinearLayout>(Resource.Id.busLayout);
 			busLayout.Touch += BusLayout_Touch;
 
-			trolleyLayout = stopsLayout.FindViewById<LinearLayout>(Resource.Id.TrolleysLayout);
+			trolleyLayout = stopsLayout.FindViewById<LinearLayout>(Resource.Id.trolleyLayout);
 			trolleyLayout.Touch += BusLayout_Touch;
 
-			RecyclerView busRecyclerView = busLayout.FindViewById<RecyclerView>(Resource.Id.BusesRecyclerView);
-			RecyclerView trolleysRecyclerView = trolleyLayout.FindViewById<RecyclerView>(Resource.Id.TrolleysRecyclerView);
+			RecyclerView busRecyclerView = busLayout.FindViewById<RecyclerView>(Resource.Id.busRecyclerView);
+			RecyclerView trolleysRecyclerView = trolleyLayout.FindViewById<RecyclerView>(Resource.Id.trolleyRecyclerView);
 
 			SetupRecyclerView(busRecyclerView, RouteType.BUS);
 			SetupRecyclerView(trolleysRecyclerView, RouteType.TROLLEYBUS);
 
-			viewRoutesButton = FindViewById<Android.Support.Design.Widget.FloatingActionButton>(Resource.Id.ViewRoutesButton);
+			viewRoutesButton = FindViewById<Android.Support.Design.Widget.FloatingActionButton>(Resource.Id.viewRoutesButton);
 			viewRoutesButton.Click += ViewRoutesButton_Click;
 
 			BottomSheet = BottomSheetBehavior.From(stopsLayout);
@@ -313,8 +316,8 @@ namespace TalteTor
 
 		private void InitMapOverlay()
 		{
-			LocationMapOverlayLayout overlayLayout = FindViewById<LocationMapOverlayLayout>(Resource.Id.MapOverlayLayout);
-			ShapeRipple shapeRipple = FindViewById<ShapeRipple>(Resource.Id.LocationShapeRipple);
+			LocationMapOverlayLayout overlayLayout = FindViewById<LocationMapOverlayLayout>(Resource.Id.mapOverlayLayout);
+			ShapeRipple shapeRipple = FindViewById<ShapeRipple>(Resource.Id.ripple);
 			overlayLayout.InitLocationView(shapeRipple);
 			LocationObserver = new LocationObserver(this, this, overlayLayout);
 		}
@@ -324,7 +327,7 @@ namespace TalteTor
 			InitMapOverlay();
 			if (RouteController.Map == null)
 			{
-				var mapFragment = SupportFragmentManager.FindFragmentById(Resource.Id.MapFragment) as SupportMapFragment;
+				var mapFragment = SupportFragmentManager.FindFragmentById(Resource.Id.map) as SupportMapFragment;
 				mapFragment?.GetMapAsync(this);
 			}
 		}
@@ -613,12 +616,12 @@ namespace TalteTor
 		{
 			try
 			{
-				MenuInflater.Inflate(Resource.Menu.MenuStops, menu);
-				searchMenuItem = menu.FindItem(Resource.Id.action_search);
+				MenuInflater.Inflate(Resource.Menu.stops_toolbar_menu, menu);
+				searchMenuItem = menu.FindItem(Resource.Id.search);
 				// The vehicles item stays hidden until a trip is drawn in ViewRoutesButton_Click.
 				viewVehiclesItem = menu.FindItem(Resource.Id.switch_view_vehicles);
 				viewVehiclesItem.SetVisible(false);
-				editMenuItem = menu.FindItem(Resource.Id.action_edit);
+				editMenuItem = menu.FindItem(Resource.Id.edit);
 				editMenuItem.SetVisible(false);
 
 				searchView = searchMenuItem.ActionView.JavaCast<SearchView>();
@@ -685,21 +688,21 @@ namespace TalteTor
 		{
 			switch (item.ItemId)
 			{
-				case Resource.Id.action_search:
+				case Resource.Id.search:
 					CloseBottomSheet();
 					return true;
 
 				case Resource.Id.switch_view_vehicles:
 					App.StopRouteDisplayVehicles = !App.StopRouteDisplayVehicles;
-					App.SaveSetting((int) AppSettingKey.STOP_DISPLAY_VEHICLES, App.StopRouteDisplayVehicles ? 1 : 0);
+					App.SaveSetting((int) Setting.KEYS.STOP_ROUTE_DISPLAY_VEHICLES, App.StopRouteDisplayVehicles ? 1 : 0);
 					ToggleViewVehiclesMenuItem(App.StopRouteDisplayVehicles);
 					SwitchVehicles(on: App.StopRouteDisplayVehicles);
 					return true;
 
-				case Resource.Id.action_edit:
+				case Resource.Id.edit:
 					return true;
 
-				case Resource.Id.location_my_location:
+				case Resource.Id.location:
 					// Returns null when no fix is available yet; OnLocationUpdated then moves the
 					// camera once LocationRequested is set.
 					LatLng location = LocationObserver.RequestLocation(LocalizedContext);
@@ -981,13 +984,13 @@ namespace TalteTor
 		{
 			if (on)
 			{
-				viewVehiclesItem.SetIcon(Resource.Drawable.ic_vehicles_hide);
-				viewVehiclesItem.SetTitle(Resource.String.route_hide_vehicles);
+				viewVehiclesItem.SetIcon(Resource.Mipmap.ic_visibility_off_white_24dp);
+				viewVehiclesItem.SetTitle(Resource.String.hide_vehicles);
 			}
 			else
 			{
-				viewVehiclesItem.SetIcon(Resource.Drawable.ic_vehicles_show);
-				viewVehiclesItem.SetTitle(Resource.String.route_show_vehicles);
+				viewVehiclesItem.SetIcon(Resource.Mipmap.ic_visibility_white_24dp);
+				viewVehiclesItem.SetTitle(Resource.String.show_vehicles);
 			}
 		}
 
@@ -1019,7 +1022,7 @@ namespace TalteTor
 			if (linksUpdated)
 			{
 				App.StopRouteLinksUpdateRequired = false;
-				App.SaveSettingAsync((int) AppSettingKey.STOP_ROUTE_LINKS_UPDATE, 0);
+				App.SaveSettingAsync((int) Setting.KEYS.STOP_ROUTE_LINKS_UPDATE_REQUIRED, 0);
 			}
 		}
 	}

@@ -13,7 +13,6 @@ using TalteTor.Client.Models;
 using TalteTor.Fragments;
 using TalteTor.Helpers;
 using TalteTor.Interfaces;
-using TalteTor.Protocol.Shared;
 using LiteDB;
 using System;
 using System.Collections.Generic;
@@ -121,29 +120,29 @@ namespace TalteTor
             }
 
             // Set OnClick Listeners
-            FindViewById<CardView>(Resource.Id.routes_CardView).Click += RoutesCardView_Click;
-            FindViewById<CardView>(Resource.Id.controlstops_CardView).Click += CtlStopsCardView_Click;
-            FindViewById<CardView>(Resource.Id.schedule_CardView).Click += ScheduleCardView_Click;
+            FindViewById<CardView>(Resource.Id.routesCard).Click += RoutesCardView_Click;
+            FindViewById<CardView>(Resource.Id.stopsCard).Click += CtlStopsCardView_Click;
+            FindViewById<CardView>(Resource.Id.scheduleCard).Click += ScheduleCardView_Click;
 
-            this.nameEditText = FindViewById<EditText>(Resource.Id.TripNameEditText);
+            this.nameEditText = FindViewById<EditText>(Resource.Id.name);
             if (!string.IsNullOrEmpty(this.trip.Name))
             {
                 this.nameEditText.Text = this.trip.Name;
             }
 
-            busesTextView = FindViewById<TextView>(Resource.Id.buses_TextView);
-            trolleysTextView = FindViewById<TextView>(Resource.Id.trolleys_TextView);
-            scheduleTextView = FindViewById<TextView>(Resource.Id.schedule_TextView);
-            daysOfWeekTextView = FindViewById<TextView>(Resource.Id.daysOfWeek_TextView);
-            controlStopsContainer = FindViewById<LinearLayout>(Resource.Id.controlStops_Container);
-            controlStopsTextView = FindViewById<TextView>(Resource.Id.controlStops_TextView);
+            busesTextView = FindViewById<TextView>(Resource.Id.buses);
+            trolleysTextView = FindViewById<TextView>(Resource.Id.trolleys);
+            scheduleTextView = FindViewById<TextView>(Resource.Id.schedule);
+            daysOfWeekTextView = FindViewById<TextView>(Resource.Id.daysOfWeek);
+            controlStopsContainer = FindViewById<LinearLayout>(Resource.Id.stopsContainer);
+            controlStopsTextView = FindViewById<TextView>(Resource.Id.controlStop);
 
-            this.refresher = FindViewById<SwipeRefreshLayout>(Resource.Id.TripRefreshContainer);
+            this.refresher = FindViewById<SwipeRefreshLayout>(Resource.Id.refresher);
             this.refresher.SetColorSchemeResources(Resource.Color.accent, Resource.Color.primary, Resource.Color.primaryDark, Resource.Color.AndColor);
             this.refresher.Enabled = false;
 
             // Done button
-            FindViewById<FloatingActionButton>(Resource.Id.done_Button).Click += DoneButton_Click;
+            FindViewById<FloatingActionButton>(Resource.Id.doneButton).Click += DoneButton_Click;
         }
 
         private void DoneButton_Click(object sender, EventArgs e)
@@ -365,14 +364,14 @@ namespace TalteTor
             {
                 this.scheduleTextView.Text = this.trip.GetScheduleString();
                 TextViewCompat.SetTextAppearance(this.scheduleTextView, Resource.Style.TalteTorTextAppearance_Medium);
-                this.scheduleTextView.SetCompoundDrawablesWithIntrinsicBounds(Resource.Drawable.ic_timer_24dp, 0, 0, 0);
+                this.scheduleTextView.SetCompoundDrawablesWithIntrinsicBounds(Resource.Drawable.sched_transp_087, 0, 0, 0);
 
-                var selectAllText = this.Resources.GetString(Resource.String.selectAll);
-                var selectWeekdaysText = this.Resources.GetString(Resource.String.selectWeekdays);
-                var selectWeekendsText = this.Resources.GetString(Resource.String.selectWeekends);
+                var selectAllText = this.Resources.GetString(Resource.String.daily);
+                var selectWeekdaysText = this.Resources.GetString(Resource.String.weekdays);
+                var selectWeekendsText = this.Resources.GetString(Resource.String.weekend);
                 var daysOfWeekStrings = this.Resources.GetStringArray(Resource.Array.days_of_week_array);
 
-                var daysOfWeekText = this.trip.GetDaysOfWeekString(App.Language, selectAllText, selectWeekdaysText, selectWeekendsText, daysOfWeekStrings);
+                var daysOfWeekText = this.trip.GetDaysOfWeekString(App.Language, selectWeekdaysText, selectWeekendsText, selectAllText, daysOfWeekStrings);
 
                 if (!string.IsNullOrEmpty(daysOfWeekText))
                 {
@@ -386,9 +385,9 @@ namespace TalteTor
             }
             else
             {
-                this.scheduleTextView.SetText(Resource.String.selectSchedule);
+                this.scheduleTextView.SetText(Resource.String.schedule_not_set);
                 TextViewCompat.SetTextAppearance(this.scheduleTextView, Resource.Style.TalteTorTextAppearance_Subtitle1);
-                this.scheduleTextView.SetCompoundDrawablesWithIntrinsicBounds(Resource.Drawable.ic_timer_16dp, 0, 0, 0);
+                this.scheduleTextView.SetCompoundDrawablesWithIntrinsicBounds(Resource.Drawable.sched_transp_054, 0, 0, 0);
                 this.daysOfWeekTextView.Visibility = ViewStates.Gone;
             }
         }
@@ -406,7 +405,7 @@ namespace TalteTor
                 this.controlStopsTextView.Text = this.trip.ControlStops.First().Name;
 
                 TextViewCompat.SetTextAppearance(this.controlStopsTextView, Resource.Style.TalteTorTextAppearance_Medium);
-                this.controlStopsTextView.SetCompoundDrawablesWithIntrinsicBounds(Resource.Drawable.ic_location_24dp, 0, 0, 0);
+                this.controlStopsTextView.SetCompoundDrawablesWithIntrinsicBounds(Resource.Drawable.notify_transp_087, 0, 0, 0);
 
                 if (this.trip.ControlStops.Count > 1)
                 {
@@ -426,9 +425,9 @@ namespace TalteTor
             }
             else
             {
-                this.controlStopsTextView.SetText(Resource.String.notSpecified);
+                this.controlStopsTextView.SetText(Resource.String.stops_not_selected);
                 TextViewCompat.SetTextAppearance(this.controlStopsTextView, Resource.Style.TalteTorTextAppearance_Subtitle1);
-                this.controlStopsTextView.SetCompoundDrawablesWithIntrinsicBounds(Resource.Drawable.ic_location_16dp, 0, 0, 0);
+                this.controlStopsTextView.SetCompoundDrawablesWithIntrinsicBounds(Resource.Drawable.notify_transp_054, 0, 0, 0);
             }
         }
 
@@ -445,15 +444,15 @@ namespace TalteTor
                 {
                     // The first text view is always shown, and with no routes at all it says there
                     // are none.
-                    this.busesTextView.Text = this.Resources.GetString(Resource.String.noRoutes);
+                    this.busesTextView.Text = this.Resources.GetString(Resource.String.routes_not_selected);
                     TextViewCompat.SetTextAppearance(this.busesTextView, Resource.Style.TalteTorTextAppearance_Subtitle1);
-                    this.busesTextView.SetCompoundDrawablesWithIntrinsicBounds(Resource.Drawable.ic_directions_bus_16dp, 0, 0, 0);
+                    this.busesTextView.SetCompoundDrawablesWithIntrinsicBounds(Resource.Drawable.bus_transp_054, 0, 0, 0);
                 }
                 else
                 {
                     this.busesTextView.Text = this.trip.TrolleyRouteNames;
                     TextViewCompat.SetTextAppearance(this.busesTextView, Resource.Style.TalteTorTextAppearance_Medium);
-                    this.busesTextView.SetCompoundDrawablesWithIntrinsicBounds(Resource.Drawable.ic_trolley_24dp, 0, 0, 0);
+                    this.busesTextView.SetCompoundDrawablesWithIntrinsicBounds(Resource.Drawable.trolley_transp_087, 0, 0, 0);
                 }
 
                 this.trolleysTextView.Visibility = ViewStates.Gone;
@@ -462,7 +461,7 @@ namespace TalteTor
             {
                 this.busesTextView.Text = this.trip.BusRouteNames;
                 TextViewCompat.SetTextAppearance(this.busesTextView, Resource.Style.TalteTorTextAppearance_Medium);
-                this.busesTextView.SetCompoundDrawablesWithIntrinsicBounds(Resource.Drawable.ic_directions_bus_24dp, 0, 0, 0);
+                this.busesTextView.SetCompoundDrawablesWithIntrinsicBounds(Resource.Drawable.bus_transp_087, 0, 0, 0);
 
                 if (string.IsNullOrEmpty(this.trip.TrolleyRouteNames))
                 {
@@ -586,7 +585,7 @@ namespace TalteTor
 
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
-            this.MenuInflater.Inflate(Resource.Menu.DeleteMenu, menu);
+            this.MenuInflater.Inflate(Resource.Menu.delete_toolbar_menu, menu);
             this.deleteMenuItem = menu.FindItem(Resource.Id.delete);
 
             // An unsaved trip has nothing to delete, so the delete item is hidden.
@@ -616,13 +615,13 @@ namespace TalteTor
         private void DisplaySelectTripRoutesDialog()
         {
             // Id -1 and a null listener mean this dialog sends no result back to the activity.
-            var newFragment = new ConfirmDialogFragment(-1, 0, Resource.String.selectTripRoutesMessage, 0, Resource.String.ok, null);
+            var newFragment = new ConfirmDialogFragment(-1, 0, Resource.String.select_trip_routes, 0, Resource.String.ok, null);
             newFragment.Show(this.SupportFragmentManager, "SelectTripRoutesDialog");
         }
 
         private void DisplayDeleteDialog()
         {
-            var newFragment = new ConfirmDialogFragment(CONFIRM_DELETE_DIALOG, 0, Resource.String.deleteMessage, Resource.String.yes, 0, this);
+            var newFragment = new ConfirmDialogFragment(CONFIRM_DELETE_DIALOG, 0, Resource.String.trip_delete_confirm, Resource.String.ok, 0, this);
             newFragment.Show(this.SupportFragmentManager, "ConfirmDeleteDialog");
         }
 

@@ -12,9 +12,7 @@ using TalteTor.Helpers;
 using TalteTor.Interfaces;
 using TalteTor.UIHelpers;
 using TalteTor.PlatformSpecific;
-using TalteTor.Currency;
 using TalteTor.Fragments;
-using TalteTor.Client.Localization;
 using TalteTor.Services;
 using System;
 using System.Linq;
@@ -67,13 +65,13 @@ namespace TalteTor
 
         private void InitUI()
         {
-            InitDrawerUI(Resource.Id.drawer_layout);
-            bgImage = FindViewById<ImageView>(Resource.Id.imageTrips);
+            InitDrawerUI(Resource.Id.trips);
+            bgImage = FindViewById<ImageView>(Resource.Id.bgImage);
             Trips = new List<Trip>();
 
             Adapter = new TripRecyclerAdapter(Trips);
 
-            RecyclerView recycler = FindViewById<RecyclerView>(Resource.Id.trip_recycler_view);
+            RecyclerView recycler = FindViewById<RecyclerView>(Resource.Id.recyclerView);
             recycler.SetLayoutManager(new LinearLayoutManager(this));
             recycler.SetAdapter(Adapter);
             recycler.SetItemClickListener((rv, position, view) =>
@@ -135,7 +133,7 @@ namespace TalteTor
             refresher.SetColorSchemeColors(Resource.Color.dark_blue, Resource.Color.light_blue, Resource.Color.orange, Resource.Color.dark_orange);
             refresher.Enabled = false;
 
-            FloatingActionButton fab = (FloatingActionButton)FindViewById(Resource.Id.fab);
+            FloatingActionButton fab = (FloatingActionButton)FindViewById(Resource.Id.addTripButton);
             fab.Click += Fab_Click;
         }
 
@@ -235,10 +233,10 @@ namespace TalteTor
 
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
-            MenuInflater.Inflate(Resource.Menu.trips, menu);
+            MenuInflater.Inflate(Resource.Menu.delete_edit_toolbar_menu, menu);
 
-            deleteItem = menu.FindItem(Resource.Id.action_delete);
-            editItem = menu.FindItem(Resource.Id.action_edit);
+            deleteItem = menu.FindItem(Resource.Id.delete);
+            editItem = menu.FindItem(Resource.Id.edit);
 
             RefreshActionBarMenu();
 
@@ -273,10 +271,10 @@ namespace TalteTor
         {
             switch (item.ItemId)
             {
-                case Resource.Id.action_delete:
+                case Resource.Id.delete:
                     DisplayDeleteDialog ();
                     return true;
-                case Resource.Id.action_edit:
+                case Resource.Id.edit:
                     int existingTripIndex = Trips.FindIndex(t => { return t.Selected == true; });
                     if (existingTripIndex > -1)
                     {
@@ -297,8 +295,8 @@ namespace TalteTor
             try
             {
                 int msg = Trips.Count(c => c.Selected) > 1 ?
-                          Resource.String.confirm_delete_trips :
-                          Resource.String.confirm_delete_trip;
+                          Resource.String.trips_delete_confirm :
+                          Resource.String.trip_delete_confirm;
 
                 ConfirmDialogFragment dialog = new ConfirmDialogFragment(CONFIRM_DELETE_DIALOG, 0,
                         msg, Resource.String.delete,
@@ -389,7 +387,7 @@ namespace TalteTor
             try
             {
                 ConfirmDialogFragment dialog = new ConfirmDialogFragment(0, 0,
-                        Resource.String.route_alreay_added, 0,
+                        Resource.String.route_already_added, 0,
                         Resource.String.ok, null);
 
                 dialog.Show(this.SupportFragmentManager, "RouteAlreadyAddedDialog");

@@ -34,7 +34,7 @@ namespace TalteTor.Adapters
 
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
-            View view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.item_card, parent, false);
+            View view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.card_list_item, parent, false);
             return new CardViewHolder(view);
         }
 
@@ -45,7 +45,7 @@ namespace TalteTor.Adapters
 
             view.Name.Text = card.Name;
             view.Number.Text = Card.GetPanFormatted(card.Pan);
-            view.Balance.Text = $"{card.Balance} {Context.GetString(Resource.String.Card_Balance_Text)}";
+            view.Balance.Text = $"{card.Balance} {Context.GetString(Resource.String.tenge)}";
 
             DateTime now = DateTime.Now;
             // A pass is active only strictly between PassBeg and PassEnd; then the current month
@@ -56,13 +56,13 @@ namespace TalteTor.Adapters
                 // The en-US culture keeps the month name in English whatever the device locale,
                 // e.g. "March".
                 view.TripsLeft.Text = now.ToString("MMMM", new CultureInfo("en-US"));
-                view.Description.Text = Context.GetString(Resource.String.Card_Unlimited_Text);
+                view.Description.Text = Context.GetString(Resource.String.monthly_pass);
             }
             else
             {
                 TextViewCompat.SetTextAppearance(view.TripsLeft, Resource.Style.CardTextStyle);
                 view.TripsLeft.Text = card.TripsLeft.ToString();
-                view.Description.Text = Context.GetString(Resource.String.Card_Left_Text);
+                view.Description.Text = Context.GetString(Resource.String.trips_left);
                 // NotifyTripsLeft of -1 or below disables the warning; e.g. threshold 2 turns
                 // counts 0, 1 and 2 red.
                 if (card.NotifyTripsLeft > -1 && card.TripsLeft <= card.NotifyTripsLeft)
@@ -110,13 +110,13 @@ namespace TalteTor.Adapters
 
             public CardViewHolder(View view) : base(view)
             {
-                Name = view.FindViewById<TextView>(Resource.Id.card_item_name);
-                Number = view.FindViewById<TextView>(Resource.Id.card_item_num);
-                Balance = view.FindViewById<TextView>(Resource.Id.card_item_balance);
-                TripsLeft = view.FindViewById<TextView>(Resource.Id.card_item_tripsleft);
-                Description = view.FindViewById<TextView>(Resource.Id.card_item_tripsleft_desc);
-                Type = view.FindViewById<View>(Resource.Id.card_item_type);
-                Scrim = view.FindViewById<View>(Resource.Id.card_item_scrim);
+                Name = view.FindViewById<TextView>(Resource.Id.name);
+                Number = view.FindViewById<TextView>(Resource.Id.number);
+                Balance = view.FindViewById<TextView>(Resource.Id.balance);
+                TripsLeft = view.FindViewById<TextView>(Resource.Id.tripsLeft);
+                Description = view.FindViewById<TextView>(Resource.Id.desc);
+                Type = view.FindViewById<View>(Resource.Id.type);
+                Scrim = view.FindViewById<View>(Resource.Id.scrim);
             }
 
         }

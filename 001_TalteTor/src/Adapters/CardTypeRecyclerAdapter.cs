@@ -27,9 +27,9 @@ namespace TalteTor.Adapters
 
         public CardTypeRecyclerAdapter(CARD_TYPE type, Context context)
         {
-            Items = context.Resources.GetStringArray(Resource.Array.CardType_Names);
+            Items = context.Resources.GetStringArray(Resource.Array.CardTypeNames);
             Colors = new List<Color>();
-            foreach (int color in context.Resources.GetIntArray(Resource.Array.CardType_Colors))
+            foreach (int color in context.Resources.GetIntArray(Resource.Array.CardTypeColors))
             {
                 Colors.Add(new Android.Graphics.Color(color));
             }
@@ -47,7 +47,7 @@ namespace TalteTor.Adapters
 
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
-            View view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.item_cardtype, parent, false);
+            View view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.card_type_list_item, parent, false);
             return new CardTypeViewHolder(view);
         }
 
@@ -59,7 +59,7 @@ namespace TalteTor.Adapters
             (view.ColorImageView.Background as GradientDrawable).SetColor(type);
             if (position == SelectedIndex)
             {
-                view.ColorImageView.SetImageDrawable(ContextCompat.GetDrawable(Context, Resource.Mipmap.ic_done_black_48dp));
+                view.ColorImageView.SetImageDrawable(ContextCompat.GetDrawable(Context, Resource.Mipmap.ic_done_white_24dp));
             }
             else if (view.ColorImageView.Drawable != null)
             {
@@ -79,8 +79,8 @@ namespace TalteTor.Adapters
 
             public CardTypeViewHolder(View view) : base(view)
             {
-                ColorImageView = view.FindViewById<ImageView>(Resource.Id.cardtype_item_color);
-                NameTextView = view.FindViewById<TextView>(Resource.Id.card_item_name);
+                ColorImageView = view.FindViewById<ImageView>(Resource.Id.color);
+                NameTextView = view.FindViewById<TextView>(Resource.Id.name);
             }
 
 

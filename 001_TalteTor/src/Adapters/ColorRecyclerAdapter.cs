@@ -70,7 +70,7 @@ namespace TalteTor.Adapters
 
             if (position == SelectedIndex)
             {
-                view.ColorImageView.SetImageDrawable(ContextCompat.GetDrawable(Context, Resource.Mipmap.ic_done_black_48dp));
+                view.ColorImageView.SetImageDrawable(ContextCompat.GetDrawable(Context, Resource.Mipmap.ic_done_white_24dp));
             }
             else if (view.ColorImageView.Drawable != null)
             {

@@ -50,7 +50,7 @@ namespace TalteTor.Adapters
 
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
-            View view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.item_route, parent, false);
+            View view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.route_list_item, parent, false);
             return new RouteViewHolder(view, Selectable);
         }
 
@@ -109,11 +109,11 @@ namespace TalteTor.Adapters
 
             public RouteViewHolder(View view, bool selectable = false) : base(view)
             {
-                NumberView = view.FindViewById<TextView>(Resource.Id.item_route_number_text);
-                EndStopAView = view.FindViewById<TextView>(Resource.Id.item_route_endstopa_text);
-                EndStopBView = view.FindViewById<TextView>(Resource.Id.item_route_endstopb_text);
-                SelectedView = view.FindViewById<CheckBox>(Resource.Id.item_route_selected);
-                ColorButton = view.FindViewById<ImageView>(Resource.Id.item_route_color_btn);
+                NumberView = view.FindViewById<TextView>(Resource.Id.routeNumber);
+                EndStopAView = view.FindViewById<TextView>(Resource.Id.endStopA);
+                EndStopBView = view.FindViewById<TextView>(Resource.Id.endStopB);
+                SelectedView = view.FindViewById<CheckBox>(Resource.Id.selected);
+                ColorButton = view.FindViewById<ImageView>(Resource.Id.colorButton);
                 if (selectable)
                     SelectedView.Visibility = ViewStates.Visible;
             }

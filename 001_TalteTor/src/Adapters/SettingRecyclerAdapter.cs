@@ -37,23 +37,23 @@ namespace TalteTor.Adapters
         {
             if (viewType == (int)SettingType.SeekBar)
             {
-                View view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.item_setting_seekbar, parent, false);
+                View view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.setting_seekbar_list_item, parent, false);
                 return new SettingSeekBarViewHolder(view);
             }
-            else if (viewType == (int)SettingType.ColorPicker)
+            else if (viewType == (int)SettingType.Color)
             {
-                View view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.item_setting_color, parent, false);
+                View view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.setting_color_list_item, parent, false);
                 return new SettingColorViewHolder(view);
             }
             else if (viewType == (int)SettingType.Switch)
             {
-                View view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.item_setting_switch, parent, false);
+                View view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.setting_switch_list_item, parent, false);
                 return new SettingSwitchViewHolder(view);
             }
             else
             {
                 // Any type not listed above uses the plain caption/value layout.
-                View view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.item_setting, parent, false);
+                View view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.setting_list_item, parent, false);
                 return new SettingViewHolder(view);
             }
 
@@ -78,7 +78,7 @@ namespace TalteTor.Adapters
                 // subscriptions; the type check in the handler limits writes to matching rows.
                 view.ValueView.ProgressChanged += ValueView_ProgressChanged;
             }
-            else if (holder.ItemViewType == (int)SettingType.ColorPicker)
+            else if (holder.ItemViewType == (int)SettingType.Color)
             {
                 SettingColorViewHolder view = holder as SettingColorViewHolder;
                 view.CaptionView.Text = settingView.Caption;
@@ -168,8 +168,8 @@ namespace TalteTor.Adapters
 
             public SettingViewHolder(View view) : base(view)
             {
-                CaptionView = view.FindViewById<TextView>(Resource.Id.setting_caption_txt);
-                ValueView = view.FindViewById<TextView>(Resource.Id.setting_value_txt);
+                CaptionView = view.FindViewById<TextView>(Resource.Id.caption);
+                ValueView = view.FindViewById<TextView>(Resource.Id.value);
             }
 
         }
@@ -182,8 +182,8 @@ namespace TalteTor.Adapters
 
             public SettingColorViewHolder(View view) : base(view)
             {
-                CaptionView = view.FindViewById<TextView>(Resource.Id.setting_caption_txt);
-                ValueView = view.FindViewById<View>(Resource.Id.setting_value_txt);
+                CaptionView = view.FindViewById<TextView>(Resource.Id.caption);
+                ValueView = view.FindViewById<View>(Resource.Id.value);
             }
 
         }
@@ -196,8 +196,8 @@ namespace TalteTor.Adapters
 
             public SettingSeekBarViewHolder(View view) : base(view)
             {
-                CaptionView = view.FindViewById<TextView>(Resource.Id.setting_caption_txt);
-                ValueView = view.FindViewById<SeekBar>(Resource.Id.setting_value_txt);
+                CaptionView = view.FindViewById<TextView>(Resource.Id.caption);
+                ValueView = view.FindViewById<SeekBar>(Resource.Id.value);
             }
 
         }
@@ -210,8 +210,8 @@ namespace TalteTor.Adapters
 
             public SettingSwitchViewHolder(View view) : base(view)
             {
-                CaptionView = view.FindViewById<TextView>(Resource.Id.setting_caption_txt);
-                ValueView = view.FindViewById<Android.Support.V7.Widget.SwitchCompat>(Resource.Id.setting_value_txt);
+                CaptionView = view.FindViewById<TextView>(Resource.Id.caption);
+                ValueView = view.FindViewById<Android.Support.V7.Widget.SwitchCompat>(Resource.Id.value);
             }
 
         }

@@ -29,12 +29,12 @@ namespace TalteTor.Adapters
 
         public View GetInfoWindow(Marker marker)
         {
-            View view = Context.LayoutInflater.Inflate(Resource.Layout.item_stopinfowindow, null);
+            View view = Context.LayoutInflater.Inflate(Resource.Layout.stop_info_window, null);
             // Marker tags must be StopInfoMarkerInfo or null; other types throw on the cast.
             var info = (StopInfoMarkerInfo)marker.Tag;
             if (info != null)
             {
-                TextView nameView = (TextView)view.FindViewById(Resource.Id.info_stopname_text);
+                TextView nameView = (TextView)view.FindViewById(Resource.Id.stopName);
                 nameView.Text = info.Name;
             }
             return view;

@@ -26,14 +26,14 @@ namespace TalteTor.Adapters
             // The list is held by reference, so outside changes show only after a matching Notify
             // call.
             Items = routes;
-            RouteDrawable = ContextCompat.GetDrawable(Context, Resource.Drawable.stop_route);
-            SelectedRouteDrawable = ContextCompat.GetDrawable(Context, Resource.Drawable.stop_route_selected);
+            RouteDrawable = ContextCompat.GetDrawable(Context, Resource.Drawable.stop_route_shape);
+            SelectedRouteDrawable = ContextCompat.GetDrawable(Context, Resource.Drawable.stop_route_selected_shape);
         }
 
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
             var v = LayoutInflater.From(parent.Context)
-                                  .Inflate(Resource.Layout.stop_route_item, parent, false);
+                                  .Inflate(Resource.Layout.route_stop_list_item, parent, false);
 
             return new RouteViewHolder(v);
         }

@@ -23,7 +23,7 @@ namespace TalteTor.Adapters
 
         public override View NewView(Context context, ICursor cursor, ViewGroup parent)
         {
-            return LayoutInflater.From(context).Inflate(Resource.Layout.item_searchsuggestion, parent, false);
+            return LayoutInflater.From(context).Inflate(Resource.Layout.search_list_item, parent, false);
         }
 
         public override void BindView(View view, Context context, ICursor cursor)

@@ -23,7 +23,7 @@ namespace TalteTor.Adapters
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
             View v = LayoutInflater.From(parent.Context)
-                                  .Inflate(Resource.Layout.trip_item, parent, false);
+                                  .Inflate(Resource.Layout.trip_list_item, parent, false);
 
             return new TripViewHolder(v);
         }
@@ -85,8 +85,8 @@ namespace TalteTor.Adapters
             public TripViewHolder(View view) : base(view)
             {
                 Name = view.FindViewById<TextView>(Resource.Id.name);
-                BusRouteNumbers = view.FindViewById<TextView>(Resource.Id.bus_numbers);
-                TrolleyRouteNumbers = view.FindViewById<TextView>(Resource.Id.trolley_numbers);
+                BusRouteNumbers = view.FindViewById<TextView>(Resource.Id.buses);
+                TrolleyRouteNumbers = view.FindViewById<TextView>(Resource.Id.trolleys);
                 Schedule = view.FindViewById<TextView>(Resource.Id.schedule);
                 Scrim = view.FindViewById<View>(Resource.Id.scrim);
             }

@@ -25,7 +25,7 @@ namespace TalteTor.Adapters
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
             var v = LayoutInflater.From(parent.Context)
-                                  .Inflate(Resource.Layout.way_option_item, parent, false);
+                                  .Inflate(Resource.Layout.way_option_list_item, parent, false);
 
             return new WayOptionViewHolder(v);
         }
@@ -38,17 +38,15 @@ namespace TalteTor.Adapters
             wayOptionHolder.RouteNumber.Text = wayOption.RouteName;
 
             int resource = wayOption.RouteType == RouteType.TROLLEYBUS ? 
-                Resource.Drawable.trolleybus : Resource.Drawable.bus;
+                Resource.Mipmap.trolley : Resource.Mipmap.bus;
             wayOptionHolder.RouteNumber.SetCompoundDrawablesWithIntrinsicBounds(resource, 0, 0, 0);
 
             if (!string.IsNullOrEmpty (wayOption.TransitRouteName))
             {
                 wayOptionHolder.TransitRouteNumber.Text = wayOption.TransitRouteName;
 
-                // The transit icon uses the main option's RouteType, as the shown model has no
-                // separate type for the transit leg.
-                resource = wayOption.RouteType == RouteType.TROLLEYBUS ? 
-                    Resource.Drawable.trolleybus : Resource.Drawable.bus;
+                resource = wayOption.TransitRouteType == RouteType.TROLLEYBUS ? 
+                    Resource.Mipmap.trolley : Resource.Mipmap.bus;
 
                 wayOptionHolder.TransitRouteNumber.SetCompoundDrawablesWithIntrinsicBounds(resource, 0, 0, 0);
 
@@ -59,7 +57,7 @@ namespace TalteTor.Adapters
             // Length is divided by 1000 and shown to one decimal, so 2350 gives "(2.4 km)" with
             // the localized unit. The float cast keeps the fraction.
             wayOptionHolder.Distance.Text = string.Format("({0:0.0} {1})",
-                (float)wayOption.Length/1000, Context.Resources.GetString(Resource.String.unit_measure_km));
+                (float)wayOption.Length/1000, Context.Resources.GetString(Resource.String.km));
         }
 
         public override int ItemCount
@@ -78,9 +76,9 @@ namespace TalteTor.Adapters
 
             public WayOptionViewHolder(View view) : base(view)
             {
-                RouteNumber = view.FindViewById<TextView>(Resource.Id.route_number);
-                TransitLayout = view.FindViewById<LinearLayout>(Resource.Id.transit_layout);
-                TransitRouteNumber = view.FindViewById<TextView>(Resource.Id.transit_route_number);
+                RouteNumber = view.FindViewById<TextView>(Resource.Id.routeNumber);
+                TransitLayout = view.FindViewById<LinearLayout>(Resource.Id.transitLayout);
+                TransitRouteNumber = view.FindViewById<TextView>(Resource.Id.transitRouteNumber);
                 Distance = view.FindViewById<TextView>(Resource.Id.distance);
             }
         }

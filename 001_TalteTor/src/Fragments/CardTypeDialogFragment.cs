@@ -8,7 +8,6 @@ using Android.Support.V4.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Runtime;
-using TalteTor.CustomViews;
 using TalteTor.Adapters;
 using Android.Support.V7.Widget;
 using TalteTor.UIHelpers;
@@ -44,11 +43,11 @@ namespace TalteTor.Fragments
         {
             using (var builder = new AlertDialog.Builder(Activity, Resource.Style.AlertDialogCustom))
             {
-                var view = Activity.LayoutInflater.Inflate(Resource.Layout.fragment_card_type_dialog, null);
-                var items = view.FindViewById<RecyclerView>(Resource.Id.rv_items);
+                var view = Activity.LayoutInflater.Inflate(Resource.Layout.card_type_dialog, null);
+                var items = view.FindViewById<RecyclerView>(Resource.Id.recyclerView);
                 SetupRecyclerView(items);
 
-                builder.SetTitle(Resource.String.Trip_card_type);
+                builder.SetTitle(Resource.String.card_type);
                 builder.SetView(view);
                 return builder.Create();
             }

@@ -9,7 +9,6 @@ using Android.Support.V4.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Runtime;
-using TalteTor.CustomViews;
 using Android.Support.V7.Widget;
 using TalteTor.Adapters;
 using Android.Content;
@@ -63,13 +62,13 @@ namespace TalteTor.Fragments
         {
             using (var builder = new AlertDialog.Builder(Activity, Resource.Style.AlertDialogCustom))
             {
-                    var view = Activity.LayoutInflater.Inflate(Resource.Layout.fragment_color_picker_dialog, null);
+                    var view = Activity.LayoutInflater.Inflate(Resource.Layout.color_picker_dialog, null);
 
                     // The icon must be loaded before the recycler setup, which tints it with the
                     // preselected colour.
-                    iconDrawable = ContextCompat.GetDrawable(Activity, Resource.Drawable.pin_circle);
+                    iconDrawable = ContextCompat.GetDrawable(Activity, Resource.Drawable.circle_shape);
 
-                    var items = view.FindViewById<RecyclerView>(Resource.Id.rv_items);
+                    var items = view.FindViewById<RecyclerView>(Resource.Id.recyclerView);
                     SetupRecyclerView(items);
 
                     builder.SetIcon(iconDrawable);
@@ -78,11 +77,11 @@ namespace TalteTor.Fragments
                     {
                         if (LocalizedContext != null)
                         {
-                            builder.SetTitle(LocalizedContext.GetString(Resource.String.Colors_dialog));
+                            builder.SetTitle(LocalizedContext.GetString(Resource.String.choose_color));
                         }
                         else
                         {
-                            builder.SetTitle(Resource.String.Colors_dialog);
+                            builder.SetTitle(Resource.String.choose_color);
                         }
                     }
                     else
@@ -92,11 +91,11 @@ namespace TalteTor.Fragments
                     builder.SetView(view);
                     if (LocalizedContext != null)
                     {
-                        builder.SetNegativeButton(LocalizedContext.GetString(Resource.String.Cancel), (a, b) =>
+                        builder.SetNegativeButton(LocalizedContext.GetString(Resource.String.cancel), (a, b) =>
                         {
                             Dismiss();
                         });
-                        builder.SetPositiveButton(LocalizedContext.GetString(Resource.String.Done), (a, b) =>
+                        builder.SetPositiveButton(LocalizedContext.GetString(Resource.String.done), (a, b) =>
                         {
                             Dismiss();
                             // Dismissed raises only from Done, not from Cancel or a back press, so
@@ -106,11 +105,11 @@ namespace TalteTor.Fragments
                     }
                     else
                     {
-                        builder.SetNegativeButton(Resource.String.Cancel, (a, b) =>
+                        builder.SetNegativeButton(Resource.String.cancel, (a, b) =>
                         {
                             Dismiss();
                         });
-                        builder.SetPositiveButton(Resource.String.Done, (a, b) =>
+                        builder.SetPositiveButton(Resource.String.done, (a, b) =>
                         {
                             Dismiss();
                             Dismissed?.Invoke(this, new DialogEventArgs() { Color = SelectedColor });

@@ -7,7 +7,6 @@ using Android.Support.V4.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Runtime;
-using TalteTor.CustomViews;
 using TalteTor.Adapters;
 using Android.Support.V7.Widget;
 using Android.Views;

@@ -7,7 +7,6 @@ using Android.Support.V4.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Runtime;
-using TalteTor.CustomViews;
 using TalteTor.Adapters;
 using Android.Support.V7.Widget;
 using Android.Views;
@@ -61,10 +60,10 @@ namespace TalteTor.Fragments
 
                 // Inflated without a parent because AlertDialog supplies the container through
                 // SetView.
-                var view = Android.Views.LayoutInflater.From(Activity).Inflate(Resource.Layout.fragment_edit_text_dialog, null);
+                var view = Android.Views.LayoutInflater.From(Activity).Inflate(Resource.Layout.edit_text_dialog, null);
                 builder.SetView(view);
 
-                var textEdit = view.FindViewById<EditText>(Resource.Id.et_description);
+                var textEdit = view.FindViewById<EditText>(Resource.Id.editText);
 
                 // A null Text leaves the field blank; otherwise the cursor is placed after the
                 // preset text.

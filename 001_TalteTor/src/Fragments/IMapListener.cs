@@ -4,9 +4,8 @@ using Android.OS;
 using Android.Support.Design.Widget;
 using Android.Views;
 using Android.Widget;
-using ShapeRipple;
+using Com.Vellevio.Shaperipplelibrary;
 using global::TalteTor.Adapters;
-using global::TalteTor.Controls;
 
 namespace TalteTor.Fragments
 {

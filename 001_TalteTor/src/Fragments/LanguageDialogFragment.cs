@@ -8,7 +8,6 @@ using Android.Support.V4.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Runtime;
-using TalteTor.CustomViews;
 using TalteTor.Adapters;
 using Android.Support.V7.Widget;
 using TalteTor.UIHelpers;
@@ -59,8 +58,8 @@ namespace TalteTor.Fragments
 
                 // Titles and button labels are indexed by language position; a missing or
                 // out-of-range index falls back to the generic string.
-                string title = selected > -1 && selected < chooseLangTitles.Length ? chooseLangTitles[selected] : Resources.GetString(Resource.String.Choose_language);
-                string btn = selected > -1 && selected < chooseLangButtons.Length ? chooseLangButtons[selected] : Resources.GetString(Resource.String.Done);
+                string title = selected > -1 && selected < chooseLangTitles.Length ? chooseLangTitles[selected] : Resources.GetString(Resource.String.language);
+                string btn = selected > -1 && selected < chooseLangButtons.Length ? chooseLangButtons[selected] : Resources.GetString(Resource.String.done);
 
                 builder.SetTitle(title);
                 builder.SetCancelable(false);

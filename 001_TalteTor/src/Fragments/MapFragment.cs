@@ -15,7 +15,6 @@ using Android.Util;
 using TalteTor.UIHelpers;
 using TalteTor.Helpers;
 using TalteTor.Protocol;
-using TalteTor.CustomViews;
 using TalteTor.Interfaces;
 using TalteTor.Client.Models;
 
@@ -80,7 +79,7 @@ namespace TalteTor.Fragments
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            var view = inflater.Inflate(Resource.Layout.fragment_map, container, false);
+            var view = inflater.Inflate(Resource.Layout.map_fragment, container, false);
             InitUI(view);
             InitMap();
 
@@ -89,10 +88,10 @@ namespace TalteTor.Fragments
 
         void InitUI(View view)
         {
-            locationLayout = view.FindViewById<LocationMapOverlayLayout>(Resource.Id.locationView);
+            locationLayout = view.FindViewById<LocationMapOverlayLayout>(Resource.Id.mapOverlayLayout);
             if (locationLayout!=null)
             {
-                var shapeRipple = view.FindViewById<ShapeRipple>(Resource.Id.shapeRipple1);
+                var shapeRipple = view.FindViewById<ShapeRipple>(Resource.Id.ripple);
                 locationLayout.InitLocationView(shapeRipple);
             }
         }
@@ -104,7 +103,7 @@ namespace TalteTor.Fragments
             if (RouteController.Map == null)
             {
 
-                var mapFragment = ChildFragmentManager.FindFragmentById(Resource.Id.map_map_part) as SupportMapFragment;
+                var mapFragment = ChildFragmentManager.FindFragmentById(Resource.Id.map) as SupportMapFragment;
                 if (mapFragment != null)
                 {
                     mapFragment.GetMapAsync(this);
@@ -292,11 +291,11 @@ namespace TalteTor.Fragments
             {
                 // Standard maps get the light style and every other type the dark one; Map must
                 // already be ready.
-                RouteController.Map.SetMapStyle(MapStyleOptions.LoadRawResourceStyle(this.Context, Resource.Raw.style_json));
+                RouteController.Map.SetMapStyle(MapStyleOptions.LoadRawResourceStyle(this.Context, Resource.Raw.Map_Style_Silver));
             }
             else
             {
-                RouteController.Map.SetMapStyle(MapStyleOptions.LoadRawResourceStyle(this.Context, Resource.Raw.style_dark_json));
+                RouteController.Map.SetMapStyle(MapStyleOptions.LoadRawResourceStyle(this.Context, Resource.Raw.Map_Style_No_Stops));
             }
         }
 

@@ -64,7 +64,7 @@ namespace TalteTor.Fragments
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            View view = inflater.Inflate(Resource.Layout.RouteInfoFragment, container, false);
+            View view = inflater.Inflate(Resource.Layout.route_info_fragment, container, false);
 
             InitUI(view);
 
@@ -76,27 +76,27 @@ namespace TalteTor.Fragments
             colorButton = view.FindViewById(Resource.Id.colorButton);
             colorButton.Click += ColorButton_Click;
 
-            routeNumberTextView = (TextView)view.FindViewById(Resource.Id.routeNumberTextView);
-            endStopATextView = (TextView)view.FindViewById(Resource.Id.endStopATextView);
-            endStopBTextView = (TextView)view.FindViewById(Resource.Id.endStopBTextView);
+            routeNumberTextView = (TextView)view.FindViewById(Resource.Id.routeNumber);
+            endStopATextView = (TextView)view.FindViewById(Resource.Id.endStopA);
+            endStopBTextView = (TextView)view.FindViewById(Resource.Id.endStopB);
 
             providerLayout = view.FindViewById(Resource.Id.providerLayout);
-            providerTextView = (TextView)view.FindViewById(Resource.Id.providerTextView);
+            providerTextView = (TextView)view.FindViewById(Resource.Id.provider);
 
             phoneLayout = view.FindViewById(Resource.Id.phoneLayout);
-            phoneTextView = (TextView)view.FindViewById(Resource.Id.phoneTextView);
+            phoneTextView = (TextView)view.FindViewById(Resource.Id.phone);
             phoneButton = (FloatingActionButton)view.FindViewById(Resource.Id.phoneButton);
 
             phoneButton.Click += PhoneButton_Click;
 
             emailLayout = view.FindViewById(Resource.Id.emailLayout);
-            emailTextView = (TextView)view.FindViewById(Resource.Id.emailTextView);
+            emailTextView = (TextView)view.FindViewById(Resource.Id.email);
             emailButton = (FloatingActionButton)view.FindViewById(Resource.Id.emailButton);
 
             emailButton.Click += EmailButton_Click;
 
             workingHoursLayout = view.FindViewById(Resource.Id.workingHoursLayout);
-            workingHoursTextView = (TextView)view.FindViewById(Resource.Id.workingHoursTextView);
+            workingHoursTextView = (TextView)view.FindViewById(Resource.Id.workingHours);
 
             // SetRouteInfo may run before the views exist, so the data already held is applied as
             // soon as they are created.
@@ -110,7 +110,7 @@ namespace TalteTor.Fragments
         /// </summary>
         private void RefreshUI()
         {
-            if (Route != null)
+            if (Route != null && colorButton != null)
             {
                 ((GradientDrawable)colorButton.Background).SetColor((int)new Android.Graphics.Color(Route.Color));
 
@@ -130,7 +130,7 @@ namespace TalteTor.Fragments
                 }
             }
 
-            if (Provider != null)
+            if (Provider != null && providerTextView != null)
             {
                 providerTextView.Text = Provider.GetName(App.Language);
                 providerLayout.Visibility = ViewStates.Visible;
@@ -257,7 +257,7 @@ namespace TalteTor.Fragments
             {
                 // Dialog id 0 and initial choice 0; the adapter form makes a tap call back at once
                 // instead of marking a radio item.
-                var fragment = new SingleChoiceDialogFragment(0, Resource.String.PhoneNumberDialogTitle, phoneNumbers, true, 0, this, this.Activity);
+                var fragment = new SingleChoiceDialogFragment(0, Resource.String.phone_numbers, phoneNumbers, true, 0, this, this.Activity);
                 fragment.Show(this.Activity.SupportFragmentManager, "PhoneNumberDialog");
             }
         }

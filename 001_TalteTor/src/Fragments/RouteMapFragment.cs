@@ -70,7 +70,7 @@ namespace TalteTor.Fragments
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            View view = inflater.Inflate(Resource.Layout.RouteMapFragment, container, false);
+            View view = inflater.Inflate(Resource.Layout.route_map_fragment, container, false);
 
             InitUI(view);
 
@@ -82,11 +82,11 @@ namespace TalteTor.Fragments
         private void InitUI(View view)
         {
             this.routeNameTextView = (TextView)view.FindViewById(Resource.Id.routeNameTextView);
-            this.stopNameTextView = (TextView)view.FindViewById(Resource.Id.stopNameTextView);
+            this.stopNameTextView = (TextView)view.FindViewById(Resource.Id.stopName);
 
             // Every map action that needs app state goes through a cast to RouteActivity, so this
             // fragment must be hosted only by that activity.
-            var addToTripsButton = view.FindViewById<Android.Support.Design.Widget.FloatingActionButton>(Resource.Id.addToTripsButton);
+            var addToTripsButton = view.FindViewById<Android.Support.Design.Widget.FloatingActionButton>(Resource.Id.addToTripButton);
             addToTripsButton.Click += AddToTripsButton_Click;
 
             // When the activity already has a RouteView, the controller starts with it so that
@@ -328,7 +328,7 @@ namespace TalteTor.Fragments
                     var route = this.RouteController.SelectedRoute;
                     if (route != null)
                     {
-                        route.ChangeStopLabel(stop.Id, text, shouldChange: true);
+                        route.ChangeStopLabel(stop.Id, text, visible: true);
                     }
                 }
             }

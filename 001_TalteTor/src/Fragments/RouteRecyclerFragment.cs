@@ -58,7 +58,7 @@ namespace TalteTor.Fragments
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            View v = inflater.Inflate(Resource.Layout.RouteRecyclerFragment, container, false);
+            View v = inflater.Inflate(Resource.Layout.route_recycler_fragment, container, false);
             var view = v as RecyclerView;
 
             view.SetLayoutManager(new LinearLayoutManager(view.Context));

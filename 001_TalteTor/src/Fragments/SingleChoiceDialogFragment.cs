@@ -39,8 +39,7 @@ namespace TalteTor.Fragments
 
         /// <summary>
         /// With initAdapter the items appear as a plain list whose taps report at once, and
-        /// SelectedItemIndex is not shown. Title and Cancel label are then never loaded, so the
-        /// dialog has no title.
+        /// SelectedItemIndex is not shown.
         /// </summary>
         public SingleChoiceDialogFragment(int dialogId, int titleResId, string[] items, bool initAdapter, int choice, ISingleChoiceDialogListener listener, Context context)
         {
@@ -50,7 +49,8 @@ namespace TalteTor.Fragments
             SelectedItemIndex = choice;
             if (initAdapter)
             {
-                Adapter = new ArrayAdapter<string>(context, Resource.Layout.SmallTextListItem, items);
+                Adapter = new ArrayAdapter<string>(context, Resource.Layout.simple_list_item, items);
+                LoadFromResources(context.Resources);
             }
             else
             {
@@ -87,7 +87,7 @@ namespace TalteTor.Fragments
             {
                 // A title id of 0 or less means no title; OnCreateDialog skips an empty one.
                 Title = (TitleId > 0) ? res.GetString(TitleId) : string.Empty;
-                NegativeLabel = res.GetString(Resource.String.Cancel);
+                NegativeLabel = res.GetString(Resource.String.cancel);
                 if (ItemsId > 0)
                 {
                     Items = res.GetStringArray(ItemsId);

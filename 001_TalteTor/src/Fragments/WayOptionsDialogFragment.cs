@@ -60,13 +60,13 @@ namespace TalteTor.Fragments
             using (var builder = new AlertDialog.Builder(Activity, Resource.Style.AlertDialogTheme))
             {
                 View view = Activity.LayoutInflater.Inflate(Resource.Layout.WayOptionsDialog, null);
-                var recyclerView = view.FindViewById<RecyclerView>(Resource.Id.optionsList);
+                var recyclerView = view.FindViewById<RecyclerView>(Resource.Id.recyclerView);
 
                 SetupRecyclerView(recyclerView);
 
-                builder.SetTitle(this.LocalizedContext.Resources.GetString(Resource.String.WayOptionsDialogTitle));
+                builder.SetTitle(this.LocalizedContext.Resources.GetString(Resource.String.way_options));
                 builder.SetView(view);
-                builder.SetNegativeButton(this.LocalizedContext.Resources.GetString(Resource.String.Cancel), (s, e) => {
+                builder.SetNegativeButton(this.LocalizedContext.Resources.GetString(Resource.String.cancel), (s, e) => {
                     this.Dismiss();
 
                     if (DialogListener != null)
@@ -76,7 +76,7 @@ namespace TalteTor.Fragments
 
                 });
 
-                builder.SetPositiveButton(this.LocalizedContext.Resources.GetString(Resource.String.Ok), (s, e) => {
+                builder.SetPositiveButton(this.LocalizedContext.Resources.GetString(Resource.String.ok), (s, e) => {
                     this.Dismiss();
 
                     if (DialogListener != null)

@@ -93,7 +93,7 @@ namespace TalteTor.Helpers
                         // them. The stop-route links are flagged for a rebuild through
                         // UpdateRouteStopLinks.
                         App.StopRouteLinksUpdateRequired = true;
-                        App.SaveSetting(Setting.KEYS.STOPS_UPDATE_TIME, true);
+                        App.SaveSetting((int)Setting.KEYS.STOP_ROUTE_LINKS_UPDATE_REQUIRED, 1);
 
                         // Only an incremental update has older copies to compare against; a full
                         // load leaves oldRoutes empty, and no change report is produced.
@@ -290,7 +290,7 @@ namespace TalteTor.Helpers
                         {
                             if (plan.Deleted)
                             {
-                                deleteRoutes.Add(plan.Id);
+                                deleteRoutes.Add(plan.RouteId);
                             }
                             else
                             {

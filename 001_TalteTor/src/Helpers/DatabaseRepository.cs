@@ -47,7 +47,7 @@ namespace TalteTor.Helpers
             return null;
         }
 
-        public TalteTor.Client.Models.Card GetCard(Query query)
+        public TalteTor.Client.Models.Card GetCard(BsonExpression query)
         {
             try
             {
@@ -66,11 +66,11 @@ namespace TalteTor.Helpers
         /// A null query fetches every card. Null is returned only on failure, after the error is
         /// traced.
         /// </summary>
-        public List<TalteTor.Client.Models.Card> GetCards(Query query = null)
+        public List<TalteTor.Client.Models.Card> GetCards(BsonExpression query = null)
         {
             try
             {
-                return db.Fetch<Card>(query);
+                return query == null ? db.Query<Card>().ToList() : db.Fetch<Card>(query);
             }
             catch (Exception e)
             {
@@ -95,7 +95,7 @@ namespace TalteTor.Helpers
                 // The list is captured by the predicate and searched once per document, so large
                 // id lists cost ids × documents comparisons. A null list throws inside the
                 // predicate and is swallowed.
-                db.Delete<Card>(t => ids.Contains(t.Id));
+                db.DeleteMany<Card>(t => ids.Contains(t.Id));
             }
             catch { }
         }
@@ -149,7 +149,7 @@ namespace TalteTor.Helpers
             return null;
         }
 
-        public TalteTor.Client.Models.Trip GetTrip(Query query)
+        public TalteTor.Client.Models.Trip GetTrip(BsonExpression query)
         {
             try
             {
@@ -162,11 +162,11 @@ namespace TalteTor.Helpers
             return null;
         }
 
-        public List<TalteTor.Client.Models.Trip> GetTrips(Query query = null)
+        public List<TalteTor.Client.Models.Trip> GetTrips(BsonExpression query = null)
         {
             try
             {
-                return db.Fetch<Trip>(query);
+                return query == null ? db.Query<Trip>().ToList() : db.Fetch<Trip>(query);
             }
             catch { }
             return null;
@@ -185,7 +185,7 @@ namespace TalteTor.Helpers
         {
             try
             {
-                db.Delete<Trip>(t => ids.Contains(t.Id));
+                db.DeleteMany<Trip>(t => ids.Contains(t.Id));
             }
             catch { }
         }
@@ -240,7 +240,7 @@ namespace TalteTor.Helpers
             {
                 // The whole list goes to a single call; if it throws, the error is swallowed and
                 // the caller is not told which items were saved.
-                db.Upsert(providers);
+                db.Upsert<Provider>(providers);
             }
             catch { }
         }
@@ -249,7 +249,7 @@ namespace TalteTor.Helpers
         {
             try
             {
-                db.Delete<Provider>(r => ids.Contains(r.Id));
+                db.DeleteMany<Provider>(r => ids.Contains(r.Id));
             }
             catch { }
         }
@@ -268,7 +268,7 @@ namespace TalteTor.Helpers
             return null;
         }
 
-        public TalteTor.Client.Models.Route GetRoute(Query query)
+        public TalteTor.Client.Models.Route GetRoute(BsonExpression query)
         {
             try
             {
@@ -281,11 +281,11 @@ namespace TalteTor.Helpers
             return null;
         }
 
-        public List<TalteTor.Client.Models.Route> GetRoutes(Query query = null)
+        public List<TalteTor.Client.Models.Route> GetRoutes(BsonExpression query = null)
         {
             try
             {
-                return db.Fetch<Route>(query);
+                return query == null ? db.Query<Route>().ToList() : db.Fetch<Route>(query);
             }
             catch { }
             return null;
@@ -301,11 +301,11 @@ namespace TalteTor.Helpers
             return null;
         }
 
-        public List<TalteTor.Client.Models.RouteStub> GetRouteStubs(Query query = null)
+        public List<TalteTor.Client.Models.RouteStub> GetRouteStubs(BsonExpression query = null)
         {
             try
             {
-                return db.Fetch<RouteStub>(query);
+                return query == null ? db.Query<RouteStub>().ToList() : db.Fetch<RouteStub>(query);
             }
             catch { }
             return null;
@@ -378,7 +378,7 @@ namespace TalteTor.Helpers
         {
             try
             {
-                db.Upsert(routes);
+                db.Upsert<Route>(routes);
             }
             catch { }
         }
@@ -387,7 +387,7 @@ namespace TalteTor.Helpers
         {
             try
             {
-                db.Delete<Route>(r => ids.Contains(r.Id));
+                db.DeleteMany<Route>(r => ids.Contains(r.Id));
             }
             catch { }
         }
@@ -396,7 +396,7 @@ namespace TalteTor.Helpers
         {
             try
             {
-                db.Upsert(routeStubs);
+                db.Upsert<RouteStub>(routeStubs);
             }
             catch { }
         }
@@ -415,7 +415,7 @@ namespace TalteTor.Helpers
         {
             try
             {
-                db.Delete<RouteStub>(r => ids.Contains(r.Id));
+                db.DeleteMany<RouteStub>(r => ids.Contains(r.Id));
             }
             catch { }
         }
@@ -434,7 +434,7 @@ namespace TalteTor.Helpers
             return null;
         }
 
-        public TalteTor.Client.Models.Stop GetStop(Query query)
+        public TalteTor.Client.Models.Stop GetStop(BsonExpression query)
         {
             try
             {
@@ -447,11 +447,11 @@ namespace TalteTor.Helpers
             return null;
         }
 
-        public List<TalteTor.Client.Models.Stop> GetStops(Query query = null)
+        public List<TalteTor.Client.Models.Stop> GetStops(BsonExpression query = null)
         {
             try
             {
-                return db.Fetch<Stop>(query);
+                return query == null ? db.Query<Stop>().ToList() : db.Fetch<Stop>(query);
             }
             catch { }
             return null;
@@ -467,11 +467,11 @@ namespace TalteTor.Helpers
             try
             {
                 if (lang == LANGUAGE.KAZAKH)
-                    return db.Fetch<Stop>().Where(s => s.NameKz != null && s.NameKz.Contains(name, StringComparison.OrdinalIgnoreCase)).ToList();
+                    return db.Query<Stop>().ToEnumerable().Where(s => s.NameKz != null && s.NameKz.Contains(name, StringComparison.OrdinalIgnoreCase)).ToList();
                 else if (lang == LANGUAGE.RUSSIAN)
-                    return db.Fetch<Stop>().Where(s => s.NameRu != null && s.NameRu.Contains(name, StringComparison.OrdinalIgnoreCase)).ToList();
+                    return db.Query<Stop>().ToEnumerable().Where(s => s.NameRu != null && s.NameRu.Contains(name, StringComparison.OrdinalIgnoreCase)).ToList();
                 else
-                    return db.Fetch<Stop>().Where(s => s.NameEn != null && s.NameEn.Contains(name, StringComparison.OrdinalIgnoreCase)).ToList();
+                    return db.Query<Stop>().ToEnumerable().Where(s => s.NameEn != null && s.NameEn.Contains(name, StringComparison.OrdinalIgnoreCase)).ToList();
             }
             catch (Exception e)
             {
@@ -489,7 +489,7 @@ namespace TalteTor.Helpers
         /// </summary>
         public List<TalteTor.Client.Models.Stop> GetStops(Point point, double distance)
         {
-            return db.Fetch<Stop>(s => LocationManager.DistanceBetween(s, point) <= distance);
+            return db.Query<Stop>().ToEnumerable().Where(s => LocationManager.DistanceBetween(s, point) <= distance).ToList();
         }
 
         public void DeleteStop(int id)
@@ -536,7 +536,7 @@ namespace TalteTor.Helpers
             try
             {
                 // Same as the other bulk saves, but the failure is traced.
-                db.Upsert(stops);
+                db.Upsert<Stop>(stops);
             }
             catch (Exception e)
             {
@@ -548,7 +548,7 @@ namespace TalteTor.Helpers
         {
             try
             {
-                db.Delete<Stop>(s => ids.Contains(s.Id));
+                db.DeleteMany<Stop>(s => ids.Contains(s.Id));
             }
             catch { }
         }
@@ -571,7 +571,7 @@ namespace TalteTor.Helpers
         {
             try
             {
-                db.Upsert(vehicles);
+                db.Upsert<Vehicle>(vehicles);
             }
             catch { }
         }
@@ -580,7 +580,7 @@ namespace TalteTor.Helpers
         {
             try
             {
-                db.Delete<Vehicle>(r => ids.Contains(r.Id));
+                db.DeleteMany<Vehicle>(r => ids.Contains(r.Id));
             }
             catch { }
         }
@@ -603,7 +603,7 @@ namespace TalteTor.Helpers
         {
             try
             {
-                db.Upsert(plans);
+                db.Upsert<RoutePlan>(plans);
             }
             catch { }
         }
@@ -612,7 +612,7 @@ namespace TalteTor.Helpers
         {
             try
             {
-                db.Delete<RoutePlan>(r => ids.Contains(r.Id));
+                db.DeleteMany<RoutePlan>(r => ids.Contains(r.Id));
             }
             catch { }
         }
@@ -687,7 +687,7 @@ namespace TalteTor.Helpers
         /// </summary>
         public long Count(string name)
         {
-            return db.Engine.Count(name);
+            return db.Database.GetCollection(name).LongCount();
         }
 
         public long GetLastUpdateTime(Setting.KEYS key = Setting.KEYS.DATA_UPDATE_TIME)
@@ -696,9 +696,9 @@ namespace TalteTor.Helpers
             try
             {
                 // The range test depends on the declared order of the Setting.KEYS members: only
-                // keys from DATA_UPDATE_TIME_STOP through DATA_UPDATE_TIME_ROUTEPLAN, plus
+                // keys from ROUTES_UPDATE_TIME through PLANS_UPDATE_TIME, plus
                 // DATA_UPDATE_TIME, are timestamps. Any other key gives 0.
-                if (key >= Setting.KEYS.DATA_UPDATE_TIME_STOP && key <= Setting.KEYS.DATA_UPDATE_TIME_ROUTEPLAN || key == Setting.KEYS.DATA_UPDATE_TIME)
+                if (key >= Setting.KEYS.ROUTES_UPDATE_TIME && key <= Setting.KEYS.PLANS_UPDATE_TIME || key == Setting.KEYS.DATA_UPDATE_TIME)
                 {
                     var time = db.SingleById<Setting>((int)key);
                     if (time != null)
@@ -716,7 +716,7 @@ namespace TalteTor.Helpers
         public List<Setting> GetSettings()
         {
             // Not guarded, unlike the other readers: a read error reaches the caller.
-            return db.Fetch<Setting>();
+            return db.Query<Setting>().ToList();
         }
 
         public void SaveSetting(int key, int value)
@@ -745,7 +745,7 @@ namespace TalteTor.Helpers
             {
                 // Keys outside the timestamp range are dropped without any error, which keeps
                 // timestamps from overwriting other settings that share the same id space.
-                if (key >= Setting.KEYS.DATA_UPDATE_TIME_STOP && key <= Setting.KEYS.DATA_UPDATE_TIME_ROUTEPLAN || key == Setting.KEYS.DATA_UPDATE_TIME)
+                if (key >= Setting.KEYS.ROUTES_UPDATE_TIME && key <= Setting.KEYS.PLANS_UPDATE_TIME || key == Setting.KEYS.DATA_UPDATE_TIME)
                 {
                     db.Upsert(new Setting { Id = (int)key, LongValue = ticks });
                 }
@@ -756,7 +756,7 @@ namespace TalteTor.Helpers
         /// <summary>
         /// The query argument is not applied; every stop is read.
         /// </summary>
-        public Dictionary<int, string> GetStopMap(LANGUAGE lang, Query query = null)
+        public Dictionary<int, string> GetStopMap(LANGUAGE lang, BsonExpression query = null)
         {
             var stopMap = new Dictionary<int, string>();
             try

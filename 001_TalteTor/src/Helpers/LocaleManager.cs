@@ -57,7 +57,7 @@ namespace TalteTor.Helpers
                 {
                     language = LANGUAGE.RUSSIAN;
                 }
-                else if (systemLocale.Language == "kz")
+                else if (systemLocale.Language == "kk")
                 {
                     language = LANGUAGE.KAZAKH;
                 }

@@ -27,12 +27,11 @@ namespace TalteTor.Helpers
                 if (lang== LANGUAGE.KAZAKH)
                 {
                     title = string.Join(", ", routesChanged);
-                    // Both branches pick the same string, so the count does not change the text.
-                    message = routesChanged.Count > 1 ? context.GetString(Resource.String.lblRoutesChangeNotificationMuliple) : context.GetString(Resource.String.lblRoutesChangeNotificationMuliple);
+                    message = routesChanged.Count > 1 ? context.GetString(Resource.String.route_schemes_changed) : context.GetString(Resource.String.route_scheme_changed);
                 }
                 else
                 {
-                    title = routesChanged.Count > 1 ? context.GetString(Resource.String.lblRoutesChangeNotificationMuliple) : context.GetString(Resource.String.lblRoutesChangeNotificationMuliple);
+                    title = routesChanged.Count > 1 ? context.GetString(Resource.String.route_schemes_changed) : context.GetString(Resource.String.route_scheme_changed);
                     message = string.Join(", ", routesChanged);
                 }
 
@@ -44,7 +43,7 @@ namespace TalteTor.Helpers
                                                                .SetContentTitle(title)
                                                                .SetAutoCancel(true)
                                                                .SetContentText(message)
-                                                               .SetSmallIcon(Resource.Drawable.notification);
+                                                               .SetSmallIcon(Resource.Drawable.notify_white);
 
                 NotificationManager notificationManager = ((NotificationManager)context.GetSystemService(Android.Content.Context.NotificationService));
                 // A fixed id, so each new notice replaces the previous routes-changed one.
@@ -70,7 +69,7 @@ namespace TalteTor.Helpers
                                                                .SetContentTitle(title)
                                                                .SetAutoCancel(true)
                                                                .SetStyle(new NotificationCompat.BigTextStyle().BigText(message))
-                                                               .SetSmallIcon(Resource.Drawable.ic_coin_2);
+                                                               .SetSmallIcon(Resource.Drawable.card_transp_054);
 
             NotificationManager notificationManager = ((NotificationManager)context.GetSystemService(Android.Content.Context.NotificationService));
             notificationManager.Notify(CardService.LOW_BALANCE_ID, notificationBuilder.Build());
@@ -94,14 +93,14 @@ namespace TalteTor.Helpers
                     message += $"{visit.Name}: {visit.RouteNames}";
                 }
 
-                var title = visits.Count > 1 ? context.Resources.GetString(Resource.String.lblTripsPassed) :context.Resources.GetString(Resource.String.lblTripPassed);
+                var title = visits.Count > 1 ? context.Resources.GetString(Resource.String.stops_visited) :context.Resources.GetString(Resource.String.stop_visited);
 
                 var channelId = "trips_visited";
                 var notificationBuilder = new NotificationCompat.Builder(context, channelId)
                                                                .SetContentTitle(title)
                                                                .SetContentText(message)
                                                                .SetAutoCancel(true)
-                                                               .SetSmallIcon(Resource.Drawable.bus);
+                                                               .SetSmallIcon(Resource.Mipmap.bus);
                 if (tripId > 0)
                 {
                     var contentIntent = new Intent(context, typeof(MainActivity));
@@ -119,13 +118,13 @@ namespace TalteTor.Helpers
 
         public static Notification GetCardServiceNotification(Context context)
         {
-            var sTitle = context.Resources.GetString(Resource.String.lblBalanceUpdateFailed);
+            var sTitle = context.Resources.GetString(Resource.String.checking_balance);
 
 			// The channel is created on every call; re-creating an existing channel keeps the
 			// user's settings for it.
 			var channelId = CreateNotificationChannel(context, "CardServiceId", "Card Service");
 
-			Notification notification = new NotificationCompat.Builder(context, channelId).SetSmallIcon(Resource.Drawable.ic_coin_2)
+			Notification notification = new NotificationCompat.Builder(context, channelId).SetSmallIcon(Resource.Drawable.card_transp_054)
                                                                .SetContentTitle(sTitle)
                                                                .Build();
 
@@ -137,7 +136,7 @@ namespace TalteTor.Helpers
 			var channelId = CreateNotificationChannel(context, "TripServiceId", "Trip Service");
 
 			Notification notification = new NotificationCompat.Builder(context, channelId)
-                                                               .SetSmallIcon(Resource.Drawable.bus)
+                                                               .SetSmallIcon(Resource.Mipmap.bus)
                                                                .SetContentTitle("TalteTor")
                                                                .Build();
 
@@ -158,7 +157,7 @@ namespace TalteTor.Helpers
 
 			var channelId = CreateNotificationChannel(context, "TripServiceId", "Trip Service");
 			Notification notification = new NotificationCompat.Builder(context, channelId)
-                                                                .SetSmallIcon(Resource.Drawable.bus)
+                                                                .SetSmallIcon(Resource.Mipmap.bus)
                                                                 .SetContentTitle(sMessage)
                                                                 .SetContentText(context.Resources.GetString(Resource.String.lblRouteFinishedConfirm))
                                                                 .SetContentIntent(pIntent)

@@ -17,7 +17,7 @@ namespace TalteTor.Helpers
 			if (volume > 0) {
 				MediaPlayer player;
 				if (type == NOTIFICATION_TYPE.STANDARD) {
-					player = MediaPlayer.Create (context, Resource.Raw.wrong_answer_2);
+					player = MediaPlayer.Create (context, Resource.Raw.horn);
 				} else {
 					Android.Net.Uri mediaUri;
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using TalteTor.Client.Models;
 using TalteTor.Protocol.Thrift;
+using Point = TalteTor.Client.Models.Point;
 
 namespace TalteTor.Interfaces
 {

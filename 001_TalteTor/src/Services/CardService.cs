@@ -40,7 +40,7 @@ namespace TalteTor.Services
             // from LocalizedContext.
             App.Language = (LANGUAGE)App.LoadIntSetting(1, 0);
             // Recreate the context with the selected culture
-            LocalizedContext = this.BaseContext.UpdateResources(App.Language.ToLocaleString());
+            LocalizedContext = LocaleManager.UpdateResources(this.BaseContext, App.Language.ToLocaleString());
 
             // Foreground is entered at once, before any network work. A service started with
             // StartForegroundService on Android O and up must call StartForeground soon.
@@ -106,7 +106,7 @@ namespace TalteTor.Services
 
                 if (lowBalanceCards.Count > 0)
                 {
-                    var title = lowBalanceCards.Count > 1 ? LocalizedContext.Resources.GetString(Resource.String.notifications_card_balance_low) : LocalizedContext.Resources.GetString(Resource.String.notifications_card_balance_low_singular);
+                    var title = lowBalanceCards.Count > 1 ? LocalizedContext.Resources.GetString(Resource.String.low_cards_balance) : LocalizedContext.Resources.GetString(Resource.String.low_card_balance);
                     var notification = GetLowBalanceNotification(lowBalanceCards, LocalizedContext);
                     SendLowBalanceBroadcast(title, notification);
                 }
@@ -116,6 +116,9 @@ namespace TalteTor.Services
                 client.CloseSession();
             }
 
+            // A start by an alarm or at boot has not loaded the settings yet.
+            if (!App.SettingsLoaded)
+                App.LoadSettings();
             // A value of zero or less means no further checks are scheduled, and this run is the
             // last.
             if (App.CheckBalanceTimesADay > 0)

@@ -19,6 +19,8 @@ using TalteTor.UIHelpers;
 using TalteTor.PlatformSpecific;
 using Android.Support.V4.App;
 using Android.Media;
+using Route = TalteTor.Client.Models.Route;
+using Vehicle = TalteTor.Client.Models.Vehicle;
 
 namespace TalteTor.Services
 {
@@ -169,7 +171,7 @@ namespace TalteTor.Services
         /// </summary>
         private async void RescheduleTrip()
         {
-            await Task.Run(() => this.RescheduleTrip(this));
+            await Task.Run(() => TripService.RescheduleTrip(this));
         }
 
         private void Stop()

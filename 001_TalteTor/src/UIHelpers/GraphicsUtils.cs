@@ -105,7 +105,7 @@ namespace TalteTor.UIHelpers
 		{
 			RadioButton radio = new RadioButton(parameters.Context);
 
-			var buttonImg = ContextCompat.GetDrawable(parameters.Context, Resource.Drawable.bus_stop_transparent);
+			var buttonImg = ContextCompat.GetDrawable(parameters.Context, Resource.Drawable.radiobutton);
 			buttonImg.SetColorFilter(new Color(route.Color), PorterDuff.Mode.Multiply);
 			radio.SetButtonDrawable(buttonImg);
 

@@ -135,7 +135,7 @@ namespace TalteTor.UIHelpers
 		{
 			try
 			{
-				var dialog = new ConfirmDialogFragment(BaseDialogFragment.ENABLE_LOCATION_SERVICE_DIALOG, Resource.String.EnableLocationService, Resource.String.EnableLocationSettings, Resource.String.Settings, 0, this);
+				var dialog = new ConfirmDialogFragment(BaseDialogFragment.ENABLE_LOCATION_SERVICE_DIALOG, Resource.String.enable_location_service, Resource.String.enable_location_service_desc, Resource.String.settings, 0, this);
 				dialog.LoadFromResources(context.Resources);
 				// Needs an AppCompatActivity. Otherwise the cast yields null and the resulting
 				// exception is swallowed, so no dialog appears.

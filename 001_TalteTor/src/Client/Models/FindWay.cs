@@ -357,11 +357,24 @@ namespace TalteTor.Client.Models
 				foreach (Route route in routeInfo)
 					if (!RouteInfoMap.ContainsKey(route.Id))
 						RouteInfoMap.Add(route.Id, route);
+				// Options the list leaves out are dropped, so a list position indexes WayOptions.
+				WayOptions.RemoveAll(o => o.Items.Count == 0 || !RouteInfoMap.ContainsKey(o.Items[0].RouteId));
 				foreach (var stop in stopMap)
 					StopMap.Add(stop.Key, stop.Value);
 			}
 			if (Listener != null)
 				Listener.OnWayOptionsSearchComplete(WayOptions.Count > 0);
+		}
+
+		/// <summary>
+		/// Cancels the search still running and starts a new one; skipExisting leaves out the
+		/// local stops.
+		/// </summary>
+		public void SearchAddressPoints(string address, LANGUAGE lang, bool skipExisting = false)
+		{
+			cts?.Cancel();
+			cts = new CancellationTokenSource();
+			SearchAddressPoints(address, lang, false, !skipExisting, cts.Token);
 		}
 
 		/// <summary>

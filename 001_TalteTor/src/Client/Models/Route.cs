@@ -121,8 +121,6 @@ namespace TalteTor.Client.Models
 		/// </summary>
 		public void InitStopNames(Dictionary<int, string> stopNamesMap)
 		{
-			StartStopName = stopNamesMap.GetValueOrDefault(StartStopId);
-			EndStopName = stopNamesMap.GetValueOrDefault(EndStopId);
 			foreach (Direction direction in Directions)
 			{
 				direction.StartStopName = stopNamesMap.GetValueOrDefault(direction.StartStopId);
@@ -130,6 +128,8 @@ namespace TalteTor.Client.Models
 				foreach (Segment segment in direction.Segments)
 					segment.EndStopName = stopNamesMap.GetValueOrDefault(segment.EndStopId) ?? String.Empty;
 			}
+			StartStopName = stopNamesMap.GetValueOrDefault(StartStopId);
+			EndStopName = stopNamesMap.GetValueOrDefault(EndStopId);
 			StopNamesInitialized = true;
 		}
 

@@ -14,7 +14,6 @@ using TalteTor.UIHelpers;
 using Color = Android.Graphics.Color;
 
 using Context = Android.Content.Context;
-using TalteTor.Droid.Resources;
 
 namespace TalteTor.Client.Models
 {
@@ -188,13 +187,13 @@ namespace TalteTor.Client.Models
         {
             Map = googleMap;
 
-            if (mapType == MAP_TYPE.LIGHT)
+            if (mapType == MAP_TYPE.GOOGLE_MAPS_SILVER)
             {
-                Map.SetMapStyle(MapStyleOptions.LoadRawResourceStyle(context, Resource.Raw.map_style_light));
+                Map.SetMapStyle(MapStyleOptions.LoadRawResourceStyle(context, Resource.Raw.Map_Style_Silver));
             }
             else
             {
-                Map.SetMapStyle(MapStyleOptions.LoadRawResourceStyle(context, Resource.Raw.map_style_dark));
+                Map.SetMapStyle(MapStyleOptions.LoadRawResourceStyle(context, Resource.Raw.Map_Style_No_Stops));
             }
 
             Map.UiSettings.CompassEnabled = false;
@@ -398,37 +397,37 @@ namespace TalteTor.Client.Models
                 AuxLineColor = grayColor.ToArgb();
 
                 // vehicle bitmaps
-                busBitmap = BitmapFactory.DecodeResource(resources, Resource.Drawable.bus);
-                trolleyBitmap = BitmapFactory.DecodeResource(resources, Resource.Drawable.trolleybus);
+                busBitmap = BitmapFactory.DecodeResource(resources, Resource.Mipmap.bus);
+                trolleyBitmap = BitmapFactory.DecodeResource(resources, Resource.Mipmap.trolley);
 
                 vehicleBgBitmaps = new Bitmap[9];
                 arrowBitmaps = new Bitmap[8];
 
-                vehicleBgBitmaps[0] = BitmapFactory.DecodeResource(resources, Resource.Drawable.angle_0);
-                arrowBitmaps[0] = BitmapFactory.DecodeResource(resources, Resource.Drawable.arrow_0);
+                vehicleBgBitmaps[0] = BitmapFactory.DecodeResource(resources, Resource.Mipmap.bg_n);
+                arrowBitmaps[0] = BitmapFactory.DecodeResource(resources, Resource.Mipmap.arr_n);
 
-                vehicleBgBitmaps[1] = BitmapFactory.DecodeResource(resources, Resource.Drawable.angle_45);
-                arrowBitmaps[1] = BitmapFactory.DecodeResource(resources, Resource.Drawable.arrow_45);
+                vehicleBgBitmaps[1] = BitmapFactory.DecodeResource(resources, Resource.Mipmap.bg_ne);
+                arrowBitmaps[1] = BitmapFactory.DecodeResource(resources, Resource.Mipmap.arr_ne);
 
-                vehicleBgBitmaps[2] = BitmapFactory.DecodeResource(resources, Resource.Drawable.angle_90);
-                arrowBitmaps[2] = BitmapFactory.DecodeResource(resources, Resource.Drawable.arrow_90);
+                vehicleBgBitmaps[2] = BitmapFactory.DecodeResource(resources, Resource.Mipmap.bg_e);
+                arrowBitmaps[2] = BitmapFactory.DecodeResource(resources, Resource.Mipmap.arr_e);
 
-                vehicleBgBitmaps[3] = BitmapFactory.DecodeResource(resources, Resource.Drawable.angle_135);
-                arrowBitmaps[3] = BitmapFactory.DecodeResource(resources, Resource.Drawable.arrow_135);
+                vehicleBgBitmaps[3] = BitmapFactory.DecodeResource(resources, Resource.Mipmap.bg_se);
+                arrowBitmaps[3] = BitmapFactory.DecodeResource(resources, Resource.Mipmap.arr_se);
 
-                vehicleBgBitmaps[4] = BitmapFactory.DecodeResource(resources, Resource.Drawable.angle_180);
-                arrowBitmaps[4] = BitmapFactory.DecodeResource(resources, Resource.Drawable.arrow_180);
+                vehicleBgBitmaps[4] = BitmapFactory.DecodeResource(resources, Resource.Mipmap.bg_s);
+                arrowBitmaps[4] = BitmapFactory.DecodeResource(resources, Resource.Mipmap.arr_s);
 
-                vehicleBgBitmaps[5] = BitmapFactory.DecodeResource(resources, Resource.Drawable.angle_225);
-                arrowBitmaps[5] = BitmapFactory.DecodeResource(resources, Resource.Drawable.arrow_225);
+                vehicleBgBitmaps[5] = BitmapFactory.DecodeResource(resources, Resource.Mipmap.bg_sw);
+                arrowBitmaps[5] = BitmapFactory.DecodeResource(resources, Resource.Mipmap.arr_sw);
 
-                vehicleBgBitmaps[6] = BitmapFactory.DecodeResource(resources, Resource.Drawable.angle_270);
-                arrowBitmaps[6] = BitmapFactory.DecodeResource(resources, Resource.Drawable.arrow_270);
+                vehicleBgBitmaps[6] = BitmapFactory.DecodeResource(resources, Resource.Mipmap.bg_w);
+                arrowBitmaps[6] = BitmapFactory.DecodeResource(resources, Resource.Mipmap.arr_w);
 
-                vehicleBgBitmaps[7] = BitmapFactory.DecodeResource(resources, Resource.Drawable.angle_315);
-                arrowBitmaps[7] = BitmapFactory.DecodeResource(resources, Resource.Drawable.arrow_315);
+                vehicleBgBitmaps[7] = BitmapFactory.DecodeResource(resources, Resource.Mipmap.bg_nw);
+                arrowBitmaps[7] = BitmapFactory.DecodeResource(resources, Resource.Mipmap.arr_nw);
 
-                vehicleBgBitmaps[8] = BitmapFactory.DecodeResource(resources, Resource.Drawable.default_icon);
+                vehicleBgBitmaps[8] = BitmapFactory.DecodeResource(resources, Resource.Mipmap.bg_c);
 
                 float scale = resources.DisplayMetrics.Density;
                 vehicleIconDimen = busBitmap.Width;
@@ -444,8 +443,8 @@ namespace TalteTor.Client.Models
             // so its size matches the normal stop, not the mini one.
             if (StopBitmapDescriptor == null || StopSelectedBitmapDescriptor == null)
             {
-                LayerDrawable pin = (LayerDrawable)ContextCompat.GetDrawable(Context, Resource.Drawable.circle);
-                var pinInner = (GradientDrawable)pin.FindDrawableByLayerId(Resource.Id.circleShape);
+                LayerDrawable pin = (LayerDrawable)ContextCompat.GetDrawable(Context, Resource.Drawable.stop_shape);
+                var pinInner = (GradientDrawable)pin.FindDrawableByLayerId(Resource.Id.baseShape);
 
                 var fillColor = WhitePaint.Color;
                 var strokeColor = new Color(ContextCompat.GetColor(Context, Resource.Color.stop_border));
@@ -883,6 +882,8 @@ namespace TalteTor.Client.Models
                 if (stop != null)
                 {
                     route.SelectStop(this, id);
+                    // End stops come without coordinates; the stop lists hold them.
+                    stop = route.Stops.SelectMany(s => s).FirstOrDefault(s => s.Id == id) ?? stop;
                     MoveCamera(new LatLng(stop.Y, stop.X));
                     break;
                 }
@@ -1247,7 +1248,7 @@ namespace TalteTor.Client.Models
                         var options = new MarkerOptions();
                         // The start pin is anchored at its bottom center so its tip marks the
                         // point; the end icon is centered.
-                        options.Anchor(0.5F, 1F).SetPosition(latLng).SetIcon(BitmapDescriptorFactory.FromResource(Resource.Drawable.waypoint_from));
+                        options.Anchor(0.5F, 1F).SetPosition(latLng).SetIcon(BitmapDescriptorFactory.FromResource(Resource.Mipmap.find_way_source));
                         SourceMarker = Map.AddMarker(options);
                         SourceMarker.ZIndex = 25;
                     }
@@ -1267,7 +1268,7 @@ namespace TalteTor.Client.Models
                     else if (latLng != null)
                     {
                         var options = new MarkerOptions();
-                        options.Anchor(0.5F, 0.5F).SetPosition(latLng).SetIcon(BitmapDescriptorFactory.FromResource(Resource.Drawable.waypoint_to));
+                        options.Anchor(0.5F, 0.5F).SetPosition(latLng).SetIcon(BitmapDescriptorFactory.FromResource(Resource.Mipmap.find_way_destination));
                         TargetMarker = Map.AddMarker(options);
                         TargetMarker.ZIndex = 25;
                     }

@@ -524,8 +524,8 @@ namespace TalteTor.Client.Models
         /// </summary>
         public void InitStopBitmapDescriptors(Context context, int transitColor = 0)
         {
-            var layerDrawable = ((LayerDrawable)ContextCompat.GetDrawable(context, Resource.Drawable.route_endpoints));
-            var gradientDrawable = (GradientDrawable)layerDrawable.FindDrawableByLayerId(Resource.Id.shape_1);
+            var layerDrawable = ((LayerDrawable)ContextCompat.GetDrawable(context, Resource.Drawable.route_shape));
+            var gradientDrawable = (GradientDrawable)layerDrawable.FindDrawableByLayerId(Resource.Id.ringShape);
 
             var orange = new Android.Graphics.Color((int)new Android.Graphics.Color(unchecked((int)0xfff44336)));
             var headOrangeColor = new Android.Graphics.Color((int)new Android.Graphics.Color(unchecked((int)0xff4fc3f7)));
@@ -867,7 +867,7 @@ namespace TalteTor.Client.Models
         public void DrawStops(RouteMap map, bool refreshLabels = true)
         {
             var zoomLevel = map.ZoomLevel;
-            var stopsVisible = zoomLevel != ZOOM_LEVEL_VIEW.ZOOM_VIEW_FAR;
+            var stopsVisible = zoomLevel != ZOOM_LEVEL_VIEW.ZOOM_VIEW_LINES_ONLY;
             var labelsVisible = zoomLevel == ZOOM_LEVEL_VIEW.ZOOM_VIEW_NORMAL && map.MapMode < MAP_MODE.EDIT && map.LabelsVisible;
             var startStopId = StartStopId;
             var endStopId = EndStopId;

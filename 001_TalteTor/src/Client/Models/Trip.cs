@@ -85,14 +85,14 @@ namespace TalteTor.Client.Models
 
 		public void UpdateRouteNames()
 		{
-			BusRouteNames = GetRouteNumbers(Protocol.RouteType.BUS);
-			TrolleyRouteNames = GetRouteNumbers(Protocol.RouteType.TROLLEYBUS);
+			BusRouteNames = GetRouteNumbers(TalteTor.RouteType.BUS);
+			TrolleyRouteNames = GetRouteNumbers(TalteTor.RouteType.TROLLEYBUS);
 		}
 
 		/// <summary>
 		/// RouteType.ALL matches every route; names are joined with a comma followed by two spaces.
 		/// </summary>
-		public string GetRouteNumbers(Protocol.RouteType type)
+		public string GetRouteNumbers(TalteTor.RouteType type)
 		{
 			if (Routes == null)
 			{
@@ -103,7 +103,7 @@ namespace TalteTor.Client.Models
 
 			for (int i = 0; i < Routes.Count; i++)
 			{
-				if (type == TalteTor.Protocol.RouteType.ALL || Routes[i].Type == (int)type)
+				if (type == TalteTor.RouteType.ALL || Routes[i].Type == (int)type)
 				{
 					if (routeNames == string.Empty)
 					{

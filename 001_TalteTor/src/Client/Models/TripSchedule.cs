@@ -84,7 +84,7 @@ namespace TalteTor.Client.Models
 			return result;
 		}
 
-		public string GetDaysOfWeekString(Protocol.LANGUAGE language, string weekdays, string weekend, string daily, string[] weekDayAbbreviations)
+		public string GetDaysOfWeekString(TalteTor.LANGUAGE language, string weekdays, string weekend, string daily, string[] weekDayAbbreviations)
 		{
 			string result = string.Empty;
 

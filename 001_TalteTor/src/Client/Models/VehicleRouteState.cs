@@ -71,11 +71,11 @@ namespace TalteTor.Client.Models
                             bool isInDirection = this.DirectionErrors == 0;
                             bool found = false;
 
-                            if (direction.GetNearestSegmentPointIndex(vehicle.Location, out pivotPoint, ref segmentIndex, ref pointIndex, isInDirection, searchPoints))
+                            if (direction.GetNearestSegmentPointIndex(vehicle.Location, ref pivotPoint, ref segmentIndex, ref pointIndex, isInDirection, searchPoints))
                             {
                                 found = true;
                             }
-                            else if (direction.GetNearestSegmentPointIndex(vehicle.Location, out pivotPoint, ref segmentIndex, ref pointIndex, !isInDirection, searchPoints))
+                            else if (direction.GetNearestSegmentPointIndex(vehicle.Location, ref pivotPoint, ref segmentIndex, ref pointIndex, !isInDirection, searchPoints))
                             {
                                 found = true;
                             }
@@ -84,7 +84,7 @@ namespace TalteTor.Client.Models
                                 segmentIndex = 0;
                                 pointIndex = 0;
 
-                                found = direction.GetNearestSegmentPointIndex(vehicle.Location, out pivotPoint, ref segmentIndex, ref pointIndex, true, int.MaxValue);
+                                found = direction.GetNearestSegmentPointIndex(vehicle.Location, ref pivotPoint, ref segmentIndex, ref pointIndex, true, int.MaxValue);
                             }
 
                             if (found && pivotPoint != null)
@@ -185,12 +185,12 @@ namespace TalteTor.Client.Models
                                         this.DirectionErrors--;
                                     }
 
-                                    // One or two errors give UNSTABLE, and three or more give
-                                    // INVERTED.
+                                    // One or two errors give BIASED, and three or more give
+                                    // REVERSED.
                                     if (this.DirectionErrors > 0)
                                     {
                                         this.DirectionState = this.DirectionErrors < 3
-                                            ? RouteDirectionState.UNSTABLE : RouteDirectionState.INVERTED;
+                                            ? RouteDirectionState.BIASED : RouteDirectionState.REVERSED;
                                     }
                                     else
                                     {

@@ -7,11 +7,11 @@ namespace TalteTor.Client.Models
 	{
 		public string RouteName { get; set; }
 
-        public Protocol.RouteType RouteType { get; set; }
+        public TalteTor.RouteType RouteType { get; set; }
 
 		public string TransitRouteName { get; set; }
 
-        public Protocol.RouteType TransitRouteType { get; set; }
+        public TalteTor.RouteType TransitRouteType { get; set; }
 
 		public float Length { get; set; }
 
