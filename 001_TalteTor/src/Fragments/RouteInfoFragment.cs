@@ -2,7 +2,6 @@ using Android.Graphics.Drawables;
 using Android.OS;
 using Android.Support.Design.Widget;
 using Android.Support.V4.App;
-using Android.Telephony;
 using Android.Util;
 using Android.Views;
 using Android.Widget;

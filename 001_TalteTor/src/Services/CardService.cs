@@ -13,7 +13,6 @@ using TalteTor.Client.Models;
 using TalteTor.Helpers;
 using TalteTor.PlatformSpecific;
 using TalteTor.UIHelpers;
-using Xamarin.Android.Net;
 using Java.Lang;
 using TalteTor.Protocol.Thrift;
 using static Android.Manifest;

@@ -21,6 +21,7 @@ using Android.Support.V4.App;
 using Android.Media;
 using Route = TalteTor.Client.Models.Route;
 using Vehicle = TalteTor.Client.Models.Vehicle;
+using Point = TalteTor.Client.Models.Point;
 
 namespace TalteTor.Services
 {

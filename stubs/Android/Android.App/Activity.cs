@@ -26,6 +26,13 @@ namespace Android.App
 
         public Intent Intent { get; set; }
 
+        public Application Application => (Application)Application.Context;
+
+        public ComponentName ComponentName => new ComponentName(this, GetType());
+
+        /// <summary>The view that has the focus: the last view the user typed in or touched, else none.</summary>
+        public View CurrentFocus => null;
+
         public string Title { get; set; }
 
         public bool IsFinishing { get; internal set; }
@@ -69,6 +76,10 @@ namespace Android.App
 
         public virtual void OnBackPressed() => Finish();
 
+        public virtual void OnConfigurationChanged(Android.Content.Res.Configuration newConfig) { }
+
+        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Android.Content.PM.Permission[] grantResults) { }
+
         public void OverridePendingTransition(int enterAnim, int exitAnim) { }
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
@@ -83,10 +94,34 @@ namespace Android.App
         protected virtual void OnDestroy() { }
         protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
 
+        public MenuInflater MenuInflater => new MenuInflater(this);
+
+        /// <summary>The options menu, made by OnCreateOptionsMenu once the activity is first resumed.</summary>
+        public IMenu OptionsMenu { get; private set; }
+
+        public virtual bool OnCreateOptionsMenu(IMenu menu) => true;
+        public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;
+        public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
+
+        public void InvalidateOptionsMenu() => Looper.MainLooper.Post(CreateOptionsMenu);
+
+        void CreateOptionsMenu()
+        {
+            var menu = new Menu();
+            OnCreateOptionsMenu(menu);
+            OnPrepareOptionsMenu(menu);
+            OptionsMenu = menu;
+        }
+
+        /// <summary>Moves the fragments of a fragment activity to the activity's state (1 created, 2 started, 3 resumed).</summary>
+        internal virtual void DispatchFragments(int state) { }
+
         internal void PerformCreate()
         {
             OnCreate(null);
+            DispatchFragments(1);
             OnStart();
+            DispatchFragments(2);
             OnPostCreate(null);
             PerformResume();
         }
@@ -95,17 +130,36 @@ namespace Android.App
         {
             OnRestart();
             OnStart();
+            DispatchFragments(2);
         }
 
         internal void PerformResume()
         {
             OnResume();
+            DispatchFragments(3);
             OnPostResume();
+            if (OptionsMenu == null)
+                CreateOptionsMenu();
         }
 
-        internal void PerformPause() => OnPause();
-        internal void PerformStop() => OnStop();
-        internal void PerformDestroy() => OnDestroy();
-        internal void PerformActivityResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
+        internal void PerformPause()
+        {
+            DispatchFragments(2);
+            OnPause();
+        }
+
+        internal void PerformStop()
+        {
+            DispatchFragments(1);
+            OnStop();
+        }
+
+        internal void PerformDestroy()
+        {
+            DispatchFragments(0);
+            OnDestroy();
+        }
+
+        internal virtual void PerformActivityResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
     }
 }

@@ -261,6 +261,9 @@ namespace Android.Content.Res
         }
 
         public Stream OpenRawResource(int id) => File.OpenRead(GetFile(id));
+
+        /// <summary>A drawable or mipmap resource, made from its file.</summary>
+        public Android.Graphics.Drawables.Drawable GetDrawable(int id) => Android.Graphics.Drawables.Drawable.CreateFromFile(this, GetFile(id));
     }
 
     public class Configuration : Java.Lang.Object
@@ -279,10 +282,20 @@ namespace Android.Content.Res
         public void SetLocale(Java.Util.Locale locale) => Locale = locale;
     }
 
+    public enum Access
+    {
+        Unknown = 0,
+        Random = 1,
+        Streaming = 2,
+        Buffer = 3,
+    }
+
     /// <summary>Stands in for android.content.res.AssetManager: files under 001_TalteTor/Assets.</summary>
     public class AssetManager : Java.Lang.Object
     {
         public Stream Open(string fileName) => File.OpenRead(Path.Combine(Resources.AppFolder, "Assets", fileName));
+
+        public Stream Open(string fileName, Access accessMode) => Open(fileName);
     }
 }
 

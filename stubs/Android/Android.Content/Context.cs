@@ -10,6 +10,10 @@ namespace Android.Content
     {
         public const string NotificationService = "notification";
         public const string LayoutInflaterService = "layout_inflater";
+        public const string LocationService = "location";
+        public const string AlarmService = "alarm";
+        public const string VibratorService = "vibrator";
+        public const string InputMethodService = "input_method";
 
         public abstract Resources Resources { get; }
 
@@ -18,6 +22,8 @@ namespace Android.Content
         public virtual Context ApplicationContext => Android.App.Application.Context;
 
         public virtual string PackageName => "taltetor.almaty.ralritec";
+
+        public Android.Content.PM.PackageManager PackageManager { get; } = new Android.Content.PM.PackageManager();
 
         public string GetString(int resId) => Resources.GetString(resId);
 

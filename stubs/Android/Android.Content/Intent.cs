@@ -12,6 +12,7 @@ namespace Android.Content
         NoAnimation = 0x10000,
         NewTask = 0x10000000,
         ReorderToFront = 0x20000,
+        ClearTop = 0x4000000,
     }
 
     public partial class Intent : Java.Lang.Object
@@ -46,6 +47,9 @@ namespace Android.Content
 
         /// <summary>The class to start; null for an intent resolved by its action.</summary>
         public Type Component { get; set; }
+
+        /// <summary>Android would let the user pick an app; here the intent goes on as it is.</summary>
+        public static Intent CreateChooser(Intent target, string title) => target;
 
         public Bundle Extras => extras.Values.Count == 0 ? null : extras;
 

@@ -13,6 +13,10 @@ namespace Android.Net
 
         public static string Encode(string s) => System.Uri.EscapeDataString(s);
 
+        public string Scheme => value.Contains(':') ? value.Substring(0, value.IndexOf(':')) : null;
+
+        public string LastPathSegment => value.TrimEnd('/').Substring(value.TrimEnd('/').LastIndexOf('/') + 1);
+
         public override string ToString() => value;
 
         public int DescribeContents() => 0;

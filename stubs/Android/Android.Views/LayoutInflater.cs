@@ -21,7 +21,12 @@ namespace Android.Views
 
         public static LayoutInflater From(Context context) => new LayoutInflater(context);
 
+        public static LayoutInflater FromContext(Context context) => new LayoutInflater(context);
+
         public Context Context => context;
+
+        /// <summary>Where the fragments that a layout names go; by default the activity's.</summary>
+        internal Android.Support.V4.App.FragmentManager FragmentManager { get; set; }
 
         public View Inflate(int resource, ViewGroup root) => Inflate(resource, root, root != null);
 
@@ -33,7 +38,7 @@ namespace Android.Views
                 AddChildren(element, root);
                 return root;
             }
-            var view = Create(element);
+            var view = Create(element, root);
             if (root != null && attachToRoot)
             {
                 root.AddView(view);
@@ -42,7 +47,19 @@ namespace Android.Views
             return view;
         }
 
-        View Create(XElement element)
+        View CreateFragment(XElement element, ViewGroup parent)
+        {
+            var attrs = new AttributeSet(element, context.Resources);
+            var name = attrs.GetAttributeValue("name") ?? (string)element.Attribute("class");
+            var manager = FragmentManager ?? (context as Android.Support.V4.App.FragmentActivity)?.SupportFragmentManager
+                ?? throw new InflateException("No fragment manager for fragment " + name);
+            var type = FindType(name, typeof(Android.Support.V4.App.Fragment));
+            var id = attrs.GetAttributeValue("id");
+            var view = manager.AddFromLayout((Android.Support.V4.App.Fragment)Activator.CreateInstance(type), id == null ? 0 : Android.Content.Res.Resources.GetIdentifier(id), attrs.GetAttributeValue("tag"), parent);
+            return view ?? throw new InflateException("Fragment " + name + " did not create a view");
+        }
+
+        View Create(XElement element, ViewGroup parent)
         {
             if (element.Name.LocalName == "include")
             {
@@ -52,6 +69,8 @@ namespace Android.Views
                     included.Id = Android.Content.Res.Resources.GetIdentifier(id);
                 return included;
             }
+            if (element.Name.LocalName == "fragment")
+                return CreateFragment(element, parent);
             var name = element.Name.LocalName == "view" ? (string)element.Attribute("class") : element.Name.LocalName;
             var type = ViewType(name);
             var attrs = new AttributeSet(element, context.Resources);
@@ -70,10 +89,15 @@ namespace Android.Views
                 if (child.Name.LocalName == "merge")
                     AddChildren(child, parent);
                 else if (child.Name.LocalName != "requestFocus")
-                    parent.AddView(Create(child));
+                    parent.AddView(Create(child, parent));
         }
 
-        static Type ViewType(string name)
+        /// <summary>A view of the named class with no attributes (a menu item's action view).</summary>
+        internal static View CreateView(string name, Context context) => (View)Activator.CreateInstance(ViewType(name), context);
+
+        static Type ViewType(string name) => FindType(name, typeof(View));
+
+        static Type FindType(string name, Type baseType)
         {
             return types.GetOrAdd(name, n =>
             {
@@ -85,7 +109,7 @@ namespace Android.Views
                     Type[] all;
                     try { all = assembly.GetTypes(); }
                     catch (ReflectionTypeLoadException e) { all = e.Types.Where(t => t != null).ToArray(); }
-                    var type = all.FirstOrDefault(t => typeof(View).IsAssignableFrom(t)
+                    var type = all.FirstOrDefault(t => baseType.IsAssignableFrom(t)
                         && (candidates.Any(c => string.Equals(c, t.FullName, StringComparison.OrdinalIgnoreCase))
                             || t.GetCustomAttribute<RegisterAttribute>(false)?.Name.Replace('/', '.') == n));
                     if (type != null)

@@ -67,9 +67,57 @@ namespace Android.Views
 
         public View RootView => Parent is View parent ? parent.RootView : this;
 
+        public Android.Graphics.Drawables.Drawable Background { get; set; }
+
+        public ViewGroup.LayoutParams LayoutParameters { get; set; }
+
+        public float Alpha { get; set; } = 1;
+
+        public float GetX() => x;
+        public float GetY() => y;
+        public void SetX(float value) => x = value;
+        public void SetY(float value) => y = value;
+
+        float x, y;
+
+        public int PaddingLeft { get; private set; }
+        public int PaddingTop { get; private set; }
+        public int PaddingRight { get; private set; }
+        public int PaddingBottom { get; private set; }
+
+        public void SetPadding(int left, int top, int right, int bottom)
+        {
+            PaddingLeft = left;
+            PaddingTop = top;
+            PaddingRight = right;
+            PaddingBottom = bottom;
+        }
+
+        public int MinimumWidth { get; private set; }
+
+        public void SetMinimumWidth(int minWidth) => MinimumWidth = minWidth;
+
+        public void SetBackgroundColor(Android.Graphics.Color color) => Background = new Android.Graphics.Drawables.ColorDrawable(color);
+
+        public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable d) => Background = d;
+
+        /// <summary>The window the view is shown in; the view's root stands for it.</summary>
+        public Android.OS.IBinder WindowToken => RootView as Android.OS.IBinder;
+
+        public void ClearFocus() { }
+
+        /// <summary>No layout is computed: a view measures as its minimum width.</summary>
+        public void Measure(int widthMeasureSpec, int heightMeasureSpec) { }
+
+        public int MeasuredWidth => MinimumWidth;
+
         public event EventHandler Click;
         public event EventHandler<LongClickEventArgs> LongClick;
         public event EventHandler<TouchEventArgs> Touch;
+        public event EventHandler<ViewAttachedToWindowEventArgs> ViewAttachedToWindow;
+
+        /// <summary>Raised by the part of the host that shows the view in a window.</summary>
+        internal void DispatchAttachedToWindow() => ViewAttachedToWindow?.Invoke(this, new ViewAttachedToWindowEventArgs(this));
 
         /// <summary>Sets what the layout's attributes say (id, visibility, enabled and each view's own); called by the inflater.</summary>
         internal virtual void Inflated(Context context, AttributeSet attrs)
@@ -85,6 +133,9 @@ namespace Android.Views
                 _ => ViewStates.Visible,
             };
             Enabled = attrs.GetAttributeValue("enabled") != "false";
+            var background = attrs.GetAttributeValue("background");
+            if (background != null && background.StartsWith("@"))
+                Background = context.Resources.GetDrawable(Android.Content.Res.Resources.GetIdentifier(background));
         }
 
         public virtual bool PerformClick()
@@ -128,6 +179,12 @@ namespace Android.Views
             public bool Handled { get; set; }
         }
 
+        public class ViewAttachedToWindowEventArgs : EventArgs
+        {
+            public ViewAttachedToWindowEventArgs(View attachedView) { AttachedView = attachedView; }
+            public View AttachedView { get; }
+        }
+
         public class TouchEventArgs : EventArgs
         {
             public TouchEventArgs(bool handled, MotionEvent e)
@@ -140,8 +197,49 @@ namespace Android.Views
         }
     }
 
+    [Flags]
+    public enum GravityFlags
+    {
+        CenterVertical = 0x10,
+        CenterHorizontal = 0x01,
+        Center = 0x11,
+    }
+
     public partial class ViewGroup : View, IViewParent
     {
+        public partial class LayoutParams : Java.Lang.Object
+        {
+            public const int MatchParent = -1;
+            public const int WrapContent = -2;
+
+            public LayoutParams(int width, int height)
+            {
+                Width = width;
+                Height = height;
+            }
+
+            public int Width { get; set; }
+            public int Height { get; set; }
+        }
+
+        public partial class MarginLayoutParams : LayoutParams
+        {
+            public MarginLayoutParams(int width, int height) : base(width, height) { }
+
+            public int LeftMargin { get; set; }
+            public int TopMargin { get; set; }
+            public int RightMargin { get; set; }
+            public int BottomMargin { get; set; }
+
+            public void SetMargins(int left, int top, int right, int bottom)
+            {
+                LeftMargin = left;
+                TopMargin = top;
+                RightMargin = right;
+                BottomMargin = bottom;
+            }
+        }
+
         readonly List<View> children = new List<View>();
 
         public ViewGroup(Context context) : base(context) { }

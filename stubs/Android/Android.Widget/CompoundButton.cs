@@ -29,6 +29,10 @@ namespace Android.Widget
 
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
 
+        public Android.Graphics.Drawables.Drawable ButtonDrawable { get; private set; }
+
+        public void SetButtonDrawable(Android.Graphics.Drawables.Drawable drawable) => ButtonDrawable = drawable;
+
         public virtual void Toggle() => Checked = !Checked;
 
         public override bool PerformClick()
@@ -86,6 +90,9 @@ namespace Android.Widget
             for (int i = 0; i < ChildCount; i++)
                 if (GetChildAt(i) is CompoundButton other && other != button)
                     other.Checked = false;
+            OnCheckedChanged(button.Id);
         }
+
+        partial void OnCheckedChanged(int checkedId);
     }
 }

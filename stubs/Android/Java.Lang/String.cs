@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 
 namespace Java.Lang
 {
-    public interface ICharSequence : Android.Runtime.IJavaObject
+    public interface ICharSequence : Android.Runtime.IJavaObject, System.IDisposable
     {
     }
 

@@ -1,0 +1,62 @@
+// Stands in for android.support.v7.widget.SearchView: the query text (SetQuery raises QueryTextChange, as
+// typing does) and the suggestions adapter, whose item the user picks with PerformSuggestionClick.
+using System;
+using Android.Content;
+using Android.Util;
+using Android.Widget;
+
+namespace Android.Support.V7.Widget
+{
+    public partial class SearchView : LinearLayout
+    {
+        public SearchView(Context context) : base(context) { }
+        public SearchView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+        public string Query { get; private set; } = "";
+
+        public string QueryHint { get; set; }
+
+        public int InputType { get; set; }
+
+        public bool Iconified { get; set; } = true;
+
+        public Android.Support.V4.Widget.CursorAdapter SuggestionsAdapter { get; set; }
+
+        public event EventHandler<QueryTextChangeEventArgs> QueryTextChange;
+
+        public event EventHandler<SuggestionClickEventArgs> SuggestionClick;
+
+        public void SetQuery(string query, bool submit)
+        {
+            if (Query == query)
+                return;
+            Query = query ?? "";
+            QueryTextChange?.Invoke(this, new QueryTextChangeEventArgs(false, Query));
+        }
+
+        /// <summary>The user's pick of a suggestion.</summary>
+        public void PerformSuggestionClick(int position) => SuggestionClick?.Invoke(this, new SuggestionClickEventArgs(true, position));
+
+        public class QueryTextChangeEventArgs : EventArgs
+        {
+            public QueryTextChangeEventArgs(bool handled, string newText)
+            {
+                Handled = handled;
+                NewText = newText;
+            }
+            public bool Handled { get; set; }
+            public string NewText { get; }
+        }
+
+        public class SuggestionClickEventArgs : EventArgs
+        {
+            public SuggestionClickEventArgs(bool handled, int position)
+            {
+                Handled = handled;
+                Position = position;
+            }
+            public bool Handled { get; set; }
+            public int Position { get; }
+        }
+    }
+}
