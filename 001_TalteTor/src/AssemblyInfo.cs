@@ -11,7 +11,7 @@ using System.Runtime.CompilerServices;
 [assembly: AssemblyProduct ("TalteTor - Sofia")]
 [assembly: AssemblyCopyright ("Example Transit © 2019")]
 [assembly: AssemblyTrademark ("Example Services")]
-[assembly: AssemblyCulture ("bg-BG")]
+[assembly: AssemblyCulture ("")]
 
 // The assembly version has the format "{Major}.{Minor}.{Build}.{Revision}".
 // The form "{Major}.{Minor}.*" will automatically update the build and revision,

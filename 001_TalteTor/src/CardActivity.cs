@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Android.App;
+using Android.Content.PM;
 using Android.Content;
 using Android.Graphics.Drawables;
 using Android.OS;

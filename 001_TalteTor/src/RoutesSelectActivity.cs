@@ -7,6 +7,7 @@ using Android.App;
 using Android.Content;
 using Android.Graphics.Drawables;
 using Android.OS;
+using Android.Runtime;
 using Android.Text;
 using Android.Views;
 using Android.Widget;

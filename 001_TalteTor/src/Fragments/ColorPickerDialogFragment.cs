@@ -9,6 +9,7 @@ using Android.Support.V4.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Runtime;
+using TalteTor.UIHelpers;
 using Android.Support.V7.Widget;
 using TalteTor.Adapters;
 using Android.Content;

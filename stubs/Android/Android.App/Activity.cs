@@ -103,6 +103,9 @@ namespace Android.App
         public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
 
+        /// <summary>The user's tap on the action bar's up arrow.</summary>
+        public bool PerformNavigateUp() => OnOptionsItemSelected(new MenuItem(this) { ItemId = Android.Resource.Id.Home });
+
         public void InvalidateOptionsMenu() => Looper.MainLooper.Post(CreateOptionsMenu);
 
         void CreateOptionsMenu()

@@ -22,7 +22,17 @@ namespace Android.App
 
         public override AssetManager Assets => assets;
 
-        public override object GetSystemService(string name) => name == LayoutInflaterService ? new Android.Views.LayoutInflater(this) : null;
+        /// <summary>The device's services; their state is kept by their classes.</summary>
+        public override object GetSystemService(string name) => name switch
+        {
+            LayoutInflaterService => new Android.Views.LayoutInflater(this),
+            NotificationService => new NotificationManager(),
+            AlarmService => new AlarmManager(),
+            VibratorService => Android.OS.Vibrator.Device,
+            InputMethodService => new Android.Views.InputMethods.InputMethodManager(),
+            LocationService => Android.Locations.LocationManager.Device,
+            _ => null,
+        };
 
         /// <summary>The activities that are started and not destroyed, the top one last.</summary>
         public static IReadOnlyList<Activity> Activities => ActivityThread.Stack;

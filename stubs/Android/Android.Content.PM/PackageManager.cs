@@ -32,6 +32,12 @@ namespace Android.Content.PM
 
         public bool HasSystemFeature(string name) => Features.Contains(name);
 
+        /// <summary>The runtime permissions the user has granted; a test may change them.</summary>
+        public static System.Collections.Generic.HashSet<string> GrantedPermissions { get; } = new System.Collections.Generic.HashSet<string>();
+
+        /// <summary>The user's answer when a permission is requested (true grants it); a test may change it.</summary>
+        public static Func<string, bool> PermissionAnswer { get; set; } = permission => true;
+
         /// <summary>The version is the app assembly's.</summary>
         public PackageInfo GetPackageInfo(string packageName, int flags) => new PackageInfo
         {

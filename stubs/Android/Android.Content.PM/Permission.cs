@@ -16,6 +16,7 @@ namespace Android
         {
             public const string AccessFineLocation = "android.permission.ACCESS_FINE_LOCATION";
             public const string AccessCoarseLocation = "android.permission.ACCESS_COARSE_LOCATION";
+            public const string Camera = "android.permission.CAMERA";
         }
     }
 }

@@ -101,3 +101,16 @@ namespace Android.Views
         }
     }
 }
+
+namespace Android
+{
+    /// <summary>Stands in for android.R: the platform's own resource ids that the app names.</summary>
+    public static class Resource
+    {
+        public static class Id
+        {
+            /// <summary>The action bar's up arrow (home).</summary>
+            public const int Home = 16908332;
+        }
+    }
+}
