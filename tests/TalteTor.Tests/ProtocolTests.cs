@@ -11,6 +11,8 @@ using Xunit;
 
 namespace TalteTor.Tests
 {
+    using RouteType = TalteTor.Protocol.Thrift.RouteType;
+
     /// <summary>
     /// Each service's generated Client calls its generated Processor over loopback, framed,
     /// binary and multiplexed, as CommunicationManager and the server do.

@@ -1,5 +1,6 @@
-// Stands in for android.support.v7.widget.SearchView: the query text (SetQuery raises QueryTextChange, as
-// typing does) and the suggestions adapter, whose item the user picks with PerformSuggestionClick.
+// Stands in for android.support.v7.widget.SearchView: the query text and its field (SetQuery raises
+// QueryTextChange, as typing in the field does) and the suggestions adapter, whose item the user picks
+// with PerformSuggestionClick.
 using System;
 using Android.Content;
 using Android.Util;
@@ -9,8 +10,17 @@ namespace Android.Support.V7.Widget
 {
     public partial class SearchView : LinearLayout
     {
-        public SearchView(Context context) : base(context) { }
-        public SearchView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        readonly EditText field;
+
+        public SearchView(Context context) : this(context, null) { }
+
+        public SearchView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+            // The query field, as the support library's search view layout holds it; typing in it changes the query.
+            field = new EditText(context) { Id = Android.Content.Res.Resources.GetIdentifier("@+id/search_src_text") };
+            field.TextChanged += (s, e) => SetQuery(field.Text, false);
+            AddView(field);
+        }
 
         public string Query { get; private set; } = "";
 
@@ -31,6 +41,7 @@ namespace Android.Support.V7.Widget
             if (Query == query)
                 return;
             Query = query ?? "";
+            field.Text = Query;
             QueryTextChange?.Invoke(this, new QueryTextChangeEventArgs(false, Query));
         }
 

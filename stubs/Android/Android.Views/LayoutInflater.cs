@@ -104,6 +104,9 @@ namespace Android.Views
                 var candidates = n.Contains('.')
                     ? new[] { n }
                     : new[] { "Android.Widget." + n, "Android.Views." + n, "Android.Webkit." + n };
+                // A view class may sit in an assembly the app references but has not loaded yet (a binding library).
+                foreach (var reference in Android.Content.Res.Resources.ResourceClass.Assembly.GetReferencedAssemblies())
+                    Assembly.Load(reference);
                 foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic))
                 {
                     Type[] all;
