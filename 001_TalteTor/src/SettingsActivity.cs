@@ -448,7 +448,7 @@ namespace TalteTor
                         Adapter.NotifyDataSetChanged();
                     }
 
-                    BuildNotificationTypes(Resources);
+                    BuildNotificationTypes(LocalizedContext.Resources);
                 }
             }
 

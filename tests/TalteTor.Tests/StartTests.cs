@@ -24,10 +24,14 @@ namespace TalteTor.Tests
         [ModuleInitializer]
         internal static void Init()
         {
+            // the app's Resources/ and Assets/, wherever the build puts the tests
+            Android.Content.Res.Resources.AppFolder = Path.GetFullPath(Path.Combine(SourceFolder(), "..", "..", "001_TalteTor"));
             var home = Path.Combine(Path.GetTempPath(), "taltetor-tests-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("HOME", home);
             Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.Create);
         }
+
+        static string SourceFolder([CallerFilePath] string file = null) => Path.GetDirectoryName(file);
     }
 
     /// <summary>J1 and J2: the app started through its launcher, against the transit server stand-in.</summary>

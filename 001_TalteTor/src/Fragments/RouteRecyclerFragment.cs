@@ -132,7 +132,8 @@ namespace TalteTor.Fragments
 
             if (this.Adapter != null)
             {
-                this.Adapter.NotifyDataSetChanged();
+                // A filter that ran before left the adapter its own list, so it runs again over the new routes.
+                this.Adapter.Filter.InvokeFilter(string.Empty);
             }
         }
 

@@ -24,7 +24,8 @@ namespace TalteTor.Helpers
         DatabaseRepository()
         {
             // Open database (or create if not exits)
-            db = new LiteRepository(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "taltetor.db"));
+            // Shared: one operation at a time, as in LiteDB 4 (v5 closes itself when a collection is read while being created)
+            db = new LiteRepository(new ConnectionString { Filename = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "taltetor.db"), Connection = ConnectionType.Shared });
         }
 
         public static DatabaseRepository Instance

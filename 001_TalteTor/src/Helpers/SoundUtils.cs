@@ -79,11 +79,11 @@ namespace TalteTor.Helpers
 
 		/// <summary>
 		/// Maps 0..100 to a logarithmic gain of 1 - log(100 - v)/log(100). For example, 50 gives
-		/// about 0.15, 90 gives 0.5, and 100 gives 1 because log(0) is negative infinity.
+		/// about 0.15, 90 gives 0.5, and 100 or more gives 1.
 		/// </summary>
 		private static float GetVolumeLevel(int volume)
 		{
-			if (volume > 100)
+			if (volume >= 100)
 				return 1.0f;
 
 			if (volume < 0)

@@ -161,6 +161,9 @@ namespace Android.App
         {
             DispatchFragments(0);
             OnDestroy();
+            // what the activity left registered or bound goes with it
+            BroadcastReceiver.UnregisterAll(this);
+            Service.UnbindAll(this);
         }
 
         internal virtual void PerformActivityResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);

@@ -14,6 +14,7 @@ namespace Android.App
     {
         internal static readonly List<Activity> Stack = new List<Activity>();
         internal static readonly List<Intent> External = new List<Intent>();
+        static readonly Dictionary<Intent, (Activity Caller, int RequestCode)> externalCallers = new Dictionary<Intent, (Activity, int)>();
 
         internal static Activity Top => Stack.LastOrDefault(a => !a.IsFinishing) ?? Stack.LastOrDefault();
 
@@ -28,6 +29,8 @@ namespace Android.App
             if (intent.Component == null || !typeof(Activity).IsAssignableFrom(intent.Component))
             {
                 External.Add(intent);
+                if (requestCode >= 0)
+                    externalCallers[intent] = (caller, requestCode);
                 return;
             }
             var previous = Top;
@@ -87,6 +90,13 @@ namespace Android.App
             else
                 Deliver(activity);
             activity.PerformDestroy();
+        }
+
+        /// <summary>The outside app that handled an intent started for a result gives its result back.</summary>
+        internal static void Answer(Intent external, Result resultCode, Intent data)
+        {
+            if (externalCallers.Remove(external, out var started) && Stack.Contains(started.Caller))
+                started.Caller.PerformActivityResult(started.RequestCode, resultCode, data?.Deliver());
         }
 
         static void Deliver(Activity finished)

@@ -42,5 +42,8 @@ namespace Android.App
 
         /// <summary>Intents started with no class of the app (a dial, an e-mail, the system settings); nothing opens for them.</summary>
         public static IReadOnlyList<Intent> ExternalIntents => ActivityThread.External;
+
+        /// <summary>The outside app's result for an external intent that was started for one (a picked ringtone).</summary>
+        public static void AnswerExternal(Intent intent, Result resultCode, Intent data) => ActivityThread.Answer(intent, resultCode, data);
     }
 }

@@ -63,6 +63,7 @@ namespace Android.App
     public abstract partial class Service : ContextWrapper
     {
         static readonly List<Service> running = new List<Service>();
+        static readonly Dictionary<IServiceConnection, Context> boundBy = new Dictionary<IServiceConnection, Context>();
         readonly List<IServiceConnection> connections = new List<IServiceConnection>();
         bool started;
         int startId;
@@ -116,8 +117,9 @@ namespace Android.App
             });
         }
 
-        internal static void Bind(Intent intent, IServiceConnection connection, Bind flags)
+        internal static void Bind(Context context, Intent intent, IServiceConnection connection, Bind flags)
         {
+            boundBy[connection] = context;
             var delivered = intent.Deliver();
             Looper.MainLooper.Post(() =>
             {
@@ -129,8 +131,16 @@ namespace Android.App
             });
         }
 
+        /// <summary>Unbinds the connections a destroyed context leaked, as Android does.</summary>
+        internal static void UnbindAll(Context context)
+        {
+            foreach (var connection in boundBy.Where(b => b.Value == context).Select(b => b.Key).ToList())
+                Unbind(connection);
+        }
+
         internal static void Unbind(IServiceConnection connection)
         {
+            boundBy.Remove(connection);
             var service = running.FirstOrDefault(s => s.connections.Contains(connection));
             if (service == null)
                 return;

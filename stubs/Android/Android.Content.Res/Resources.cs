@@ -221,6 +221,9 @@ namespace Android.Content.Res
 
         public string GetString(int id) => Unescape(Resolve(GetValue(id).Value));
 
+        /// <summary>The address of the link (a) in a string, or null.</summary>
+        internal string GetLink(int id) => (string)GetValue(id).Descendants("a").FirstOrDefault()?.Attribute("href");
+
         public string GetString(int id, params Java.Lang.Object[] formatArgs) => Java.Lang.String.Format(GetString(id), formatArgs);
 
         public string[] GetStringArray(int id) => GetValue(id).Elements("item").Select(e => Unescape(Resolve(e.Value))).ToArray();

@@ -21,6 +21,9 @@ namespace Android.Content
 
         internal static void Register(Context context, BroadcastReceiver receiver, IntentFilter filter) => registered.Add((context, receiver, filter));
 
+        /// <summary>Drops the receivers a destroyed context leaked, as Android does.</summary>
+        internal static void UnregisterAll(Context context) => registered.RemoveAll(r => r.Context == context);
+
         internal static void Unregister(BroadcastReceiver receiver)
         {
             if (registered.RemoveAll(r => r.Receiver == receiver) == 0)
@@ -101,7 +104,7 @@ namespace Android.Content
 
         public virtual bool BindService(Intent service, IServiceConnection conn, Bind flags)
         {
-            Android.App.Service.Bind(service, conn, flags);
+            Android.App.Service.Bind(this, service, conn, flags);
             return true;
         }
 

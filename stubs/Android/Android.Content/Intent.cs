@@ -22,6 +22,7 @@ namespace Android.Content
         public const string ActionBootCompleted = "android.intent.action.BOOT_COMPLETED";
         public const string ActionSendto = "android.intent.action.SENDTO";
         public const string ActionDial = "android.intent.action.DIAL";
+        public const string ActionView = "android.intent.action.VIEW";
         public const string ExtraEmail = "android.intent.extra.EMAIL";
 
         public Intent() { }

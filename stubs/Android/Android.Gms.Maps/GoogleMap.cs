@@ -50,6 +50,9 @@ namespace Android.Gms.Maps
     {
         readonly GoogleMap map = new GoogleMap();
 
+        /// <summary>The map the fragment shows, for a test to read.</summary>
+        public GoogleMap Map => map;
+
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => new Android.Widget.FrameLayout(Activity);
 
         public void GetMapAsync(IOnMapReadyCallback callback) => Looper.MainLooper.Post(() => callback.OnMapReady(map));

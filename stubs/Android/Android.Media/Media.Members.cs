@@ -47,11 +47,12 @@ namespace Android.Media
             return new MediaPlayer(Path.GetFileName(context.Resources.GetFile(resid)));
         }
 
-        /// <summary>Null when the uri cannot be opened: only existing files and the device's default sounds can.</summary>
+        /// <summary>Null when the uri cannot be opened: only existing files, the device's default sounds and the media its content providers hold can.</summary>
         public static MediaPlayer Create(Context context, Android.Net.Uri uri)
         {
             var text = uri.ToString();
-            bool opens = uri.Scheme == "file" ? File.Exists(new System.Uri(text).LocalPath) : text.StartsWith(RingtoneManager.DefaultSounds);
+            bool opens = uri.Scheme == "file" ? File.Exists(new System.Uri(text).LocalPath)
+                : text.StartsWith(RingtoneManager.DefaultSounds) || context.ContentResolver.Query(uri, null, null, null, null) != null;
             return opens ? new MediaPlayer(text) : null;
         }
 

@@ -16,6 +16,7 @@ namespace Android.OS
         readonly Stopwatch clock = Stopwatch.StartNew();
         readonly SynchronizationContext context;
         long seq;
+        int operations;
         Thread thread;
 
         Looper()
@@ -106,14 +107,15 @@ namespace Android.OS
         }
 
         /// <summary>
-        /// Pumps until no message has run for quietMillis (background work that posts back keeps it going),
-        /// or until timeoutMillis. Messages delayed beyond the quiet time stay queued.
+        /// Pumps until no message has run for quietMillis and no async void method begun on this thread is
+        /// still awaiting (background work keeps it going), or until timeoutMillis. Messages delayed beyond
+        /// the quiet time stay queued.
         /// </summary>
         public void PumpUntilIdle(int quietMillis = 300, int timeoutMillis = 10000)
         {
             var watch = Stopwatch.StartNew();
             var quiet = Stopwatch.StartNew();
-            while (quiet.ElapsedMilliseconds < quietMillis && watch.ElapsedMilliseconds < timeoutMillis)
+            while ((quiet.ElapsedMilliseconds < quietMillis || Volatile.Read(ref operations) > 0) && watch.ElapsedMilliseconds < timeoutMillis)
             {
                 if (RunPending() > 0)
                     quiet.Restart();
@@ -129,6 +131,11 @@ namespace Android.OS
             public UiSynchronizationContext(Looper looper) { this.looper = looper; }
 
             public override void Post(SendOrPostCallback d, object state) => looper.Post(() => d(state));
+
+            // an async void method begun on the UI thread counts from its start to its end
+            public override void OperationStarted() => Interlocked.Increment(ref looper.operations);
+
+            public override void OperationCompleted() => Interlocked.Decrement(ref looper.operations);
 
             public override void Send(SendOrPostCallback d, object state)
             {

@@ -20,14 +20,12 @@ namespace Android.Support.V4.App
             StartActivityForResult(intent, requestCode);
         }
 
-        internal override void PerformActivityResult(int requestCode, Result resultCode, Intent data)
+        /// <summary>The activity hears every result; its base hands a fragment's own on to that fragment.</summary>
+        protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
         {
             var fragment = resultFragment;
             resultFragment = null;
-            if (fragment != null)
-                fragment.OnActivityResult(requestCode, resultCode, data);
-            else
-                base.PerformActivityResult(requestCode, resultCode, data);
+            fragment?.OnActivityResult(requestCode, resultCode, data);
         }
     }
 }

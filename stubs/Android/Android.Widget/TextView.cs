@@ -40,6 +40,17 @@ namespace Android.Widget
 
         public Android.Text.Method.LinkMovementMethod MovementMethod { get; set; }
 
+        string link;
+
+        /// <summary>A tap on a text whose link is followed (MovementMethod) opens the link's address.</summary>
+        public override bool PerformClick()
+        {
+            if (MovementMethod == null || link == null)
+                return base.PerformClick();
+            Context.StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(link)));
+            return true;
+        }
+
         public int CompoundPaddingLeft => PaddingLeft;
 
         readonly Android.Graphics.Drawables.Drawable[] compound = new Android.Graphics.Drawables.Drawable[4];
@@ -85,6 +96,8 @@ namespace Android.Widget
         {
             base.Inflated(context, attrs);
             text = attrs.GetText("text") ?? "";
+            if (attrs.GetAttributeValue("text")?.StartsWith("@string/") == true)
+                link = context.Resources.GetLink(Android.Content.Res.Resources.GetIdentifier(attrs.GetAttributeValue("text")));
             Hint = attrs.GetText("hint");
             foreach (var (side, name) in new[] { (0, "drawableLeft"), (0, "drawableStart"), (1, "drawableTop"), (2, "drawableRight"), (2, "drawableEnd"), (3, "drawableBottom") })
             {

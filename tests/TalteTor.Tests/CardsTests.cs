@@ -1,0 +1,210 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Support.V4.Widget;
+using Android.Support.V7.Widget;
+using Android.Views;
+using Android.Widget;
+using TalteTor.BroadcastReceivers;
+using TalteTor.Client.Models;
+using TalteTor.Helpers;
+using TalteTor.Server;
+using TalteTor.Services;
+using Xunit;
+using ZXing;
+using AlertDialog = Android.Support.V7.App.AlertDialog;
+using DialogButtonType = Android.Support.V7.App.DialogButtonType;
+
+namespace TalteTor.Tests
+{
+    /// <summary>J10, J11 and J12: the cards list, the card editor with the scanner, and the balance checks.</summary>
+    [Collection("App")]
+    public class CardsTests : IDisposable
+    {
+        readonly TransitServer server = new TransitServer();
+        readonly DatabaseRepository db = DatabaseRepository.Instance;
+
+        public CardsTests()
+        {
+            CommunicationManager.DEFAULT_HOST = "127.0.0.1";
+            CommunicationManager.DEFAULT_PORT = server.Port;
+            App.Language = LANGUAGE.ENGLISH;
+        }
+
+        public void Dispose()
+        {
+            foreach (var activity in Application.Activities.ToList())
+                Looper.MainLooper.Post(activity.Finish);
+            Looper.MainLooper.PumpUntilIdle();
+            db.DeleteCards(db.GetCards().Select(c => c.Id).ToList());
+            server.Dispose();
+        }
+
+        string Pan(int id)
+        {
+            lock (server.City)
+                return server.City.Cards.Single(c => c.Id == id).Pan;
+        }
+
+        static T Start<T>() where T : Activity
+        {
+            Looper.MainLooper.Post(() => Application.Context.StartActivity(new Intent(Application.Context, typeof(T))));
+            Assert.True(Looper.MainLooper.PumpUntil(() => Application.CurrentActivity is T));
+            Looper.MainLooper.PumpUntilIdle();
+            return (T)Application.CurrentActivity;
+        }
+
+        static void Do(Action action)
+        {
+            Looper.MainLooper.Post(action);
+            Looper.MainLooper.PumpUntilIdle();
+        }
+
+        static void Toasted(string text) => Assert.True(Looper.MainLooper.PumpUntil(() => Toast.Shown.LastOrDefault() == text), Toast.Shown.LastOrDefault());
+
+        static AlertDialog LastDialog => Dialog.Open.OfType<AlertDialog>().Last();
+
+        static void Tap(View view) => Do(() => view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, 0, 0, 0)));
+
+        [Fact]
+        public void CardsListChecksBalancesMarksLowCardAndDeletes()
+        {
+            var low = db.InsertCard(new Card { Name = "Low", Pan = Pan(3), TripsLeft = 5 });
+            db.InsertCard(new Card { Name = "Lost", Pan = "9643908503399999999", NotifyTripsLeft = -1 });
+            db.InsertCard(new Card { Name = "Pass", Pan = Pan(4), NotifyTripsLeft = -1 });
+            var cards = Start<CardsActivity>();
+            var list = cards.FindViewById<RecyclerView>(Resource.Id.recyclerView);
+            Assert.True(Looper.MainLooper.PumpUntil(() => list.ChildCount == 3));
+            Assert.False(cards.CardNotificationSet);
+
+            Do(() => list.GetChildAt(0).PerformClick());
+            Toasted("60 tenge");
+            var stored = db.GetCard(low);
+            Assert.Equal((60, 1, (int)CARD_TYPE.CARD_SOCIAL), (stored.Balance, stored.TripsLeft, stored.Type));
+            Assert.Equal("1", list.GetChildAt(0).FindViewById<TextView>(Resource.Id.tripsLeft).Text);
+            Assert.True(Looper.MainLooper.PumpUntil(() => cards.CardNotificationSet));
+
+            lock (server.City)
+            {
+                server.City.Cards.Single(c => c.Id == 3).Balance = 120;
+                var pass = server.City.Cards.Single(c => c.Id == 4);
+                (pass.PassBegin, pass.PassEnd) = (DateTime.Now.AddDays(-1), DateTime.Now.AddDays(1));
+            }
+            Do(() => cards.FindViewById<SwipeRefreshLayout>(Resource.Id.refresher).PerformRefresh());
+            Toasted("Could not load the cards info:\r\n Lost");
+            Assert.Equal(3, db.GetCard(low).TripsLeft);
+            Assert.Equal("monthly pass", list.GetChildAt(2).FindViewById<TextView>(Resource.Id.desc).Text);
+
+            Do(() => list.GetChildAt(1).PerformLongClick());
+            Do(() => cards.OnOptionsItemSelected(cards.OptionsMenu.FindItem(Resource.Id.delete)));
+            Assert.Equal("Delete the card?", LastDialog.Message);
+            Do(() => LastDialog.PerformButton(DialogButtonType.Positive));
+            Assert.DoesNotContain("Lost", db.GetCards().Select(c => c.Name));
+            Assert.Equal(2, list.ChildCount);
+        }
+
+        [Fact]
+        public void AddedCardGetsFormattedNumberTypeAndPrefix()
+        {
+            var cards = Start<CardsActivity>();
+            Do(() => cards.FindViewById<View>(Resource.Id.addCardButton).PerformClick());
+            var editor = Assert.IsType<CardActivity>(Application.CurrentActivity);
+            var number = editor.FindViewById<EditText>(Resource.Id.number);
+            Do(() => number.Text = "12345678");
+            Assert.Equal("1234 5678", number.Text);
+
+            Tap(editor.FindViewById<View>(Resource.Id.type));
+            Assert.Equal("Card type", LastDialog.Title);
+            Do(() => ((RecyclerView)LastDialog.FindViewById(Resource.Id.recyclerView)).GetChildAt((int)CARD_TYPE.CARD_STUDENT).PerformClick());
+            Assert.Equal("Student", editor.FindViewById<EditText>(Resource.Id.type).Text);
+            Do(() => editor.FindViewById<View>(Resource.Id.doneButton).PerformClick());
+
+            var card = Assert.Single(db.GetCards());
+            Assert.Equal(("9643108503312345678", (int)CARD_TYPE.CARD_STUDENT, "1234 5678"), (card.Pan, card.Type, card.Name));
+            Assert.Same(cards, Application.CurrentActivity);
+            Assert.True(Looper.MainLooper.PumpUntil(() => cards.FindViewById<RecyclerView>(Resource.Id.recyclerView).ChildCount == 1));
+        }
+
+        [Fact]
+        public void EditorRefusesWrongLengthAndStoredNumber()
+        {
+            db.InsertCard(new Card { Name = "Mine", Pan = Pan(1) });
+            var editor = Start<CardActivity>();
+            var number = editor.FindViewById<EditText>(Resource.Id.number);
+            var done = editor.FindViewById<View>(Resource.Id.doneButton);
+
+            Do(() => number.Text = "1234567");
+            Do(() => done.PerformClick());
+            Assert.Equal("Wrong card number", LastDialog.Title);
+            Do(() => LastDialog.PerformButton(DialogButtonType.Positive));
+
+            Do(() => number.Text = Pan(1).Substring(11));
+            Do(() => done.PerformClick());
+            Assert.Equal("This card is already added", LastDialog.Message);
+            Assert.Single(db.GetCards());
+            Assert.Same(editor, Application.CurrentActivity);
+        }
+
+        [Fact]
+        public void ScannedBarcodeFillsNumberAndLooksUpBalance()
+        {
+            var editor = Start<CardActivity>();
+            // the scan awaits a frame: not pumped until idle
+            Looper.MainLooper.Post(() => editor.OnOptionsItemSelected(editor.OptionsMenu.FindItem(Resource.Id.scan)));
+            Assert.True(Looper.MainLooper.PumpUntil(() => Application.CurrentActivity is ZXing.Mobile.ZxingActivity));
+
+            var code = new MultiFormatWriter().encode(Pan(1), BarcodeFormat.CODE_128, 400, 80);
+            var frame = new byte[code.Width * code.Height];
+            for (int y = 0; y < code.Height; y++)
+                for (int x = 0; x < code.Width; x++)
+                    frame[y * code.Width + x] = code[x, y] ? (byte)0 : (byte)255;
+            Android.Hardware.Camera.ShowFrame(frame, code.Width, code.Height);
+
+            Toasted("1500 tenge");
+            Assert.Same(editor, Application.CurrentActivity);
+            Assert.Equal(Card.GetPanFormatted(Pan(1)), editor.FindViewById<EditText>(Resource.Id.number).Text);
+            Assert.Equal("General", editor.FindViewById<EditText>(Resource.Id.type).Text);
+            Assert.Empty(db.GetCards());
+        }
+
+        static AlarmManager.Alarm CheckAlarm => AlarmManager.Alarms.SingleOrDefault(a => a.Operation.Intent.Component == typeof(CardCheckBalanceReceiver));
+
+        /// <summary>Fires the balance check alarm and waits until the service it starts has set the next one and stopped.</summary>
+        static void FireCheck()
+        {
+            var alarm = CheckAlarm;
+            Do(alarm.Operation.Send);
+            Assert.True(Looper.MainLooper.PumpUntil(() => CheckAlarm != null && CheckAlarm != alarm && !Service.Running.OfType<CardService>().Any()));
+        }
+
+        [Fact]
+        public void BootSchedulesChecksThatUpdateCardsAndNotifyLowBalanceOnce()
+        {
+            var low = db.InsertCard(new Card { Name = "Low", Pan = Pan(3) });
+            var rich = db.InsertCard(new Card { Name = "Rich", Pan = Pan(1) });
+            var before = NotificationManager.Posted.GetValueOrDefault(CardService.LOW_BALANCE_ID);
+            // a process started at boot has loaded no settings
+            App.SettingsLoaded = false;
+            App.CheckBalanceTimesADay = 0;
+
+            var booted = Java.Lang.JavaSystem.CurrentTimeMillis();
+            Do(() => Application.Context.SendBroadcast(new Intent(Intent.ActionBootCompleted)));
+            Assert.InRange(CheckAlarm.TriggerAtMillis - booted, 5 * 60000, 5 * 60000 + 5000);
+            FireCheck();
+
+            Assert.Equal((1, 18), (db.GetCard(low).TripsLeft, db.GetCard(rich).TripsLeft));
+            var notice = NotificationManager.Posted[CardService.LOW_BALANCE_ID];
+            Assert.NotSame(before, notice);
+            Assert.Equal(("Low card balance", "Low    -    1 trip left"), (notice.Title, notice.BigText));
+            var period = 24 / App.CheckBalanceTimesADay * 60 * 60000L;
+            Assert.InRange(CheckAlarm.TriggerAtMillis - Java.Lang.JavaSystem.CurrentTimeMillis(), period - 3600000 - 60000, period);
+
+            // the next check finds the card as low as before: no second alert
+            FireCheck();
+            Assert.Same(notice, NotificationManager.Posted[CardService.LOW_BALANCE_ID]);
+        }
+    }
+}
