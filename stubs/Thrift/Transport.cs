@@ -18,8 +18,6 @@ namespace Thrift.Transport
             Inner = inner;
         }
 
-        public bool IsOpen => Inner.IsOpen;
-
         public void Open() => Sync.Wait(() => Inner.OpenAsync(default));
 
         public void Close() => Inner.Close();

@@ -11,7 +11,6 @@ namespace Android.App
     {
         Canceled = 0,
         Ok = -1,
-        FirstUser = 1,
     }
 
     public partial class Activity : ContextThemeWrapper
@@ -105,8 +104,6 @@ namespace Android.App
 
         /// <summary>The user's tap on the action bar's up arrow.</summary>
         public bool PerformNavigateUp() => OnOptionsItemSelected(new MenuItem(this) { ItemId = Android.Resource.Id.Home });
-
-        public void InvalidateOptionsMenu() => Looper.MainLooper.Post(CreateOptionsMenu);
 
         void CreateOptionsMenu()
         {

@@ -13,12 +13,10 @@ namespace Android.App
         Min = 1,
         Low = 2,
         Default = 3,
-        High = 4,
     }
 
     public enum NotificationVisibility
     {
-        Secret = -1,
         Private = 0,
         Public = 1,
     }

@@ -1,6 +1,6 @@
 // Stands in for android.app.PendingIntent and AlarmManager. A pending intent is kept by kind, request code
 // and the intent's action, data and class (not its extras): asking again gives the same one, with the new
-// extras under UpdateCurrent. Send starts the activity or service, or sends the broadcast. The alarm
+// extras under UpdateCurrent. Send starts the activity or sends the broadcast. The alarm
 // manager keeps the alarms set (one per pending intent) until they are cancelled or fired.
 using System;
 using System.Collections.Generic;
@@ -17,7 +17,7 @@ namespace Android.App
 
     public sealed class PendingIntent : Java.Lang.Object
     {
-        enum Kind { Activity, Service, Broadcast }
+        enum Kind { Activity, Broadcast }
 
         static readonly List<PendingIntent> existing = new List<PendingIntent>();
         readonly Kind kind;
@@ -34,7 +34,6 @@ namespace Android.App
         public Intent Intent { get; private set; }
 
         public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => Get(Kind.Activity, requestCode, intent, flags);
-        public static PendingIntent GetService(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => Get(Kind.Service, requestCode, intent, flags);
         public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => Get(Kind.Broadcast, requestCode, intent, flags);
 
         static PendingIntent Get(Kind kind, int requestCode, Intent intent, PendingIntentFlags flags)
@@ -58,9 +57,6 @@ namespace Android.App
             {
                 case Kind.Activity:
                     context.StartActivity(Intent);
-                    break;
-                case Kind.Service:
-                    context.StartService(Intent);
                     break;
                 default:
                     context.SendBroadcast(Intent);

@@ -38,8 +38,6 @@ namespace Android.Content
         public ComponentName(Context context, Type type) { Type = type; }
 
         public Type Type { get; }
-
-        public string ClassName => Type.FullName;
     }
 }
 
@@ -47,17 +45,12 @@ namespace Android.App
 {
     public enum StartCommandResult
     {
-        StickyCompatibility = 0,
         Sticky = 1,
-        NotSticky = 2,
-        RedeliverIntent = 3,
     }
 
     [Flags]
     public enum StartCommandFlags
     {
-        Redelivery = 1,
-        Retry = 2,
     }
 
     public abstract partial class Service : ContextWrapper

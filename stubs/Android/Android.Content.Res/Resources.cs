@@ -290,7 +290,6 @@ namespace Android.Content.Res
         Unknown = 0,
         Random = 1,
         Streaming = 2,
-        Buffer = 3,
     }
 
     /// <summary>Stands in for android.content.res.AssetManager: files under 001_TalteTor/Assets.</summary>

@@ -61,7 +61,6 @@ namespace Android.Content
 
     public enum IntentFilterPriority
     {
-        LowPriority = -1000,
         HighPriority = 1000,
     }
 

@@ -19,8 +19,6 @@ namespace Android.Content
 
         public virtual AssetManager Assets => Android.App.Application.Context.Assets;
 
-        public virtual Context ApplicationContext => Android.App.Application.Context;
-
         public virtual string PackageName => "taltetor.almaty.ralritec";
 
         public Android.Content.PM.PackageManager PackageManager { get; } = new Android.Content.PM.PackageManager();

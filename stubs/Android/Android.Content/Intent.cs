@@ -52,8 +52,6 @@ namespace Android.Content
         /// <summary>Android would let the user pick an app; here the intent goes on as it is.</summary>
         public static Intent CreateChooser(Intent target, string title) => target;
 
-        public Bundle Extras => extras.Values.Count == 0 ? null : extras;
-
         public Intent AddFlags(ActivityFlags flags)
         {
             Flags |= flags;

@@ -15,7 +15,6 @@ namespace Android.Database
         int GetColumnIndex(string columnName);
         string GetString(int columnIndex);
         double GetDouble(int columnIndex);
-        int GetInt(int columnIndex);
         void Close();
     }
 
@@ -42,7 +41,6 @@ namespace Android.Database
         public int GetColumnIndex(string columnName) => Array.IndexOf(columns, columnName);
         public string GetString(int columnIndex) => rows[Position][columnIndex]?.ToString();
         public double GetDouble(int columnIndex) => double.Parse(GetString(columnIndex), CultureInfo.InvariantCulture);
-        public int GetInt(int columnIndex) => int.Parse(GetString(columnIndex), CultureInfo.InvariantCulture);
         public void Close() { }
     }
 }

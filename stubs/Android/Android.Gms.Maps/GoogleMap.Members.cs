@@ -26,7 +26,6 @@ namespace Android.Gms.Maps
 
         public IReadOnlyList<Marker> Markers => markers;
         public IReadOnlyList<Polyline> Polylines => polylines;
-        public IReadOnlyList<Circle> Circles => circles;
         public MapStyleOptions MapStyle { get; private set; }
 
         public CameraPosition CameraPosition { get; private set; } = new CameraPosition(new LatLng(0, 0), 2, 0, 0);
@@ -141,9 +140,6 @@ namespace Android.Gms.Maps
             if (markerClickListener?.OnMarkerClick(marker) != true)
                 AnimateCamera(CameraUpdateFactory.NewCameraPosition(new CameraPosition(marker.Position, CameraPosition.Zoom, CameraPosition.Tilt, CameraPosition.Bearing)));
         }
-
-        /// <summary>The user drags, pinches or rotates the map to the given camera.</summary>
-        public void RaiseCameraGesture(CameraPosition position) => MoveCamera(CameraUpdateFactory.NewCameraPosition(position));
     }
 
     /// <summary>Layouts name the fragment by its Java class.</summary>

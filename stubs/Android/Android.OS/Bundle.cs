@@ -18,23 +18,10 @@ namespace Android.OS
 
         public bool ContainsKey(string key) => Values.ContainsKey(key);
 
-        public ICollection<string> KeySet() => Values.Keys;
-
         internal T Get<T>(string key, T defaultValue = default) => Values.TryGetValue(key, out var value) && value is T t ? t : defaultValue;
 
-        public void PutString(string key, string value) => Values[key] = value;
-        public void PutInt(string key, int value) => Values[key] = value;
-        public void PutLong(string key, long value) => Values[key] = value;
-        public void PutBoolean(string key, bool value) => Values[key] = value;
-        public void PutDouble(string key, double value) => Values[key] = value;
-        public void PutParcelable(string key, IParcelable value) => Values[key] = value;
-
         public string GetString(string key) => Get<string>(key);
-        public int GetInt(string key, int defaultValue = 0) => Get(key, defaultValue);
-        public long GetLong(string key, long defaultValue = 0) => Get(key, defaultValue);
-        public bool GetBoolean(string key, bool defaultValue = false) => Get(key, defaultValue);
         public double GetDouble(string key, double defaultValue = 0) => Get(key, defaultValue);
-        public Java.Lang.Object GetParcelable(string key) => Get<Java.Lang.Object>(key);
 
         internal Bundle Copy()
         {

@@ -26,10 +26,6 @@ namespace Android.OS
 
         public static Looper MainLooper { get; } = new Looper();
 
-        public static Looper MyLooper() => MainLooper.IsCurrentThread ? MainLooper : null;
-
-        public SynchronizationContext SynchronizationContext => context;
-
         internal bool IsCurrentThread => thread == Thread.CurrentThread;
 
         public void Post(Action action, long delayMillis = 0)
@@ -168,12 +164,6 @@ namespace Android.OS
         public bool Post(Action action)
         {
             looper.Post(action);
-            return true;
-        }
-
-        public bool PostDelayed(Action action, long delayMillis)
-        {
-            looper.Post(action, delayMillis);
             return true;
         }
     }

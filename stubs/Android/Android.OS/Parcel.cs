@@ -33,13 +33,9 @@ namespace Android.OS
         int position;
 
         public void WriteInt(int value) => values.Add(value);
-        public void WriteLong(long value) => values.Add(value);
-        public void WriteDouble(double value) => values.Add(value);
         public void WriteString(string value) => values.Add(value);
 
         public int ReadInt() => (int)values[position++];
-        public long ReadLong() => (long)values[position++];
-        public double ReadDouble() => (double)values[position++];
         public string ReadString() => (string)values[position++];
 
         /// <summary>A copy of the value as Android makes it when the value crosses to another component.</summary>

@@ -170,8 +170,6 @@ namespace Android.Support.Design.Widget
 
         public bool Hideable { get; set; }
 
-        public int PeekHeight { get; set; }
-
         public void SetBottomSheetCallback(BottomSheetCallback callback) => this.callback = callback;
 
         public abstract class BottomSheetCallback : Java.Lang.Object

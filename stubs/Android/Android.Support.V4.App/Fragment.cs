@@ -21,15 +21,11 @@ namespace Android.Support.V4.App
 
         public View View { get; internal set; }
 
-        public Bundle Arguments { get; set; }
-
         public bool RetainInstance { get; set; }
 
         public int Id { get; internal set; }
 
         public string Tag { get; internal set; }
-
-        public bool IsAdded => Activity != null && state > 0;
 
         public FragmentManager FragmentManager { get; internal set; }
 

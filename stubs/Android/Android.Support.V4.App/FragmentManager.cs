@@ -30,8 +30,6 @@ namespace Android.Support.V4.App
 
         public Fragment FindFragmentById(int id) => fragments.LastOrDefault(f => f.Id == id);
 
-        public Fragment FindFragmentByTag(string tag) => fragments.LastOrDefault(f => f.Tag == tag);
-
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
 
         /// <summary>Adds a fragment that a layout names, at once, and gives its view for the layout.</summary>

@@ -12,7 +12,6 @@ namespace Android.Support.V7.App
     {
         Positive = -1,
         Negative = -2,
-        Neutral = -3,
     }
 
     public partial class AlertDialog : AppCompatDialog

@@ -125,8 +125,6 @@ namespace Android.Support.V7.Widget
 
             public int AdapterPosition { get; internal set; } = -1;
 
-            public int LayoutPosition => AdapterPosition;
-
             public int ItemViewType { get; internal set; }
         }
 

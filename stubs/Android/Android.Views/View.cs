@@ -19,9 +19,7 @@ namespace Android.Views
 
     public enum MotionEventActions
     {
-        Down = 0,
         Up = 1,
-        Move = 2,
         Cancel = 3,
     }
 
@@ -201,7 +199,6 @@ namespace Android.Views
     public enum GravityFlags
     {
         CenterVertical = 0x10,
-        CenterHorizontal = 0x01,
         Center = 0x11,
     }
 

@@ -8,7 +8,6 @@ namespace Android.Widget
         public abstract int Count { get; }
         public abstract Java.Lang.Object GetItem(int position);
         public abstract View GetView(int position, View convertView, ViewGroup parent);
-        public virtual long GetItemId(int position) => position;
 
         public event System.EventHandler DataSetChanged;
 

@@ -1,4 +1,4 @@
-// Stands in for android.widget.LinearLayout, FrameLayout, RelativeLayout, ScrollView and ImageView.
+// Stands in for android.widget.LinearLayout, FrameLayout and ImageView.
 using Android.Content;
 using Android.Util;
 using Android.Views;
@@ -29,18 +29,6 @@ namespace Android.Widget
         public FrameLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
-    public partial class RelativeLayout : ViewGroup
-    {
-        public RelativeLayout(Context context) : base(context) { }
-        public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
-
-    public partial class ScrollView : FrameLayout
-    {
-        public ScrollView(Context context) : base(context) { }
-        public ScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
-
     public partial class ImageView : View
     {
         public ImageView(Context context) : base(context) { }
@@ -69,7 +57,6 @@ namespace Android.Widget
         public enum ScaleType
         {
             Center = 5,
-            FitCenter = 3,
         }
     }
 }

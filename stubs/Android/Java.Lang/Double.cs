@@ -10,8 +10,6 @@ namespace Java.Lang
 
         public Double(double value) { this.value = value; }
 
-        public double DoubleValue() => value;
-
         public override string ToString() => value.ToString(CultureInfo.InvariantCulture);
     }
 
