@@ -11,7 +11,6 @@ using Android.Widget;
 using TalteTor.BroadcastReceivers;
 using TalteTor.Client.Models;
 using TalteTor.Helpers;
-using TalteTor.Server;
 using TalteTor.Services;
 using Xunit;
 using ZXing;
@@ -22,25 +21,18 @@ namespace TalteTor.Tests
 {
     /// <summary>J10, J11 and J12: the cards list, the card editor with the scanner, and the balance checks.</summary>
     [Collection("App")]
-    public class CardsTests : IDisposable
+    public class CardsTests : AppTest
     {
-        readonly TransitServer server = new TransitServer();
         readonly DatabaseRepository db = DatabaseRepository.Instance;
 
         public CardsTests()
         {
-            CommunicationManager.DEFAULT_HOST = "127.0.0.1";
-            CommunicationManager.DEFAULT_PORT = server.Port;
             App.Language = LANGUAGE.ENGLISH;
         }
 
-        public void Dispose()
+        protected override void CleanUp()
         {
-            foreach (var activity in Application.Activities.ToList())
-                Looper.MainLooper.Post(activity.Finish);
-            Looper.MainLooper.PumpUntilIdle();
             db.DeleteCards(db.GetCards().Select(c => c.Id).ToList());
-            server.Dispose();
         }
 
         string Pan(int id)
@@ -49,25 +41,11 @@ namespace TalteTor.Tests
                 return server.City.Cards.Single(c => c.Id == id).Pan;
         }
 
-        static T Start<T>() where T : Activity
-        {
-            Looper.MainLooper.Post(() => Application.Context.StartActivity(new Intent(Application.Context, typeof(T))));
-            Assert.True(Looper.MainLooper.PumpUntil(() => Application.CurrentActivity is T));
-            Looper.MainLooper.PumpUntilIdle();
-            return (T)Application.CurrentActivity;
-        }
-
-        static void Do(Action action)
-        {
-            Looper.MainLooper.Post(action);
-            Looper.MainLooper.PumpUntilIdle();
-        }
-
         static void Toasted(string text) => Assert.True(Looper.MainLooper.PumpUntil(() => Toast.Shown.LastOrDefault() == text), Toast.Shown.LastOrDefault());
 
         static AlertDialog LastDialog => Dialog.Open.OfType<AlertDialog>().Last();
 
-        static void Tap(View view) => Do(() => view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, 0, 0, 0)));
+        static void Tap(View view) => Ui(() => view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, 0, 0, 0)));
 
         [Fact]
         public void CardsListChecksBalancesMarksLowCardAndDeletes()
@@ -80,7 +58,7 @@ namespace TalteTor.Tests
             Assert.True(Looper.MainLooper.PumpUntil(() => list.ChildCount == 3));
             Assert.False(cards.CardNotificationSet);
 
-            Do(() => list.GetChildAt(0).PerformClick());
+            Ui(() => list.GetChildAt(0).PerformClick());
             Toasted("60 tenge");
             var stored = db.GetCard(low);
             Assert.Equal((60, 1, (int)CARD_TYPE.CARD_SOCIAL), (stored.Balance, stored.TripsLeft, stored.Type));
@@ -93,15 +71,15 @@ namespace TalteTor.Tests
                 var pass = server.City.Cards.Single(c => c.Id == 4);
                 (pass.PassBegin, pass.PassEnd) = (DateTime.Now.AddDays(-1), DateTime.Now.AddDays(1));
             }
-            Do(() => cards.FindViewById<SwipeRefreshLayout>(Resource.Id.refresher).PerformRefresh());
+            Ui(() => cards.FindViewById<SwipeRefreshLayout>(Resource.Id.refresher).PerformRefresh());
             Toasted("Could not load the cards info:\r\n Lost");
             Assert.Equal(3, db.GetCard(low).TripsLeft);
             Assert.Equal("monthly pass", list.GetChildAt(2).FindViewById<TextView>(Resource.Id.desc).Text);
 
-            Do(() => list.GetChildAt(1).PerformLongClick());
-            Do(() => cards.OnOptionsItemSelected(cards.OptionsMenu.FindItem(Resource.Id.delete)));
+            Ui(() => list.GetChildAt(1).PerformLongClick());
+            Ui(() => cards.OnOptionsItemSelected(cards.OptionsMenu.FindItem(Resource.Id.delete)));
             Assert.Equal("Delete the card?", LastDialog.Message);
-            Do(() => LastDialog.PerformButton(DialogButtonType.Positive));
+            Ui(() => LastDialog.PerformButton(DialogButtonType.Positive));
             Assert.DoesNotContain("Lost", db.GetCards().Select(c => c.Name));
             Assert.Equal(2, list.ChildCount);
         }
@@ -110,17 +88,17 @@ namespace TalteTor.Tests
         public void AddedCardGetsFormattedNumberTypeAndPrefix()
         {
             var cards = Start<CardsActivity>();
-            Do(() => cards.FindViewById<View>(Resource.Id.addCardButton).PerformClick());
+            Ui(() => cards.FindViewById<View>(Resource.Id.addCardButton).PerformClick());
             var editor = Assert.IsType<CardActivity>(Application.CurrentActivity);
             var number = editor.FindViewById<EditText>(Resource.Id.number);
-            Do(() => number.Text = "12345678");
+            Ui(() => number.Text = "12345678");
             Assert.Equal("1234 5678", number.Text);
 
             Tap(editor.FindViewById<View>(Resource.Id.type));
             Assert.Equal("Card type", LastDialog.Title);
-            Do(() => ((RecyclerView)LastDialog.FindViewById(Resource.Id.recyclerView)).GetChildAt((int)CARD_TYPE.CARD_STUDENT).PerformClick());
+            Ui(() => ((RecyclerView)LastDialog.FindViewById(Resource.Id.recyclerView)).GetChildAt((int)CARD_TYPE.CARD_STUDENT).PerformClick());
             Assert.Equal("Student", editor.FindViewById<EditText>(Resource.Id.type).Text);
-            Do(() => editor.FindViewById<View>(Resource.Id.doneButton).PerformClick());
+            Ui(() => editor.FindViewById<View>(Resource.Id.doneButton).PerformClick());
 
             var card = Assert.Single(db.GetCards());
             Assert.Equal(("9643108503312345678", (int)CARD_TYPE.CARD_STUDENT, "1234 5678"), (card.Pan, card.Type, card.Name));
@@ -136,13 +114,13 @@ namespace TalteTor.Tests
             var number = editor.FindViewById<EditText>(Resource.Id.number);
             var done = editor.FindViewById<View>(Resource.Id.doneButton);
 
-            Do(() => number.Text = "1234567");
-            Do(() => done.PerformClick());
+            Ui(() => number.Text = "1234567");
+            Ui(() => done.PerformClick());
             Assert.Equal("Wrong card number", LastDialog.Title);
-            Do(() => LastDialog.PerformButton(DialogButtonType.Positive));
+            Ui(() => LastDialog.PerformButton(DialogButtonType.Positive));
 
-            Do(() => number.Text = Pan(1).Substring(11));
-            Do(() => done.PerformClick());
+            Ui(() => number.Text = Pan(1).Substring(11));
+            Ui(() => done.PerformClick());
             Assert.Equal("This card is already added", LastDialog.Message);
             Assert.Single(db.GetCards());
             Assert.Same(editor, Application.CurrentActivity);
@@ -176,7 +154,7 @@ namespace TalteTor.Tests
         static void FireCheck()
         {
             var alarm = CheckAlarm;
-            Do(alarm.Operation.Send);
+            Ui(alarm.Operation.Send);
             Assert.True(Looper.MainLooper.PumpUntil(() => CheckAlarm != null && CheckAlarm != alarm && !Service.Running.OfType<CardService>().Any()));
         }
 
@@ -191,7 +169,7 @@ namespace TalteTor.Tests
             App.CheckBalanceTimesADay = 0;
 
             var booted = Java.Lang.JavaSystem.CurrentTimeMillis();
-            Do(() => Application.Context.SendBroadcast(new Intent(Intent.ActionBootCompleted)));
+            Ui(() => Application.Context.SendBroadcast(new Intent(Intent.ActionBootCompleted)));
             Assert.InRange(CheckAlarm.TriggerAtMillis - booted, 5 * 60000, 5 * 60000 + 5000);
             FireCheck();
 

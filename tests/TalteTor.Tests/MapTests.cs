@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using Android.App;
-using Android.Content;
 using Android.Gms.Maps;
 using Android.OS;
 using Android.Support.V7.Widget;
@@ -12,7 +10,6 @@ using TalteTor.Client.Models;
 using TalteTor.Fragments;
 using TalteTor.Helpers;
 using TalteTor.UIHelpers;
-using TalteTor.Server;
 using Xunit;
 using AlertDialog = Android.Support.V7.App.AlertDialog;
 using DialogButtonType = Android.Support.V7.App.DialogButtonType;
@@ -21,44 +18,16 @@ namespace TalteTor.Tests
 {
     /// <summary>J7, J8 and J9: find way, routes and stops, opened from the drawer of the Trips screen.</summary>
     [Collection("App")]
-    public class MapTests : IDisposable
+    public class MapTests : AppTest
     {
-        readonly TransitServer server = new TransitServer();
-
-        public MapTests()
-        {
-            CommunicationManager.DEFAULT_HOST = "127.0.0.1";
-            CommunicationManager.DEFAULT_PORT = server.Port;
-        }
-
-        public void Dispose()
-        {
-            foreach (var activity in Application.Activities.ToList())
-                Looper.MainLooper.Post(activity.Finish);
-            Looper.MainLooper.PumpUntilIdle();
-            server.Dispose();
-        }
-
         /// <summary>Starts the launcher, waits for the synced Trips screen and chooses a drawer item.</summary>
         static T Open<T>(int drawerItem) where T : Activity
         {
-            var synced = DatabaseRepository.Instance.GetLastUpdateTime(Setting.KEYS.PLANS_UPDATE_TIME);
-            var launcher = typeof(App).Assembly.GetTypes().Single(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
-            Looper.MainLooper.Post(() => Application.Context.StartActivity(new Intent(Application.Context, launcher)));
-            Assert.True(Looper.MainLooper.PumpUntil(() => Application.CurrentActivity is TripsActivity
-                && DatabaseRepository.Instance.GetLastUpdateTime(Setting.KEYS.PLANS_UPDATE_TIME) > synced && !DataUpdater.Updating, 20000));
-            Looper.MainLooper.PumpUntilIdle();
-            var trips = (TripsActivity)Application.CurrentActivity;
+            var trips = Launch();
             Looper.MainLooper.Post(() => trips.NavigationView.PerformItemSelected(drawerItem));
             Assert.True(Looper.MainLooper.PumpUntil(() => Application.CurrentActivity is T));
             Looper.MainLooper.PumpUntilIdle();
             return (T)Application.CurrentActivity;
-        }
-
-        static void Ui(Action action)
-        {
-            Looper.MainLooper.Post(action);
-            Looper.MainLooper.PumpUntilIdle();
         }
 
         /// <summary>Pumps until the list shows an item with that route number.</summary>

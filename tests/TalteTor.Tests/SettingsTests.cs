@@ -13,7 +13,6 @@ using Com.Vellevio.Shaperipplelibrary;
 using TalteTor.BroadcastReceivers;
 using TalteTor.Client.Models;
 using TalteTor.Helpers;
-using TalteTor.Server;
 using Xunit;
 using AlertDialog = Android.Support.V7.App.AlertDialog;
 using DialogButtonType = Android.Support.V7.App.DialogButtonType;
@@ -23,24 +22,19 @@ namespace TalteTor.Tests
 {
     /// <summary>J13, J14 and J15: the settings screen, the about screen and the drawer.</summary>
     [Collection("App")]
-    public class SettingsTests : IDisposable
+    public class SettingsTests : AppTest
     {
-        readonly TransitServer server = new TransitServer();
         readonly DatabaseRepository db = DatabaseRepository.Instance;
 
         public SettingsTests()
         {
-            CommunicationManager.DEFAULT_HOST = "127.0.0.1";
-            CommunicationManager.DEFAULT_PORT = server.Port;
             // a user who chose English on the first run
             App.SaveSetting((int)Setting.KEYS.LANGUAGE, (int)LANGUAGE.ENGLISH);
             App.LoadSettings();
         }
 
-        public void Dispose()
+        protected override void CleanUp()
         {
-            foreach (var activity in Application.Activities.ToList())
-                Looper.MainLooper.Post(activity.Finish);
             // a sync that a screen started ends before the server goes
             Looper.MainLooper.PumpUntil(() => !DataUpdater.Updating);
             Looper.MainLooper.PumpUntilIdle();
@@ -56,21 +50,6 @@ namespace TalteTor.Tests
             App.SaveSetting((int)Setting.KEYS.NOTIFICATION_VOLUME, 100);
             App.SaveSetting((int)Setting.KEYS.DISPLAY_VEHICLES_IN_BOTH_DIRECTIONS, 0);
             App.LoadSettings();
-            server.Dispose();
-        }
-
-        static T Start<T>() where T : Activity
-        {
-            Looper.MainLooper.Post(() => Application.Context.StartActivity(new Intent(Application.Context, typeof(T))));
-            Assert.True(Looper.MainLooper.PumpUntil(() => Application.CurrentActivity is T));
-            Looper.MainLooper.PumpUntilIdle();
-            return (T)Application.CurrentActivity;
-        }
-
-        static void Do(Action action)
-        {
-            Looper.MainLooper.Post(action);
-            Looper.MainLooper.PumpUntilIdle();
         }
 
         static AlertDialog LastDialog => Dialog.Open.OfType<AlertDialog>().Last();
@@ -86,29 +65,29 @@ namespace TalteTor.Tests
             var rows = settings.FindViewById<RecyclerView>(Resource.Id.recyclerView);
             string Value(int row) => rows.GetChildAt(row).FindViewById<TextView>(Resource.Id.value).Text;
 
-            Do(() => rows.GetChildAt(0).PerformClick());
-            Do(() => LastDialog.PerformItemClick((int)LANGUAGE.RUSSIAN));
+            Ui(() => rows.GetChildAt(0).PerformClick());
+            Ui(() => LastDialog.PerformItemClick((int)LANGUAGE.RUSSIAN));
             Assert.True(Saved(Setting.KEYS.LANGUAGE, (int)LANGUAGE.RUSSIAN));
             Assert.Equal(("Настройки", "Язык", "Русский", "Маршруты"), (settings.Title, rows.GetChildAt(0).FindViewById<TextView>(Resource.Id.caption).Text,
                 Value(0), settings.NavigationView.Menu.FindItem(Resource.Id.routes).TitleFormatted));
 
-            Do(() => rows.GetChildAt(1).PerformClick());
-            Do(() => LastDialog.PerformItemClick((int)MAP_TYPE.GOOGLE_MAPS_STANDARD));
+            Ui(() => rows.GetChildAt(1).PerformClick());
+            Ui(() => LastDialog.PerformItemClick((int)MAP_TYPE.GOOGLE_MAPS_STANDARD));
             Assert.Equal("Стандартная", Value(1));
 
-            Do(() => rows.GetChildAt(2).PerformClick());
+            Ui(() => rows.GetChildAt(2).PerformClick());
             var picker = LastDialog;
-            Do(() => picker.ContentView.FindViewById<RecyclerView>(Resource.Id.recyclerView).GetChildAt(3).PerformClick());
-            Do(() => picker.PerformButton(DialogButtonType.Positive));
+            Ui(() => picker.ContentView.FindViewById<RecyclerView>(Resource.Id.recyclerView).GetChildAt(3).PerformClick());
+            Ui(() => picker.PerformButton(DialogButtonType.Positive));
 
-            Do(() => rows.GetChildAt(3).PerformClick());
-            Do(() => LastDialog.PerformItemClick(4));
+            Ui(() => rows.GetChildAt(3).PerformClick());
+            Ui(() => LastDialog.PerformItemClick(4));
             Assert.Equal("4 раза в день", Value(3));
 
             // the sound previews at the volume on the seek bar, before it is saved
-            Do(() => rows.GetChildAt(5).FindViewById<SeekBar>(Resource.Id.value).PerformProgressChange(50));
-            Do(() => rows.GetChildAt(4).PerformClick());
-            Do(() => LastDialog.PerformItemClick((int)NOTIFICATION_TYPE.STANDARD));
+            Ui(() => rows.GetChildAt(5).FindViewById<SeekBar>(Resource.Id.value).PerformProgressChange(50));
+            Ui(() => rows.GetChildAt(4).PerformClick());
+            Ui(() => LastDialog.PerformItemClick((int)NOTIFICATION_TYPE.STANDARD));
             Assert.Equal(("horn.wav", 0.15f), (MediaPlayer.Started.Last().Source, (float)Math.Round(MediaPlayer.Started.Last().LeftVolume, 2)));
 
             // "Other" asks the device's ringtone picker; the picked sound is listed by its name
@@ -116,27 +95,27 @@ namespace TalteTor.Tests
             var row = new MatrixCursor(new[] { MediaColumns.DisplayName });
             row.AddRow(new Java.Lang.Object[] { "Chime.ogg" });
             ContentResolver.Provide(ringtone, row);
-            Do(() => rows.GetChildAt(4).PerformClick());
-            Do(() => LastDialog.PerformItemClick((int)NOTIFICATION_TYPE.OTHER));
+            Ui(() => rows.GetChildAt(4).PerformClick());
+            Ui(() => LastDialog.PerformItemClick((int)NOTIFICATION_TYPE.OTHER));
             var ask = Application.ExternalIntents.Last();
             Assert.Equal(RingtoneManager.ActionRingtonePicker, ask.Action);
-            Do(() => Application.AnswerExternal(ask, Result.Ok, new Intent().PutExtra(RingtoneManager.ExtraRingtonePickedUri, ringtone)));
+            Ui(() => Application.AnswerExternal(ask, Result.Ok, new Intent().PutExtra(RingtoneManager.ExtraRingtonePickedUri, ringtone)));
             Assert.Equal("Chime.ogg", Value(4));
-            Do(() => rows.GetChildAt(4).PerformClick());
+            Ui(() => rows.GetChildAt(4).PerformClick());
             Assert.Equal(new[] { "Другой", "Стандартный", "Системный", "Chime.ogg" }, LastDialog.Items);
-            Do(() => LastDialog.PerformItemClick((int)NOTIFICATION_TYPE.CUSTOM));
+            Ui(() => LastDialog.PerformItemClick((int)NOTIFICATION_TYPE.CUSTOM));
             Assert.Equal(ringtone.ToString(), MediaPlayer.Started.Last().Source);
 
-            Do(() => rows.GetChildAt(6).PerformClick());
+            Ui(() => rows.GetChildAt(6).PerformClick());
             Assert.True(rows.GetChildAt(6).FindViewById<SwitchCompat>(Resource.Id.value).Checked);
 
             // back saves volume and switch, and starts the balance checks that were off
-            Do(settings.OnBackPressed);
+            Ui(settings.OnBackPressed);
             Assert.True(settings.DrawerIsOpen);
             Assert.True(Saved(Setting.KEYS.NOTIFICATION_VOLUME, 50) && Saved(Setting.KEYS.DISPLAY_VEHICLES_IN_BOTH_DIRECTIONS, 1));
             Assert.True(Looper.MainLooper.PumpUntil(() => AlarmManager.Alarms.Any(a => a.Operation.Intent.Component == typeof(CardCheckBalanceReceiver)
                 && a.TriggerAtMillis - Java.Lang.JavaSystem.CurrentTimeMillis() is > 299 * 60000 and < 360 * 60000) && !Service.Running.Any()));
-            Do(settings.OnBackPressed);
+            Ui(settings.OnBackPressed);
             Assert.Empty(Application.Activities);
 
             Assert.True(Saved(Setting.KEYS.NOTIFICATION_TYPE, (int)NOTIFICATION_TYPE.CUSTOM));
@@ -156,8 +135,8 @@ namespace TalteTor.Tests
         {
             var about = Start<AboutActivity>();
             Assert.Matches(@"^Version \d+\.\d+", about.FindViewById<TextView>(Resource.Id.version).Text);
-            Do(() => about.FindViewById(Resource.Id.privacyPolicyLink).PerformClick());
-            Do(() => about.FindViewById(Resource.Id.emailButton).PerformClick());
+            Ui(() => about.FindViewById(Resource.Id.privacyPolicyLink).PerformClick());
+            Ui(() => about.FindViewById(Resource.Id.emailButton).PerformClick());
             var (licence, mail) = (Application.ExternalIntents[^2], Application.ExternalIntents[^1]);
             Assert.Equal((Intent.ActionView, "https://example.com/privacy"), (licence.Action, licence.Data.ToString()));
             Assert.Equal((Intent.ActionSendto, "mailto:support%40example.com"), (mail.Action, mail.Data.ToString()));
@@ -174,7 +153,7 @@ namespace TalteTor.Tests
             foreach (var (item, screen) in screens)
             {
                 var from = current;
-                Do(() => from.NavigationView.PerformItemSelected(item));
+                Ui(() => from.NavigationView.PerformItemSelected(item));
                 Assert.True(Looper.MainLooper.PumpUntil(() => Application.Activities.Count == 1 && Application.CurrentActivity.GetType() == screen), screen.Name);
                 Looper.MainLooper.PumpUntilIdle();
                 current = (NavigationDrawerActivity)Application.CurrentActivity;
@@ -184,7 +163,7 @@ namespace TalteTor.Tests
             }
 
             // the current screen's own item leaves it open
-            Do(() => current.NavigationView.PerformItemSelected(Resource.Id.about));
+            Ui(() => current.NavigationView.PerformItemSelected(Resource.Id.about));
             Assert.Equal(new Activity[] { current }, Application.Activities);
         }
     }

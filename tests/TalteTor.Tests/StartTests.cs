@@ -1,10 +1,6 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.CompilerServices;
 using Android.App;
-using Android.Content;
 using Android.OS;
 using TalteTor.Client.Models;
 using TalteTor.Helpers;
@@ -15,62 +11,22 @@ using DialogButtonType = Android.Support.V7.App.DialogButtonType;
 
 namespace TalteTor.Tests
 {
-    static class AppHome
-    {
-        /// <summary>
-        /// The app keeps its database in its personal folder ($HOME/Documents here); the tests give it
-        /// a fresh one, made before the app first opens the database, as a device has it.
-        /// </summary>
-        [ModuleInitializer]
-        internal static void Init()
-        {
-            // the app's Resources/ and Assets/, wherever the build puts the tests
-            Android.Content.Res.Resources.AppFolder = Path.GetFullPath(Path.Combine(SourceFolder(), "..", "..", "001_TalteTor"));
-            var home = Path.Combine(Path.GetTempPath(), "taltetor-tests-" + Guid.NewGuid().ToString("N"));
-            Environment.SetEnvironmentVariable("HOME", home);
-            Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.Create);
-        }
-
-        static string SourceFolder([CallerFilePath] string file = null) => Path.GetDirectoryName(file);
-    }
-
     /// <summary>J1 and J2: the app started through its launcher, against the transit server stand-in.</summary>
     [Collection("App")]
-    public class StartTests : IDisposable
+    public class StartTests : AppTest
     {
-        readonly TransitServer server = new TransitServer();
-
-        public StartTests()
+        /// <summary>Launches the app; the launcher screen is gone once Trips shows.</summary>
+        static TripsActivity Launched()
         {
-            CommunicationManager.DEFAULT_HOST = "127.0.0.1";
-            CommunicationManager.DEFAULT_PORT = server.Port;
-        }
-
-        public void Dispose()
-        {
-            foreach (var activity in Application.Activities.ToList())
-                Looper.MainLooper.Post(activity.Finish);
-            Looper.MainLooper.PumpUntilIdle();
-            server.Dispose();
-        }
-
-        /// <summary>Starts the launcher activity and pumps until the Trips screen has synced its data.</summary>
-        static TripsActivity Launch()
-        {
-            var synced = DatabaseRepository.Instance.GetLastUpdateTime(Setting.KEYS.PLANS_UPDATE_TIME);
-            var launcher = typeof(App).Assembly.GetTypes().Single(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
-            Looper.MainLooper.Post(() => Application.Context.StartActivity(new Intent(Application.Context, launcher)));
-            Assert.True(Looper.MainLooper.PumpUntil(() => Application.CurrentActivity is TripsActivity
-                && DatabaseRepository.Instance.GetLastUpdateTime(Setting.KEYS.PLANS_UPDATE_TIME) > synced && !DataUpdater.Updating, 20000));
-            Looper.MainLooper.PumpUntilIdle();
-            Assert.DoesNotContain(Application.Activities, a => a.GetType() == launcher);
-            return (TripsActivity)Application.CurrentActivity;
+            var trips = Launch();
+            Assert.DoesNotContain(Application.Activities, a => a.GetType() == Launcher);
+            return trips;
         }
 
         [Fact]
         public void LauncherOpensTripsAndSyncsChangesFromServer()
         {
-            Launch();
+            Launched();
             var db = DatabaseRepository.Instance;
             lock (server.City)
             {
@@ -97,7 +53,7 @@ namespace TalteTor.Tests
                 server.City.Stops[0].En = "Renamed";
             }
             var trip = db.InsertTrip(new Trip { Name = "Work", RouteIds = { new TripRoute { Id = changed.Id } } });
-            Launch();
+            Launched();
 
             var notice = NotificationManager.Posted[Services.TripService.ROUTE_SCHEME_CHANGED_ID];
             Assert.Equal(("Route scheme changed", "2"), (notice.Title, notice.Text));
@@ -116,7 +72,7 @@ namespace TalteTor.Tests
         [Fact]
         public void FirstRunAsksLanguageAndShowsTripsInIt()
         {
-            var trips = Launch();
+            var trips = Launched();
             var dialog = Dialog.Open.OfType<AlertDialog>().Last();
             Assert.Equal("English", dialog.Items[dialog.CheckedItem]);
 

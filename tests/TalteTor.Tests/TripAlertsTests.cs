@@ -24,9 +24,8 @@ namespace TalteTor.Tests
 {
     /// <summary>J5 and J6: a trip's alerts from the trip service, and the map that follows an active trip.</summary>
     [Collection("App")]
-    public class TripAlertsTests : IDisposable
+    public class TripAlertsTests : AppTest
     {
-        readonly TransitServer server = new TransitServer();
         readonly CityRoute route;
         readonly List<int> stops;
         readonly int tripId;
@@ -35,8 +34,6 @@ namespace TalteTor.Tests
 
         public TripAlertsTests()
         {
-            CommunicationManager.DEFAULT_HOST = "127.0.0.1";
-            CommunicationManager.DEFAULT_PORT = server.Port;
             Assert.True(DataUpdater.Update(CertificateManager.Instance(Application.Context), true));
             lock (server.City)
             {
@@ -50,11 +47,8 @@ namespace TalteTor.Tests
             tripId = DatabaseRepository.Instance.InsertTrip(new Trip { Name = "Work", RouteIds = { new TripRoute { Id = route.Id } }, StopIds = stops });
         }
 
-        public void Dispose()
+        protected override void CleanUp()
         {
-            foreach (var activity in Application.Activities.ToList())
-                Looper.MainLooper.Post(activity.Finish);
-            Looper.MainLooper.PumpUntilIdle();
             // a gone service's poll loop ends at once when its trip is dropped: waited for, so that the
             // next test's service does not keep it running
             foreach (var service in services.Where(s => s.Trip != null))
@@ -66,7 +60,6 @@ namespace TalteTor.Tests
             var alarmManager = (AlarmManager)Application.Context.GetSystemService(Context.AlarmService);
             foreach (var alarm in AlarmManager.Alarms.Except(alarms))
                 alarmManager.Cancel(alarm.Operation);
-            server.Dispose();
         }
 
         /// <summary>The trip service that runs now.</summary>
@@ -75,12 +68,6 @@ namespace TalteTor.Tests
             var service = Service.Running.OfType<TripService>().Single();
             services.Add(service);
             return service;
-        }
-
-        static void Ui(Action action)
-        {
-            Looper.MainLooper.Post(action);
-            Looper.MainLooper.PumpUntilIdle();
         }
 
         [Fact]

@@ -22,24 +22,18 @@ namespace TalteTor.Tests
 {
     /// <summary>J3 and J4: the trips list and the trip editor, against the transit server stand-in.</summary>
     [Collection("App")]
-    public class TripsTests : IDisposable
+    public class TripsTests : AppTest
     {
-        readonly TransitServer server = new TransitServer();
         readonly List<CityRoute> addedRoutes = new List<CityRoute>();
         Dictionary<int, int> colors;
 
         public TripsTests()
         {
-            CommunicationManager.DEFAULT_HOST = "127.0.0.1";
-            CommunicationManager.DEFAULT_PORT = server.Port;
             App.Language = LANGUAGE.ENGLISH;
         }
 
-        public void Dispose()
+        protected override void CleanUp()
         {
-            foreach (var activity in Application.Activities.ToList())
-                Looper.MainLooper.Post(activity.Finish);
-            Looper.MainLooper.PumpUntilIdle();
             // the database as the next test expects it: no trips, no alarm, the server's routes only
             foreach (var trip in DatabaseRepository.Instance.GetTrips())
                 DatabaseRepository.Instance.DeleteTrip(trip.Id);
@@ -52,11 +46,10 @@ namespace TalteTor.Tests
                     addedRoutes.ForEach(r => { r.Deleted = true; r.Changed = DateTime.UtcNow; });
                 Assert.True(DataUpdater.Update(CertificateManager.Instance(Application.Context)));
             }
-            server.Dispose();
         }
 
         /// <summary>A user action on the main thread; what it starts in the background is waited for by the caller.</summary>
-        static void Ui(Action action)
+        new static void Ui(Action action)
         {
             Looper.MainLooper.Post(action);
             Looper.MainLooper.PumpUntilIdle(100);
