@@ -57,6 +57,8 @@ namespace TalteTor.Tests
             var screen = Assert.IsType<RouteActivity>(Application.CurrentActivity);
             var info = screen.SupportFragmentManager.Fragments.OfType<RouteInfoFragment>().Single().View;
             Assert.Equal(("2", "City Bus Park No. 1"), (Text(info, Resource.Id.routeNumber), Text(info, Resource.Id.provider)));
+            Assert.Equal(("Central Stadium", "Abay – Dostyk", "06:00 - 23:00"),
+                (Text(info, Resource.Id.endStopA), Text(info, Resource.Id.endStopB), Text(info, Resource.Id.workingHours)));
             // two numbers: a picker, the chosen one dialled
             Ui(() => info.FindViewById(Resource.Id.phoneButton).PerformClick());
             Ui(() => Dialog.Open.OfType<AlertDialog>().Last().PerformItemClick(1));
@@ -69,6 +71,7 @@ namespace TalteTor.Tests
             Assert.Contains(map.Markers, m => m.Tag is StopMarkerInfo);
             Assert.True(Looper.MainLooper.PumpUntil(() => map.Markers.Any(m => m.ZIndex == 23 && m.Visible), 15000));
             var endStop = Text(mapFragment.View, Resource.Id.stopName);
+            Assert.Equal("Abay – Dostyk", endStop);
             Ui(() => screen.OnOptionsItemSelected(screen.OptionsMenu.FindItem(Resource.Id.swap)));
             Assert.NotEqual(endStop, Text(mapFragment.View, Resource.Id.stopName));
 
