@@ -194,8 +194,9 @@ namespace TalteTor
         }
 
         /// <summary>
-        /// The service stays bound while a trip is active, so it keeps tracking after the activity
-        /// is gone. It is unbound only in find-way mode.
+        /// The service is left bound while a trip is active (the host unbinds it with the activity);
+        /// it keeps tracking a running trip after the activity is gone. It is unbound here only in
+        /// find-way mode.
         /// </summary>
         protected override void OnDestroy()
         {

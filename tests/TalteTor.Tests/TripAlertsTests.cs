@@ -49,6 +49,9 @@ namespace TalteTor.Tests
 
         protected override void CleanUp()
         {
+            // a trip still tracked after its map is gone is ended as the user ends it
+            if (Service.Running.OfType<TripService>().Any())
+                Ui(() => Application.Context.SendBroadcast(Alarm(0)));
             // a gone service's poll loop ends at once when its trip is dropped: waited for, so that the
             // next test's service does not keep it running
             foreach (var service in services.Where(s => s.Trip != null))
@@ -96,6 +99,15 @@ namespace TalteTor.Tests
             Assert.All(notice.Text.Split("\r\n"), line => Assert.Contains(line, stopNames.Select(name => name + ": " + route.Name)));
             Assert.True(MediaPlayer.Started.Count > sounds);
 
+            // the map opened from the trip's notification and closed again: the trip is still tracked
+            AnswerTripNotification(service, DialogButtonType.Positive);
+            var main = Assert.IsType<MainActivity>(Application.CurrentActivity);
+            Ui(() => { main.OnBackPressed(); main.OnBackPressed(); });
+            Assert.DoesNotContain(main, Application.Activities);
+            notice = NotificationManager.Posted[TripService.STOP_VISITED_ID];
+            // vehicles stand 20 s at a stop, 40 s at a direction's end
+            Assert.True(Looper.MainLooper.PumpUntil(() => NotificationManager.Posted[TripService.STOP_VISITED_ID] != notice, 60000));
+
             // the trip's end time comes
             (service.Trip.HourEnd, service.Trip.MinuteEnd) = (DateTime.Now.Hour, DateTime.Now.Minute);
             Assert.True(Looper.MainLooper.PumpUntil(() => !Service.Running.Contains(service), 20000));
@@ -105,10 +117,16 @@ namespace TalteTor.Tests
         /// <summary>The trip alarm goes off: the trip service starts for the trip and shows its notification.</summary>
         TripService Activate()
         {
+            Ui(() => Application.Context.SendBroadcast(Alarm(tripId)));
+            return RunningService();
+        }
+
+        /// <summary>The trip alarm's broadcast; trip 0 ends the trip, as the notification's Cancel does.</summary>
+        static Intent Alarm(int tripId)
+        {
             var alarm = new Intent(Application.Context, typeof(TripActivateReceiver));
             alarm.PutExtra("TripId", tripId);
-            Ui(() => Application.Context.SendBroadcast(alarm));
-            return RunningService();
+            return alarm;
         }
 
         /// <summary>Taps the trip service's notification and answers the dialog it opens.</summary>

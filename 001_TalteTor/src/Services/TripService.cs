@@ -289,7 +289,10 @@ namespace TalteTor.Services
         {
             this.Binder = null;
 
-            this.Stop();
+            // A running trip is tracked on after its map is gone, until it is over or the user ends
+            // it; with no trip the service stops.
+            if (this.Trip == null)
+                this.Stop();
 
             // Returning false means OnRebind is not called for later binds.
             return false;
