@@ -161,7 +161,7 @@ namespace TalteTor.Tests
         [Fact]
         public void BootSchedulesChecksThatUpdateCardsAndNotifyLowBalanceOnce()
         {
-            var low = db.InsertCard(new Card { Name = "Low", Pan = Pan(3) });
+            var low = db.InsertCard(new Card { Name = "Low", Pan = Pan(3), NotifyTripsLeft = 2 });
             var rich = db.InsertCard(new Card { Name = "Rich", Pan = Pan(1) });
             var before = NotificationManager.Posted.GetValueOrDefault(CardService.LOW_BALANCE_ID);
             // a process started at boot has loaded no settings
@@ -183,6 +183,15 @@ namespace TalteTor.Tests
             // the next check finds the card as low as before: no second alert
             FireCheck();
             Assert.Same(notice, NotificationManager.Posted[CardService.LOW_BALANCE_ID]);
+
+            // topped up above its limit, then low again: a new alert
+            foreach (var balance in new[] { 120, 40 })
+            {
+                lock (server.City)
+                    server.City.Cards.Single(c => c.Id == 3).Balance = balance;
+                FireCheck();
+            }
+            Assert.NotSame(notice, NotificationManager.Posted[CardService.LOW_BALANCE_ID]);
         }
     }
 }

@@ -89,16 +89,18 @@ namespace TalteTor.Services
                         // the map knows that type. Otherwise the stored value is kept.
                         if (card.Type == 0 && cardTypes.ContainsKey(cardInfo.Type))
                             card.Type = cardTypes[cardInfo.Type];
-                        // A limit of -1 turns alerts off. Comparing the limit with
-                        // LastTripsNotified keeps a card from alerting on every run while it stays
-                        // at or under its limit.
-                        if ((card.NotifyTripsLeft > -1) && (card.TripsLeft <= card.NotifyTripsLeft) && (card.NotifyTripsLeft != card.LastTripsNotified))
+                        // A limit of -1 turns alerts off. LastTripsNotified keeps a card from
+                        // alerting on every run while it stays at or under its limit: only a lower
+                        // trip count alerts again, and a card back above its limit is reset.
+                        if ((card.NotifyTripsLeft > -1) && (card.TripsLeft <= card.NotifyTripsLeft) && (card.LastTripsNotified < 0 || card.TripsLeft < card.LastTripsNotified))
                         {
                             lowBalanceCards.Add(card);
                             // The card is saved right below, so this trip count persists across
                             // runs.
                             card.LastTripsNotified = card.TripsLeft;
                         }
+                        else if (!card.NotificationRequired)
+                            card.LastTripsNotified = -1;
                         DatabaseRepository.Instance.UpdateCard(card);
                     }
                 }
