@@ -35,9 +35,7 @@ namespace TalteTor.Helpers
                     message = string.Join(", ", routesChanged);
                 }
 
-                // No channel is created here. On API 26+ the notification posts only if a channel
-                // with this id already exists.
-                var channelId = "routes_changed";
+                var channelId = CreateNotificationChannel(context, "routes_changed", context.GetString(Resource.String.route_schemes_changed));
 
                 NotificationCompat.Builder notificationBuilder = new NotificationCompat.Builder(context, channelId)
                                                                .SetContentTitle(title)
@@ -62,7 +60,7 @@ namespace TalteTor.Helpers
 
         public static void NotifyLowBalance(Context context, string title, string message)
         {
-            var channelId = "low_balance";
+            var channelId = CreateNotificationChannel(context, "low_balance", context.GetString(Resource.String.low_cards_balance));
 
             // BigTextStyle shows the full message when expanded; no collapsed content text is set.
             NotificationCompat.Builder notificationBuilder = new NotificationCompat.Builder(context, channelId)
@@ -95,7 +93,7 @@ namespace TalteTor.Helpers
 
                 var title = visits.Count > 1 ? context.Resources.GetString(Resource.String.stops_visited) :context.Resources.GetString(Resource.String.stop_visited);
 
-                var channelId = "trips_visited";
+                var channelId = CreateNotificationChannel(context, "trips_visited", context.GetString(Resource.String.stops_visited));
                 var notificationBuilder = new NotificationCompat.Builder(context, channelId)
                                                                .SetContentTitle(title)
                                                                .SetContentText(message)
@@ -167,14 +165,15 @@ namespace TalteTor.Helpers
         }
 
 		/// <summary>
-		/// On API 26+ the channel has importance None, so notifications posted to it are not shown
-		/// to the user. Below API 26 the id is simply returned.
+		/// On API 26+ the channel has importance Low: its notifications are shown without a sound of
+		/// the channel's own (the app plays its own through SoundUtils). Below API 26 the id is
+		/// simply returned.
 		/// </summary>
 		private static string CreateNotificationChannel(Context context, string channelId, string channelName)
 		{
 			if ((int)Build.VERSION.SdkInt >= 26)
 			{
-				var channel = new NotificationChannel(channelId, channelName, NotificationImportance.None);
+				var channel = new NotificationChannel(channelId, channelName, NotificationImportance.Low);
 				channel.LockscreenVisibility = NotificationVisibility.Private;
 
 				var notificationManager = ((NotificationManager)context.GetSystemService(Android.Content.Context.NotificationService));

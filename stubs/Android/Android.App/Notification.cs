@@ -1,7 +1,8 @@
 // Stands in for android.app.Notification, NotificationManager and NotificationChannel: the manager keeps
 // the posted notifications by id (a new one with the same id replaces the old) and the created channels,
-// so a test can read them and tap one. A notification whose channel was never created is kept too
-// (Android 8 would drop it); its ChannelId and the Channels tell.
+// so a test can read them and tap one. As API 26+ does for an app that targets 26+ (the manifest's 28),
+// a notification whose channel was never created, or has importance None, is not posted (nor shown by
+// StartForeground).
 using System.Collections.Generic;
 using System.Linq;
 
@@ -59,13 +60,18 @@ namespace Android.App
             get { lock (posted) return new Dictionary<int, Notification>(posted); }
         }
 
-        public static IReadOnlyDictionary<string, NotificationChannel> Channels
+        /// <summary>Whether the notification's channel exists with an importance that shows it.</summary>
+        internal static bool Shows(Notification notification)
         {
-            get { lock (channels) return new Dictionary<string, NotificationChannel>(channels); }
+            lock (channels)
+                return notification.ChannelId != null && channels.TryGetValue(notification.ChannelId, out var channel)
+                    && channel.Importance != NotificationImportance.None;
         }
 
         public void Notify(int id, Notification notification)
         {
+            if (!Shows(notification))
+                return;
             lock (posted)
                 posted[id] = notification;
         }

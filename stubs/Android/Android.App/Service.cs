@@ -76,7 +76,7 @@ namespace Android.App
         public virtual void OnTaskRemoved(Intent rootIntent) { }
         public virtual void OnDestroy() { }
 
-        public void StartForeground(int id, Notification notification) => ForegroundNotification = notification;
+        public void StartForeground(int id, Notification notification) => ForegroundNotification = NotificationManager.Shows(notification) ? notification : null;
 
         public void StopForeground(bool removeNotification) => ForegroundNotification = null;
 
