@@ -318,7 +318,7 @@ namespace TalteTor.Server
             if (string.IsNullOrWhiteSpace(name))
                 return new List<AddressPoint>();
             lock (city)
-                return city.Places.Where(p => p.Crossroad || !crossRoadsOnly).Concat(crossRoadsOnly ? new List<Named>() : city.Stops)
+                return city.Places.Where(p => p.Crossroad || !crossRoadsOnly)
                     .Where(s => !s.Deleted && (s.Name(locale) ?? string.Empty).Contains(name.Trim(), StringComparison.OrdinalIgnoreCase))
                     .Take(limit > 0 ? limit : int.MaxValue)
                     .Select(s => new AddressPoint { Name = s.Name(locale), Latitude = s.Lat, Longitude = s.Lon }).ToList();

@@ -133,14 +133,24 @@ namespace TalteTor.Tests
             // the scan awaits a frame: not pumped until idle
             Looper.MainLooper.Post(() => editor.OnOptionsItemSelected(editor.OptionsMenu.FindItem(Resource.Id.scan)));
             Assert.True(Looper.MainLooper.PumpUntil(() => Application.CurrentActivity is ZXing.Mobile.ZxingActivity));
+            var screen = Application.CurrentActivity;
 
-            var code = new MultiFormatWriter().encode(Pan(1), BarcodeFormat.CODE_128, 400, 80);
-            var frame = new byte[code.Width * code.Height];
-            for (int y = 0; y < code.Height; y++)
-                for (int x = 0; x < code.Width; x++)
-                    frame[y * code.Width + x] = code[x, y] ? (byte)0 : (byte)255;
-            Android.Hardware.Camera.ShowFrame(frame, code.Width, code.Height);
+            void Show(string text)
+            {
+                var code = new MultiFormatWriter().encode(text, BarcodeFormat.CODE_128, 400, 80);
+                var frame = new byte[code.Width * code.Height];
+                for (int y = 0; y < code.Height; y++)
+                    for (int x = 0; x < code.Width; x++)
+                        frame[y * code.Width + x] = code[x, y] ? (byte)0 : (byte)255;
+                Android.Hardware.Camera.ShowFrame(frame, code.Width, code.Height);
+            }
 
+            // a label that is no card number: still scanning
+            Show("TALTETOR-42");
+            Assert.True(Looper.MainLooper.PumpUntil(() => Application.CurrentActivity is ZXing.Mobile.ZxingActivity && Application.CurrentActivity != screen));
+            Assert.Contains(Application.Activities, a => a is ScanActivity && !a.IsFinishing);
+
+            Show(Pan(1));
             Toasted("1500 tenge");
             Assert.Same(editor, Application.CurrentActivity);
             Assert.Equal(Card.GetPanFormatted(Pan(1)), editor.FindViewById<EditText>(Resource.Id.number).Text);

@@ -142,10 +142,14 @@ namespace TalteTor.Tests
             Assert.True(Looper.MainLooper.PumpUntil(() => top.Text == "Central Stadium"));
             Ui(() => main.FindViewById(Resource.Id.doneButton).PerformClick());
 
-            // destination: an address search
+            // destination: an address search, which suggests the local stops and the server's places, each once
             var search = (Android.Support.V7.Widget.SearchView)main.OptionsMenu.FindItem(Resource.Id.search).ActionView;
-            Ui(() => search.SetQuery("Opera", false));
+            Ui(() => search.SetQuery("Baitursynov", false));
             Assert.True(Looper.MainLooper.PumpUntil(() => search.SuggestionsAdapter.Count > 0));
+            var names = Enumerable.Range(0, search.SuggestionsAdapter.Count).Select(i => ((Android.Database.ICursor)search.SuggestionsAdapter.GetItem(i)).GetString(1));
+            Assert.Equal(new[] { "Abay – Baitursynov", "Raiymbek – Baitursynov", "Satpayev – Baitursynov", "Tole Bi – Baitursynov" }, names.OrderBy(n => n));
+            Ui(() => search.SetQuery("Opera", false));
+            Assert.True(Looper.MainLooper.PumpUntil(() => search.SuggestionsAdapter.Count == 1));
             Ui(() => search.PerformSuggestionClick(0));
             Assert.Equal("Abay Opera House", Text(main.ContentView, Resource.Id.panelBottomLabel));
 

@@ -1,7 +1,7 @@
 // Stands in for the members of ZXing.Net.Mobile's MobileBarcodeScanner, MobileBarcodeScanningOptions and
 // its scanning activity that the app calls. Scan opens the scanning activity, which shows the custom
 // overlay and decodes each camera frame (Android.Hardware.Camera) with ZXing.Net's BarcodeReaderGeneric;
-// a found barcode, or Cancel, closes it and ends the scan. The torch is recorded.
+// a found barcode, Cancel or back closes it and ends the scan it was opened for. The torch is recorded.
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -22,7 +22,7 @@ namespace ZXing.Mobile
     public partial class MobileBarcodeScanner
     {
         static Context context;
-        TaskCompletionSource<Result> scan;
+        internal TaskCompletionSource<Result> scan;
         BarcodeReaderGeneric reader;
         internal ZxingActivity Activity;
 
@@ -54,31 +54,36 @@ namespace ZXing.Mobile
             return scan.Task;
         }
 
-        public void Cancel() => Looper.MainLooper.Post(() => End(null));
+        public void Cancel() => Looper.MainLooper.Post(() =>
+        {
+            if (Activity != null)
+                End(Activity, null);
+        });
 
-        /// <summary>Decodes one frame; a barcode ends the scan on the main looper.</summary>
+        /// <summary>Decodes one frame of the open screen; a barcode ends that screen's scan on the main looper.</summary>
         internal void Analyze(byte[] frame, int width, int height)
         {
-            var result = reader.Decode(new PlanarYUVLuminanceSource(frame, width, height, 0, 0, width, height, false));
-            if (result != null)
-                Looper.MainLooper.Post(() => End(result));
-        }
-
-        /// <summary>The caller hears the result before the scanning activity closes.</summary>
-        void End(Result result)
-        {
             var activity = Activity;
-            if (scan == null || !scan.TrySetResult(result))
-                return;
-            if (activity != null)
-                Looper.MainLooper.Post(activity.Finish);
+            var result = reader.Decode(new PlanarYUVLuminanceSource(frame, width, height, 0, 0, width, height, false));
+            if (result != null && activity != null)
+                Looper.MainLooper.Post(() => End(activity, result));
         }
 
-        internal void Closed()
+        /// <summary>Ends the scan a screen was opened for: its caller hears the result before the screen closes.</summary>
+        internal void End(ZxingActivity activity, Result result)
         {
-            Activity = null;
-            IsTorchOn = false;
-            End(null);
+            activity.Scan.TrySetResult(result);
+            activity.Finish();
+        }
+
+        internal void Closed(ZxingActivity activity)
+        {
+            if (Activity == activity)
+            {
+                Activity = null;
+                IsTorchOn = false;
+            }
+            activity.Scan.TrySetResult(null);
         }
     }
 
@@ -88,10 +93,14 @@ namespace ZXing.Mobile
         MobileBarcodeScanner scanner;
         bool attached;
 
+        /// <summary>The scan this screen was opened for.</summary>
+        internal TaskCompletionSource<Result> Scan { get; private set; }
+
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
             scanner = MobileBarcodeScanner.Opening;
+            Scan = scanner.scan;
             scanner.Activity = this;
             SetContentView(scanner.UseCustomOverlay && scanner.CustomOverlay != null ? scanner.CustomOverlay : new Android.Widget.FrameLayout(this));
         }
@@ -113,11 +122,11 @@ namespace ZXing.Mobile
             base.OnPause();
         }
 
-        public override void OnBackPressed() => scanner.Cancel();
+        public override void OnBackPressed() => scanner.End(this, null);
 
         protected override void OnDestroy()
         {
-            scanner.Closed();
+            scanner.Closed(this);
             base.OnDestroy();
         }
     }
