@@ -68,13 +68,18 @@ namespace TalteTor.Tests
             lock (server.City)
             {
                 server.City.Cards.Single(c => c.Id == 3).Balance = 120;
-                var pass = server.City.Cards.Single(c => c.Id == 4);
-                (pass.PassBegin, pass.PassEnd) = (DateTime.Now.AddDays(-1), DateTime.Now.AddDays(1));
+                // the low card gets a monthly pass too
+                foreach (var pass in server.City.Cards.Where(c => c.Id == 3 || c.Id == 4))
+                    (pass.PassBegin, pass.PassEnd) = (DateTime.Now.AddDays(-1), DateTime.Now.AddDays(1));
             }
             Ui(() => cards.FindViewById<SwipeRefreshLayout>(Resource.Id.refresher).PerformRefresh());
             Toasted("Could not load the cards info:\r\n Lost");
             Assert.Equal(3, db.GetCard(low).TripsLeft);
             Assert.Equal("monthly pass", list.GetChildAt(2).FindViewById<TextView>(Resource.Id.desc).Text);
+            // its row was red: the pass shows in the normal colour
+            Assert.Equal("monthly pass", list.GetChildAt(0).FindViewById<TextView>(Resource.Id.desc).Text);
+            Assert.Equal(Android.Support.V4.Content.ContextCompat.GetColor(cards, Resource.Color.textColorPrimary),
+                list.GetChildAt(0).FindViewById<TextView>(Resource.Id.tripsLeft).CurrentTextColor);
 
             Ui(() => list.GetChildAt(1).PerformLongClick());
             Ui(() => cards.OnOptionsItemSelected(cards.OptionsMenu.FindItem(Resource.Id.delete)));
