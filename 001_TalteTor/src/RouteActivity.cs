@@ -50,7 +50,8 @@ namespace TalteTor
             Route = RouteView != null ? DatabaseRepository.Instance.GetRoute(RouteView.Id) : null;
             if (Route != null)
             {
-                // End stops in the app's language and working hours from the route's plan (stored under the route id).
+                // End stops in the app's language, and working hours from the route's plan (stored
+                // under the route id).
                 Route.InitStopNames(DatabaseRepository.Instance.GetStopMap(App.Language));
                 var plan = DatabaseRepository.Instance.GetRoutePlan(Route.Id);
                 Route.StartTime = plan?.StartTime;
