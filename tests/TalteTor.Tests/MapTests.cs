@@ -75,6 +75,21 @@ namespace TalteTor.Tests
             Ui(() => screen.OnOptionsItemSelected(screen.OptionsMenu.FindItem(Resource.Id.swap)));
             Assert.NotEqual(endStop, Text(mapFragment.View, Resource.Id.stopName));
 
+            // a stop renamed on the map: an empty name saves nothing, a new one is shown and stored
+            void Rename(string name)
+            {
+                Ui(() => screen.OnOptionsItemSelected(screen.OptionsMenu.FindItem(Resource.Id.edit)));
+                var editor = Dialog.Open.OfType<AlertDialog>().Last();
+                editor.ContentView.FindViewById<EditText>(Resource.Id.editText).Text = name;
+                Ui(() => editor.PerformButton(DialogButtonType.Positive));
+            }
+            Ui(() => map.RaiseMarkerClick(map.Markers.First(m => m.Tag is StopMarkerInfo i && !i.IsLabel && i.StopId == 10)));
+            Rename("");
+            Assert.Equal("Abay – Seifullin", DatabaseRepository.Instance.GetStop(10).NameEn);
+            Rename("Seifullin Mall");
+            Assert.Equal("Seifullin Mall", mapFragment.SelectedStop.Name);
+            Assert.True(DatabaseRepository.Instance.GetStop(10).UserEdited);
+
             // a new colour is saved and comes back to the list
             var route = routes.Routes.Single(r => r.Name == "2");
             var old = route.Color;
@@ -98,6 +113,16 @@ namespace TalteTor.Tests
             Ui(() => screen.PerformNavigateUp());
             Assert.Same(routes, Application.CurrentActivity);
             Assert.Equal(colour, route.Color);
+
+            // the pulled full reload keeps the user's stop name and the route's colour
+            Assert.True(Looper.MainLooper.PumpUntil(() => !DataUpdater.Updating));
+            var toasts = Toast.Shown.Count;
+            Ui(() => routes.FindViewById<Android.Support.V4.Widget.SwipeRefreshLayout>(Resource.Id.refresher2).PerformRefresh());
+            Assert.True(Looper.MainLooper.PumpUntil(() => Toast.Shown.Skip(toasts).Contains("Routes reloaded")));
+            var stop = DatabaseRepository.Instance.GetStop(10);
+            Assert.Equal(("Seifullin Mall", true, colour), (stop.NameEn, stop.UserEdited, DatabaseRepository.Instance.GetRoute(route.Id).Color));
+            (stop.NameEn, stop.UserEdited) = ("Abay – Seifullin", false);
+            DatabaseRepository.Instance.UpdateStop(stop);
             DatabaseRepository.Instance.UpdateRouteColor(route.Id, old);
         }
 

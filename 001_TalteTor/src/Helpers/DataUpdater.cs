@@ -202,6 +202,14 @@ namespace TalteTor.Helpers
 
                         if (stops.Count > 0)
                         {
+                            // Like the route colours, stops the user renamed keep their stored
+                            // names and mark; the rest of each stop comes from the server.
+                            var userStops = DatabaseRepository.Instance.GetStops(Query.EQ("Ue", true)).ToDictionary(s => s.Id);
+                            foreach (var stop in stops.Where(s => userStops.ContainsKey(s.Id)))
+                            {
+                                var userStop = userStops[stop.Id];
+                                (stop.NameKz, stop.NameRu, stop.NameEn, stop.UserEdited) = (userStop.NameKz, userStop.NameRu, userStop.NameEn, true);
+                            }
                             DatabaseRepository.Instance.UpsertStops(stops);
                         }
                     }
