@@ -208,7 +208,10 @@ namespace TalteTor.Helpers
                             foreach (var stop in stops.Where(s => userStops.ContainsKey(s.Id)))
                             {
                                 var userStop = userStops[stop.Id];
-                                (stop.NameKz, stop.NameRu, stop.NameEn, stop.UserEdited) = (userStop.NameKz, userStop.NameRu, userStop.NameEn, true);
+                                stop.NameKz = userStop.NameKz;
+                                stop.NameRu = userStop.NameRu;
+                                stop.NameEn = userStop.NameEn;
+                                stop.UserEdited = true;
                             }
                             DatabaseRepository.Instance.UpsertStops(stops);
                         }
