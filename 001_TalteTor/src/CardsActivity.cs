@@ -63,8 +63,7 @@ namespace TalteTor
                 InitDrawerUI(Resource.Id.cards, false);                
 
                 refresher = FindViewById<SwipeRefreshLayout>(Resource.Id.refresher);
-                // These are resource ids passed where colour values are expected.
-                refresher.SetColorSchemeColors(new int[] {
+                refresher.SetColorSchemeResources(new int[] {
                                     Resource.Color.cardBlue200,
                                     Resource.Color.refresher_dark,
                                     Resource.Color.cardGreen300,
@@ -204,10 +203,13 @@ namespace TalteTor
             bool notify = false;
 
             // Progress created on the UI thread runs this callback there, so changing Cards and
-            // the adapter is allowed; the background loop only adds to updatedCards.
+            // the adapter is allowed; the background loop only adds to updatedCards, under its
+            // lock, which the callback takes too.
             IProgress<int> progress = new Progress<int>(value => 
             {
-                var updCard = updatedCards.FirstOrDefault(c => c.Id == value);
+                Card updCard;
+                lock (updatedCards)
+                    updCard = updatedCards.FirstOrDefault(c => c.Id == value);
                 if (updCard != null)
                 {
                     int index = Cards.FindIndex(c => c.Id == value);
@@ -241,7 +243,8 @@ namespace TalteTor
                                 card.Type = typeMap[info.Type];
                             DatabaseRepository.Instance.UpdateCard(card);
 
-                            updatedCards.Add(card);
+                            lock (updatedCards)
+                                updatedCards.Add(card);
                             progress.Report(card.Id);
 
                             if (card.NotificationRequired)

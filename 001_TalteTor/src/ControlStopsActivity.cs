@@ -82,7 +82,7 @@ namespace TalteTor
                 InitRouteSelectionPanel();
 
                 refresher = FindViewById<SwipeRefreshLayout>(Resource.Id.refresher);
-                refresher.SetColorSchemeColors(
+                refresher.SetColorSchemeResources(
                     Resource.Color.dark_orange,
                     Resource.Color.pink,
                     Resource.Color.light_blue,
@@ -226,8 +226,8 @@ namespace TalteTor
         #endregion
 
         /// <summary>
-        /// The database work runs inside Task.Run. DisplayRoutes and the refresher run after the
-        /// await on the UI thread, where map drawing has to happen.
+        /// The database work runs inside Task.Run. RouteController.Init, DisplayRoutes and the
+        /// refresher run after the await on the UI thread, where map drawing has to happen.
         /// </summary>
         private async void InitData()
         {
@@ -235,6 +235,7 @@ namespace TalteTor
             {
                 refresher.Refreshing = true;
 
+                List<Client.Models.Route> routes = null;
                 await Task.Run(() =>
                 {
                     var routeIds = new LiteDB.BsonArray();
@@ -245,7 +246,7 @@ namespace TalteTor
 
                     // Only the routes already held are fetched by id. If none are found, the
                     // controller keeps the routes it was given.
-                    var routes = DatabaseRepository.Instance.GetRoutes(LiteDB.Query.In("_id", routeIds));
+                    routes = DatabaseRepository.Instance.GetRoutes(LiteDB.Query.In("_id", routeIds));
                     if (routes != null && routes.Count > 0)
                     {
                         // Stop names are filled in using the current app language.
@@ -254,10 +255,12 @@ namespace TalteTor
                         {
                             route.InitStopNames(stopMap);
                         }
-
-                        RouteController.Init(routes);
                     }
                 });
+
+                // The controller changes on the UI thread, where its taps are handled.
+                if (routes != null && routes.Count > 0)
+                    RouteController.Init(routes);
 
                 RouteController.DisplayRoutes();
 

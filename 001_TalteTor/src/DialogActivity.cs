@@ -20,9 +20,9 @@ namespace TalteTor
     {
         private string Message { get; set; }
 
-        public override void OnCreate(Bundle savedInstanceState, PersistableBundle persistentState)
+        protected override void OnCreate(Bundle savedInstanceState)
         {
-            base.OnCreate(savedInstanceState, persistentState);
+            base.OnCreate(savedInstanceState);
 
             SetContentView(Resource.Layout.Transparent);
         }

@@ -139,6 +139,9 @@ namespace TalteTor
         {
             base.OnStop();
 
+            // OnStart registers it again.
+            UnregisterReceiver(tripStateReceiver);
+
             if (ActiveTrip != null)
             {
                 // New collections are built rather than holding references, so resetting or
@@ -645,7 +648,10 @@ namespace TalteTor
                     tripServiceConnection.Binder.Service.Trip = trip;
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                App.Trace(ex.ToString());
+            }
             finally
             {
                 refresher.Refreshing = false;
@@ -779,7 +785,10 @@ namespace TalteTor
                         }
                     });
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    App.Trace(ex.ToString());
+                }
             }
         }
         #endregion
@@ -1171,7 +1180,10 @@ namespace TalteTor
                     DisplayWayOptionsNotFoundDialog();
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                App.Trace(ex.ToString());
+            }
         }
 
         private void DisplayWayOptionsNotFoundDialog()

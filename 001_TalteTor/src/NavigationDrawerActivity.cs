@@ -59,6 +59,8 @@ namespace TalteTor
                     DrawerToggle = new ActionBarDrawerToggle(this, DrawerLayout, Resource.String.show_menu, Resource.String.hide_menu);
                 }
 
+                DrawerLayout.AddDrawerListener(DrawerToggle);
+
                 NavigationView = FindViewById<NavigationView>(Resource.Id.nav_view);
                 NavigationView.SetCheckedItem(itemId);
                 NavigationView.NavigationItemSelected -= NavigationView_NavigationItemSelected;

@@ -64,9 +64,9 @@ namespace TalteTor
         protected override void OnStart()
         {
             base.OnStart();
-            // Loads only while nothing is held, so coming back to the activity keeps the list
-            // already shown.
-            if (Routes.Count == 0)
+            // Loads only while nothing is held or loading, so coming back to the activity keeps
+            // the list already shown or still coming.
+            if (Routes.Count == 0 && !refresher.Refreshing)
             {
                 // With no database yet, start a download unless one is already running. If one is
                 // running, AddRoutes waits for it instead of starting a second.
@@ -98,7 +98,7 @@ namespace TalteTor
             refresher = FindViewById<SwipeRefreshLayout>(Resource.Id.refresher);
             refresher2 = FindViewById<SwipeRefreshLayout>(Resource.Id.refresher2);
 
-            refresher.SetColorSchemeColors(Resource.Color.primary, Resource.Color.primaryDark, Resource.Color.primaryLight, Resource.Color.accent);
+            refresher.SetColorSchemeResources(Resource.Color.primary, Resource.Color.primaryDark, Resource.Color.primaryLight, Resource.Color.accent);
 
             // This layout only shows progress. The pull gesture is handled by refresher2.
             refresher.Enabled = false;
@@ -289,8 +289,8 @@ namespace TalteTor
         /// </summary>
         async void UpdateRoutes(bool auto)
         {
-            // Nothing is started while another update is running.
-            if (!DataUpdater.Updating)
+            // Nothing is started while another update or load is running.
+            if (!DataUpdater.Updating && !refresher.Refreshing)
             {
                 refresher.Refreshing = true;
                 try
@@ -342,7 +342,7 @@ namespace TalteTor
                 }
                 catch
                 {
-
+                    Toast.MakeText(this, Resources.GetString(Resource.String.failed_loading_routes), ToastLength.Long).Show();
                 }
                 finally
                 {

@@ -63,8 +63,9 @@ namespace TalteTor
         protected override void OnStart()
         {
             base.OnStart();
-            // Loads only while nothing is held, so selections survive a return to this screen.
-            if(Routes.Count == 0)
+            // Loads only while nothing is held or loading, so selections survive a return to this
+            // screen.
+            if(Routes.Count == 0 && !refresher.Refreshing)
                 AddRoutes();
         }
         #endregion
@@ -87,7 +88,7 @@ namespace TalteTor
             doneButton.Click += DoneButton_Click;
 
             refresher = FindViewById<SwipeRefreshLayout>(Resource.Id.refresher);
-            refresher.SetColorSchemeColors(Resource.Color.primary, Resource.Color.primaryDark, Resource.Color.primaryLight, Resource.Color.accent);
+            refresher.SetColorSchemeResources(Resource.Color.primary, Resource.Color.primaryDark, Resource.Color.primaryLight, Resource.Color.accent);
 
             refresher.Refresh += Refresher_Refresh;
             // Pulling does nothing here. The indicator only shows loading progress.

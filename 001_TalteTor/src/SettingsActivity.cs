@@ -406,8 +406,8 @@ namespace TalteTor
                 item.Caption = captions[i];
                 if (SettingType.Choice == item.Type)
                 {
-                    // A choice index is used without a bounds check, unlike the setup code.
-                    item.Value = values[i][settings[i]];
+                    // As in the setup code, an out-of-range index shows an empty string.
+                    item.Value = settings[i] < values[i].Length ? values[i][settings[i]] : string.Empty;
                 }
                 else if (item.Type == SettingType.Switch)
                 {

@@ -116,7 +116,7 @@ namespace TalteTor
 			InitDrawerUI(Resource.Id.stops, false);
 
 			refresher = FindViewById<SwipeRefreshLayout>(Resource.Id.refresher);
-			refresher.SetColorSchemeColors(Resource.Color.accent_light_blue, Resource.Color.primary,
+			refresher.SetColorSchemeResources(Resource.Color.accent_light_blue, Resource.Color.primary,
 			                               Resource.Color.accent_orange, Resource.Color.primaryDark);
 			refresher.Enabled = false;
 
@@ -214,7 +214,8 @@ namespace TalteTor
 		{
 			UnregisterReceiver();
 
-			if (TripServiceIsBound)
+			// Unbound even before the connection arrives or after it is lost: the binding stands.
+			if (tripServiceConnection != null)
 			{
 				UnbindService(tripServiceConnection);
 			}

@@ -130,7 +130,7 @@ namespace TalteTor
             );
 
             refresher = FindViewById<SwipeRefreshLayout>(Resource.Id.refresher);
-            refresher.SetColorSchemeColors(Resource.Color.dark_blue, Resource.Color.light_blue, Resource.Color.orange, Resource.Color.dark_orange);
+            refresher.SetColorSchemeResources(Resource.Color.dark_blue, Resource.Color.light_blue, Resource.Color.orange, Resource.Color.dark_orange);
             refresher.Enabled = false;
 
             FloatingActionButton fab = (FloatingActionButton)FindViewById(Resource.Id.addTripButton);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Android.App;
 using Android.Gms.Maps;
@@ -11,6 +12,7 @@ using TalteTor.Fragments;
 using TalteTor.Helpers;
 using TalteTor.UIHelpers;
 using Xunit;
+using AddressPoint = TalteTor.Protocol.Thrift.AddressPoint;
 using AlertDialog = Android.Support.V7.App.AlertDialog;
 using DialogButtonType = Android.Support.V7.App.DialogButtonType;
 
@@ -175,6 +177,13 @@ namespace TalteTor.Tests
             Assert.Equal(new[] { "Abay – Baitursynov", "Raiymbek – Baitursynov", "Satpayev – Baitursynov", "Tole Bi – Baitursynov" }, names.OrderBy(n => n));
             Ui(() => search.SetQuery("Opera", false));
             Assert.True(Looper.MainLooper.PumpUntil(() => search.SuggestionsAdapter.Count == 1));
+
+            // typed on before a search answers: only the last search is listed
+            var found = new Found();
+            var findWay = new FindWay(main, found);
+            Ui(() => { findWay.SearchAddressPoints("Baitursynov", LANGUAGE.ENGLISH); findWay.SearchAddressPoints("Opera", LANGUAGE.ENGLISH); });
+            Assert.Equal(new[] { "Abay Opera House" }, found.Lists.Single().Select(p => p.Name));
+
             Ui(() => search.PerformSuggestionClick(0));
             Assert.Equal("Abay Opera House", Text(main.ContentView, Resource.Id.panelBottomLabel));
 
@@ -185,6 +194,15 @@ namespace TalteTor.Tests
             Ui(() => options.GetChildAt(0).PerformClick());
             Assert.Equal(1, main.FindViewById<RadioGroup>(Resource.Id.routesRadioGroup).ChildCount);
             Assert.NotEmpty(map.Polylines);
+        }
+
+        /// <summary>What a find way search reports.</summary>
+        class Found : IFindWayListener
+        {
+            public readonly List<List<AddressPoint>> Lists = new List<List<AddressPoint>>();
+            public void OnPointsRetrieved(List<AddressPoint> points) => Lists.Add(points);
+            public void OnWayPointNameRetrieved(string name, FindWay.STAGE stage) { }
+            public void OnWayOptionsSearchComplete(bool optionsFound) { }
         }
 
         [Fact]

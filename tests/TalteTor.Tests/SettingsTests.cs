@@ -105,6 +105,13 @@ namespace TalteTor.Tests
             Assert.Equal(new[] { "Другой", "Стандартный", "Системный", "Chime.ogg" }, LastDialog.Items);
             Ui(() => LastDialog.PerformItemClick((int)NOTIFICATION_TYPE.CUSTOM));
             Assert.Equal(ringtone.ToString(), MediaPlayer.Started.Last().Source);
+            // the sound is gone from the device: its preview plays nothing, and the screen goes on
+            ContentResolver.Provide(ringtone, null);
+            var sounds = MediaPlayer.Started.Count;
+            Ui(() => rows.GetChildAt(4).PerformClick());
+            Ui(() => LastDialog.PerformItemClick((int)NOTIFICATION_TYPE.CUSTOM));
+            Assert.Equal(sounds, MediaPlayer.Started.Count);
+            ContentResolver.Provide(ringtone, row);
 
             Ui(() => rows.GetChildAt(6).PerformClick());
             Assert.True(rows.GetChildAt(6).FindViewById<SwitchCompat>(Resource.Id.value).Checked);

@@ -48,7 +48,8 @@ namespace TalteTor.Adapters
             layoutPrams.SetMargins(8, 8, 8, 8);
             imgView.LayoutParameters = layoutPrams;
 
-            Drawable drawable = ContextCompat.GetDrawable(Context, Resource.Drawable.circle_shape);
+            // Mutated, so each circle keeps the colour it is bound to.
+            Drawable drawable = ContextCompat.GetDrawable(Context, Resource.Drawable.circle_shape).Mutate();
             // Below API 16 the Background setter is unavailable, so the deprecated method is used.
             if ((int)Android.OS.Build.VERSION.SdkInt < 16)
             {

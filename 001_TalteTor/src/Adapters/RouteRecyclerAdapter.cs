@@ -68,7 +68,8 @@ namespace TalteTor.Adapters
             view.ColorButton.Click -= ColorButton_Click;
             view.ColorButton.Click += ColorButton_Click;
 
-            Drawable drawable = ContextCompat.GetDrawable(Context, Resource.Drawable.circle_shape);
+            // Mutated, so colouring this dot leaves the other rows' dots as they are.
+            Drawable drawable = ContextCompat.GetDrawable(Context, Resource.Drawable.circle_shape).Mutate();
             // Bounds are in pixels; padding below shifts the dot within the button.
             drawable.SetBounds(0, 0, 24, 24);
             (drawable as GradientDrawable).SetColor(new Color(route.Color));
@@ -159,14 +160,8 @@ namespace TalteTor.Adapters
                 if (adapter.OriginalItems == null)
                     adapter.OriginalItems = adapter.Items;
 
-                // A null constraint returns empty results, whose Values PublishResults must
-                // handle.
-                if (constraint == null)
-                {
-                    return returnObj;
-                }
-
-                string filterString = constraint.ToString();
+                // A null constraint lists every route.
+                string filterString = constraint?.ToString();
                 if (adapter.OriginalItems != null && adapter.OriginalItems.Any())
                 {
                     // The sentinel string selects checked routes instead of matching names.
@@ -176,9 +171,9 @@ namespace TalteTor.Adapters
                     }
                     else if (filterString != null)
                     {
-                        // Only the route name is lowercased, so an upper-case query like "A1"
-                        // matches nothing.
-                        results.AddRange(adapter.OriginalItems.Where(routeView => routeView.Name.ToLower().Contains(filterString)));
+                        // Name and query are both lowercased, so "32a" and "32A" find the same
+                        // routes.
+                        results.AddRange(adapter.OriginalItems.Where(routeView => routeView.Name.ToLower().Contains(filterString.ToLower())));
                     }
                     else
                     {
@@ -190,7 +185,7 @@ namespace TalteTor.Adapters
                 returnObj.Values = Java.Lang.Object.FromArray(results.Select(r => r.ToJavaObject()).ToArray());
                 returnObj.Count = results.Count;
 
-                constraint.Dispose();
+                constraint?.Dispose();
 
                 return returnObj;
             }
@@ -202,7 +197,7 @@ namespace TalteTor.Adapters
                     adapter.Items = values.ToArray<Java.Lang.Object>().Select(r => r.ToNetObject<RouteView>()).ToList();
 
                 adapter.NotifyDataSetChanged();
-                constraint.Dispose();
+                constraint?.Dispose();
                 results.Dispose();
             }
         }

@@ -68,14 +68,16 @@ namespace TalteTor.Adapters
                 SettingSeekBarViewHolder view = holder as SettingSeekBarViewHolder;
                 view.CaptionView.Text = settingView.Caption;
                 view.CaptionView.SetCompoundDrawablesWithIntrinsicBounds(settingView.IconId, 0, 0, 0);
-                // TryParse sets progress to 0 on failure, so the 100 default never survives;
-                // unparsable values show 0.
-                int progress = 100;
-                int.TryParse(settingView.Value, out progress);
-                view.ValueView.Progress = progress;
+                // Unparsable values show the 100 default.
+                int progress;
+                if (!int.TryParse(settingView.Value, out progress))
+                    progress = 100;
+                // The tag is set before the progress, so the change it raises is written to this
+                // row's setting, not to the one the recycled view showed before.
                 view.ValueView.Tag = position;
-                // Handlers are added on each bind without removal, so recycled views accumulate
-                // subscriptions; the type check in the handler limits writes to matching rows.
+                view.ValueView.Progress = progress;
+                // Unsubscribing first keeps a single handler on recycled views.
+                view.ValueView.ProgressChanged -= ValueView_ProgressChanged;
                 view.ValueView.ProgressChanged += ValueView_ProgressChanged;
             }
             else if (holder.ItemViewType == (int)SettingType.Color)
@@ -103,11 +105,13 @@ namespace TalteTor.Adapters
                 view.CaptionView.SetCompoundDrawablesWithIntrinsicBounds(settingView.IconId, 0, 0, 0);
 
                 bool val;
+                // The tag lets the shared handler find which setting changed; it is set before the
+                // state, so the change that raises is written to this row's setting.
+                view.ValueView.Tag = position;
                 // Unparsable values leave the switch in whatever state the recycled view had.
                 if (bool.TryParse(settingView.Value, out val))
                     view.ValueView.Checked = val;
-                // The tag lets the shared handler find which setting changed.
-                view.ValueView.Tag = position;
+                view.ValueView.CheckedChange -= ValueView_CheckedChange;
                 view.ValueView.CheckedChange += ValueView_CheckedChange;
             }
             else

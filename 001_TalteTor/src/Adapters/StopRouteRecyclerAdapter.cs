@@ -49,10 +49,12 @@ namespace TalteTor.Adapters
 
             routeViewHolder.NumberView.Text = routeView.Name;
 
+            // Each badge gets a drawable of its own: one drawable has one size and one view to
+            // redraw.
             if (routeView.Selected)
-                routeViewHolder.NumberView.Background = SelectedRouteDrawable;
+                routeViewHolder.NumberView.Background = SelectedRouteDrawable.GetConstantState().NewDrawable();
             else
-                routeViewHolder.NumberView.Background = RouteDrawable;
+                routeViewHolder.NumberView.Background = RouteDrawable.GetConstantState().NewDrawable();
         }
 
         public override int ItemCount

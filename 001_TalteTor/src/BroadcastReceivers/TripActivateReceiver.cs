@@ -38,9 +38,9 @@ namespace TalteTor.BroadcastReceivers
                     }
                 }
             }
-            catch(Exception)
+            catch(Exception ex)
             {
-
+                App.Trace(ex.ToString());
             }
         }
     }

@@ -95,9 +95,9 @@ namespace TalteTor.Fragments
 
         public override Dialog OnCreateDialog(Bundle savedInstanceState)
         {
-            // An empty message is taken to mean the resource-id constructor was used, so the text
-            // is resolved here once Activity exists.
-            if (string.IsNullOrEmpty(Message))
+            // An empty message with a message id means the resource-id constructor was used, so
+            // the text is resolved here once Activity exists.
+            if (string.IsNullOrEmpty(Message) && MessageId > 0)
             {
                 LoadFromResources(Activity?.Resources);
             }

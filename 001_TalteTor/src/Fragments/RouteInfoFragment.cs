@@ -209,7 +209,10 @@ namespace TalteTor.Fragments
                     }
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                App.Trace(ex.ToString());
+            }
         }
 
         private void ColorButton_Click(object sender, EventArgs e)
@@ -243,6 +246,7 @@ namespace TalteTor.Fragments
                 // The colour is saved first, then the button and the hosting RouteActivity are
                 // updated to match.
                 DatabaseRepository.Instance.UpdateRouteColor(Route.Id, color);
+                Route.Color = color;
 
                 ((GradientDrawable)colorButton.Background).SetColor((int)args.Color);
 

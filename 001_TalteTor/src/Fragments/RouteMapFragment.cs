@@ -151,11 +151,11 @@ namespace TalteTor.Fragments
 
         /// <summary>
         /// Needs RouteController.Map to be set, since the arrows read the camera position; it is
-        /// therefore called both from SetRoute and again from OnMapReady.
+        /// therefore called both from SetRoute and again from OnMapReady, and waits for the map.
         /// </summary>
         private void InitData()
         {
-            if (Route != null)
+            if (Route != null && RouteController.Map != null)
             {
                 // Stop names are resolved once per Route object from the stop map for the current
                 // language.
@@ -265,7 +265,10 @@ namespace TalteTor.Fragments
                     this.lastBearing = bearing;
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                App.Trace(ex.ToString());
+            }
         }
 
         #endregion IOnCameraIdleListener

@@ -54,9 +54,9 @@ namespace TalteTor.Fragments
             }
             else
             {
+                Items = items;
                 if (context != null)
                 {
-                    Items = items;
                     LoadFromResources(context.Resources);
                 }
             }

@@ -120,7 +120,7 @@ namespace TalteTor.Helpers
 
             if (color == -1)
             {
-                index = new Random().Next(Colors.Count - 1);
+                index = new Random().Next(Colors.Count);
                 color = Colors[index].ToArgb();
             }
 

@@ -26,13 +26,17 @@ namespace TalteTor.Helpers
 					} else {
 						mediaUri = RingtoneManager.GetDefaultUri (RingtoneType.Notification);
 					}
-					// MediaPlayer.Create returns null when the uri cannot be opened, and the
-					// following SetVolume call does not check for it.
+					// MediaPlayer.Create returns null when the uri cannot be opened; then nothing
+					// plays.
 					player = MediaPlayer.Create (context, mediaUri);
 				}
-				var volumeLevel = GetVolumeLevel(volume);
-				player.SetVolume (volumeLevel, volumeLevel);
-				player.Start ();
+				if (player != null) {
+					var volumeLevel = GetVolumeLevel(volume);
+					player.SetVolume (volumeLevel, volumeLevel);
+					// The player is released once its sound has played.
+					player.Completion += (s, e) => player.Release ();
+					player.Start ();
+				}
 			} else if(allowVibration){
 				Vibrate (context);
 			}

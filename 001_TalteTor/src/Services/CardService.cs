@@ -213,8 +213,9 @@ namespace TalteTor.Services
                     context.StartService(cardsIntent);
 
             }
-            catch
+            catch (Exception ex)
             {
+                App.Trace(ex.ToString());
             }
         }
 

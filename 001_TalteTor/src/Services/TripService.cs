@@ -88,6 +88,8 @@ namespace TalteTor.Services
 
         void RegisterReceiver()
         {
+            // A later start command replaces the receiver an earlier one registered.
+            this.UnregisterReceiver();
             this.tripStateVisitedReceiver = new TripVisitedReceiver();
             IntentFilter filter = new IntentFilter(TripStateVisitedAction);
             this.RegisterReceiver(tripStateVisitedReceiver, filter);
@@ -277,9 +279,12 @@ namespace TalteTor.Services
 
         public override IBinder OnBind(Intent intent)
         {
-            // Each bind starts a poll thread.
-            this.TripThread = new System.Threading.Thread(TripServiceThread);
-            this.TripThread.Start();
+            // A bind starts a poll thread only if none is alive, as a start command does.
+            if (this.TripThread == null || !this.TripThread.IsAlive)
+            {
+                this.TripThread = new System.Threading.Thread(TripServiceThread);
+                this.TripThread.Start();
+            }
 
             this.Binder = new TripServiceBinder(this);
             return this.Binder;
@@ -502,6 +507,8 @@ namespace TalteTor.Services
 
             long locationSince = 0;
             long routeStatusSince = 0;
+            long refLocationSince = 0;
+            long refRouteStatusSince = 0;
 
             while (running)
             {
@@ -659,22 +666,22 @@ namespace TalteTor.Services
                     }
 
                     // The reference route is polled independently of the trip. It shares the
-                    // session and the time cursors with the trip poll.
+                    // session with the trip poll, but keeps time cursors of its own.
                     if (this.RefRoute != null)
                     {
                         refRouteId = this.RefRoute.Id;
 
                         if (!commManager.SessionIsOpen)
                         {
-                            locationSince = 0;
-                            routeStatusSince = 0;
+                            refLocationSince = 0;
+                            refRouteStatusSince = 0;
 
                             commManager.OpenSession(CertificateManager.Instance(this));
                         }
 
                         if (commManager.SessionIsOpen)
                         {
-                            List<VehicleView> vehicles = this.GetLocationsSince(commManager, new List<int> { this.RefRoute.Id }, ref locationSince, ref routeStatusSince);
+                            List<VehicleView> vehicles = this.GetLocationsSince(commManager, new List<int> { this.RefRoute.Id }, ref refLocationSince, ref refRouteStatusSince);
                             if (vehicles.Count > 0)
                             {
                                 foreach (VehicleView vehicle in vehicles)

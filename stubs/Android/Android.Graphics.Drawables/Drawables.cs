@@ -11,9 +11,29 @@ namespace Android.Graphics.Drawables
 {
     public partial class Drawable
     {
+        // Loads the drawable's file anew: what its constant state makes.
+        Func<Drawable> load;
+
         internal static Drawable CreateFromFile(Resources resources, string file)
         {
-            return file.EndsWith(".xml") ? FromXml(resources, XDocument.Load(file).Root) : new BitmapDrawable(Bitmap.FromFile(file));
+            var drawable = file.EndsWith(".xml") ? FromXml(resources, XDocument.Load(file).Root) : new BitmapDrawable(Bitmap.FromFile(file));
+            drawable.load = () => CreateFromFile(resources, file);
+            return drawable;
+        }
+
+        /// <summary>Each drawable loaded here is already its own, so there is no shared state to split.</summary>
+        public Drawable Mutate() => this;
+
+        public ConstantState GetConstantState() => new ConstantState(load);
+
+        /// <summary>Makes new drawables as the resource file describes them.</summary>
+        public class ConstantState : Java.Lang.Object
+        {
+            readonly Func<Drawable> load;
+
+            internal ConstantState(Func<Drawable> load) { this.load = load; }
+
+            public Drawable NewDrawable() => load();
         }
 
         static Drawable FromXml(Resources resources, XElement element)

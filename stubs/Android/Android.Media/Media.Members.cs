@@ -1,6 +1,6 @@
 // Stands in for the members of android.media.RingtoneManager and MediaPlayer that the app calls. A player
 // opens its sound (a raw resource of the app, a file, or one of the device's default sounds) and is
-// recorded in Started when it starts; nothing is played.
+// recorded in Started when it starts; nothing is played, so its sound is over at once.
 using System.Collections.Generic;
 using System.IO;
 using Android.Content;
@@ -38,7 +38,10 @@ namespace Android.Media
         public string Source { get; }
         public float LeftVolume { get; private set; } = 1;
         public float RightVolume { get; private set; } = 1;
-        public bool IsPlaying { get; private set; }
+        bool released;
+
+        /// <summary>Raised when the sound has played: at once, since nothing is played.</summary>
+        public event System.EventHandler Completion;
 
         /// <summary>A raw resource with no file throws Resources.NotFoundException, as on Android.</summary>
         public static MediaPlayer Create(Context context, int resid)
@@ -64,9 +67,13 @@ namespace Android.Media
 
         public void Start()
         {
-            IsPlaying = true;
+            if (released)
+                throw new System.InvalidOperationException("MediaPlayer was released");
             lock (started)
                 started.Add(this);
+            Completion?.Invoke(this, System.EventArgs.Empty);
         }
+
+        public void Release() => released = true;
     }
 }

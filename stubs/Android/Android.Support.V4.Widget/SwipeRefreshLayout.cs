@@ -24,8 +24,6 @@ namespace Android.Support.V4.Widget
             Refresh?.Invoke(this, EventArgs.Empty);
         }
 
-        public void SetColorSchemeColors(params int[] colors) { }
-
         public void SetColorSchemeResources(params int[] colorResIds) { }
     }
 }

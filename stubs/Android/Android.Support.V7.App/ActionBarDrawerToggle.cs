@@ -1,5 +1,6 @@
 // Stands in for android.support.v7.app.ActionBarDrawerToggle: with a toolbar, its navigation button opens
-// the drawer (PerformNavigationClick is the user's tap).
+// the drawer (PerformNavigationClick is the user's tap); as the drawer's listener it follows whether the
+// drawer is open, which its icon shows.
 using Android.App;
 using Android.Content.Res;
 using Android.Support.V4.View;
@@ -8,9 +9,16 @@ using Android.Support.V7.Widget;
 
 namespace Android.Support.V7.App
 {
-    public partial class ActionBarDrawerToggle : Java.Lang.Object
+    public partial class ActionBarDrawerToggle : Java.Lang.Object, DrawerLayout.IDrawerListener
     {
         readonly DrawerLayout drawerLayout;
+
+        /// <summary>What the icon shows: the drawer open (an arrow) or closed (the menu bars).</summary>
+        public bool ShowsOpen { get; private set; }
+
+        public void OnDrawerOpened(Android.Views.View drawerView) => ShowsOpen = true;
+
+        public void OnDrawerClosed(Android.Views.View drawerView) => ShowsOpen = false;
 
         public ActionBarDrawerToggle(Activity activity, DrawerLayout drawerLayout, int openDrawerContentDescRes, int closeDrawerContentDescRes)
         {

@@ -153,6 +153,7 @@ namespace TalteTor.Client.Models
 				if (foundSegmentIndex < Segments.Count && foundPointIndex < Segments[foundSegmentIndex].Points.Count)
 				{
 					Point nearPoint = Segments[foundSegmentIndex].Points[foundPointIndex];
+					int nearSegmentIndex = foundSegmentIndex, nearPointIndex = foundPointIndex;
 					double distance1 = Double.MaxValue, distance2 = Double.MaxValue;
 					Point prevPoint = null;
 					// Step back to the previous point, crossing into the previous segment if
@@ -178,12 +179,12 @@ namespace TalteTor.Client.Models
 						}
 					}
 					Point nextPoint = null;
-					// After the step back above, the next point here is the nearest point itself
-					// unless no previous point existed.
-					if (foundPointIndex < Segments[foundSegmentIndex].Points.Count - 1)
-						nextPoint = Segments[foundSegmentIndex].Points[foundPointIndex + 1];
-					else if (foundSegmentIndex < Segments.Count - 1)
-						nextPoint = Segments[foundSegmentIndex + 1].Points.FirstOrDefault();
+					// The next point follows the nearest point, crossing into the next segment if
+					// needed; the piece after the nearest point starts there.
+					if (nearPointIndex < Segments[nearSegmentIndex].Points.Count - 1)
+						nextPoint = Segments[nearSegmentIndex].Points[nearPointIndex + 1];
+					else if (nearSegmentIndex < Segments.Count - 1)
+						nextPoint = Segments[nearSegmentIndex + 1].Points.FirstOrDefault();
 					Point projPoint2 = null;
 					if (nextPoint != null)
 					{
@@ -207,8 +208,8 @@ namespace TalteTor.Client.Models
 					}
 					else if (distance2 <= maxDistance)
 					{
-						segmentIndex = foundSegmentIndex;
-						pointIndex = foundPointIndex;
+						segmentIndex = nearSegmentIndex;
+						pointIndex = nearPointIndex;
 						projPoint = projPoint2;
 						return true;
 					}

@@ -311,10 +311,10 @@ namespace TalteTor.Client.Models
 									if (!routeArray.Contains(optionItem.RouteId))
 										routeArray.Add(optionItem.RouteId);
 									Stop stop = DatabaseRepository.Instance.GetStop(optionItem.StartStopId);
-									if (stop != null)
+									// Only the item starting at the option's first stop adds the
+									// walk from the start point; a transfer is boarded by riding.
+									if (stop != null && optionItem.StartStopId == wayOption.StartStopId)
 									{
-										// Adds the walk from the start point to each item's
-										// boarding stop, so transfers add to walking too.
 										wayOption.WalkingDistance += (Int32)LocationManager.DistanceBetween(StartPoint, new Point(stop.X, stop.Y));
 									}
 									// Only the item ending at the option's final stop adds the
@@ -417,8 +417,10 @@ namespace TalteTor.Client.Models
 			}
 			catch (Exception)
 			{ }
-			cts = null;
-			if (!cancelled && Listener != null)
+			// A search cancelled meanwhile neither reports nor drops the newer search's source.
+			if (cts?.Token == token)
+				cts = null;
+			if (!cancelled && !token.IsCancellationRequested && Listener != null)
 				Listener.OnPointsRetrieved(lpoints);
 		}
 

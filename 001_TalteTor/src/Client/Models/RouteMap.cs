@@ -925,9 +925,8 @@ namespace TalteTor.Client.Models
                 Marker marker = StopMarkers.FirstOrDefault(s => ((StopInfoMarkerInfo)s.Tag).Id == id);
                 if (marker != null)
                 {
-                    // This overload keeps the unselected icon and uses the smaller label paint,
-                    // unlike the marker overload.
-                    marker.SetIcon(GetStopIcon(false));
+                    // This overload uses the smaller label paint, unlike the marker overload.
+                    marker.SetIcon(GetStopIcon(true));
                     marker.ZIndex = 120;
 
                     StopInfoMarkerInfo info = (StopInfoMarkerInfo)marker.Tag;
@@ -999,6 +998,15 @@ namespace TalteTor.Client.Models
                         else
                         {
                             SelectedRouteIndex = index;
+
+                            // The new route is returned and, once drawn, shows its stops.
+                            selectedRoute = SelectedRoute;
+                            if (selectedRoute.IsInitialized && selectedRoute.Line != null)
+                            {
+                                selectedRoute.Line.ZIndex = 100;
+
+                                selectedRoute.DrawStops(this, true);
+                            }
                         }
 
                         return selectedRoute;

@@ -351,10 +351,9 @@ namespace TalteTor.Client.Models
                         new StopView(),
                         new StopView()
                     };
-                    // The start end stop takes its id from the direction's own start stop but its
-                    // name from the first collected stop. The opposite slot holds the end of the
-                    // chosen part, not of the route.
-                    EndStops[Direction].Id = route.Directions[Direction].StartStopId;
+                    // The start end stop is the first collected stop. The opposite slot holds the end
+                    // of the chosen part, not of the route.
+                    EndStops[Direction].Id = firstStop.Id;
                     EndStops[Direction].Name = firstStop.Name;
                     EndStops[OppositeDirection].Id = lastStop.Id;
                     EndStops[OppositeDirection].Name = lastStop.Name;

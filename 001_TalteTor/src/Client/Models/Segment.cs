@@ -54,9 +54,9 @@ namespace TalteTor.Client.Models
 
 					if (line != Vector2.Zero)
 					{
-						// Only i == 1 sets the baseline; if the first step has zero length,
-						// baseLine stays zero.
-						if (i == 1)
+						// The first step of non-zero length sets the baseline, so a repeated first
+						// point does not leave it zero.
+						if (baseLine == Vector2.Zero)
 						{
 							baseLine = line;
 						}

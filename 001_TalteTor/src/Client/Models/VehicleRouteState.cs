@@ -175,6 +175,10 @@ namespace TalteTor.Client.Models
                                     // azimuth: above 120 counts as an error, below 60 removes one,
                                     // and values in between leave the count unchanged.
                                     double sc = Math.Abs(actualVector.GetAngle() - vehicle.Azimuth);
+                                    // Headings either side of north, such as 350 and 10, are 20
+                                    // degrees apart, not 340.
+                                    if (sc > 180)
+                                        sc = 360 - sc;
 
                                     if (sc > 120)
                                     {
@@ -205,11 +209,11 @@ namespace TalteTor.Client.Models
                             // any errors built up so far are cleared.
                             this.Reset();
                         }
-                    }
 
-                    // Moved forward only when the vehicle has a location, so short moves add up
-                    // until they pass the 100 m threshold.
-                    this.Location = vehicle.Location;
+                        // Moved forward only past the 100 m threshold, so short moves add up
+                        // until they pass it.
+                        this.Location = vehicle.Location;
+                    }
                 }
             }
             catch

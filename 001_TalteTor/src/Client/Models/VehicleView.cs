@@ -65,6 +65,7 @@ namespace TalteTor.Client.Models
             this.StopId = vehicle.StopId;
             this.LastStopId = vehicle.LastStopId;
             this.LastEndStopId = vehicle.LastEndStopId;
+            this.LastEndStopTime = vehicle.LastEndStopTime;
 
             this.Since = vehicle.Since;
 
