@@ -351,8 +351,8 @@ namespace TalteTor.Client.Models
                         new StopView(),
                         new StopView()
                     };
-                    // The start end stop is the first collected stop. The opposite slot holds the end
-                    // of the chosen part, not of the route.
+                    // The start end stop is the first collected stop. The opposite slot holds the
+                    // end of the chosen part, not of the route.
                     EndStops[Direction].Id = firstStop.Id;
                     EndStops[Direction].Name = firstStop.Name;
                     EndStops[OppositeDirection].Id = lastStop.Id;
