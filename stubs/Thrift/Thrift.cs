@@ -4,6 +4,7 @@ extern alias ApacheThrift;
 using System;
 using System.Net;
 using System.Net.Sockets;
+using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using System.Threading.Tasks;
 using Thrift.Protocol;
@@ -89,20 +90,22 @@ namespace Thrift.Server
 {
     /// <summary>
     /// Serves one processor over framed binary Thrift on 127.0.0.1, each connection on a pool
-    /// thread. Port 0 takes a free port; Port tells the one bound.
+    /// thread; with a certificate (its private key included) over TLS, taking any client that
+    /// shows a certificate. Port 0 takes a free port; Port tells the one bound.
     /// </summary>
     public class TThreadPoolServer
     {
         readonly A.Server.TThreadPoolAsyncServer server;
         readonly CancellationTokenSource stop = new CancellationTokenSource();
 
-        public TThreadPoolServer(TProcessor processor, int port)
+        public TThreadPoolServer(TProcessor processor, int port, X509Certificate2 certificate = null)
         {
             var listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            server = new A.Server.TThreadPoolAsyncServer(new AsyncProcessor(processor),
-                new A.Transport.Server.TServerSocketTransport(listener, new A.TConfiguration(), 0),
+            server = new A.Server.TThreadPoolAsyncServer(new AsyncProcessor(processor), certificate == null
+                ? new A.Transport.Server.TServerSocketTransport(listener, new A.TConfiguration(), 0)
+                : new A.Transport.Server.TTlsServerSocketTransport(listener, new A.TConfiguration(), certificate, (sender, client, chain, errors) => client != null),
                 new A.Transport.TFramedTransport.Factory(), new A.Protocol.TBinaryProtocol.Factory());
         }
 

@@ -1,5 +1,9 @@
 // Stand-in for the old synchronous Thrift C# library (Thrift.Transport); each call is handed on to ApacheThrift.
 extern alias ApacheThrift;
+using System;
+using System.Net;
+using System.Net.Security;
+using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using System.Threading.Tasks;
 using A = ApacheThrift::Thrift.Transport;
@@ -31,24 +35,28 @@ namespace Thrift.Transport
     public class TSocket : TTransport
     {
         public TSocket(string host, int port, int timeout)
-            : base(new Connection(host, port, timeout))
+            : base(new Connection(timeout, (configuration, t) => new A.Client.TSocketTransport(host, port, false, configuration, t)))
         {
         }
 
-        class Connection : A.TTransport
+        /// <summary>
+        /// Makes a new ApacheThrift socket with the timeout on each Open. Open gives up after the
+        /// timeout (0: never), as the old library's blocking connect and handshake did.
+        /// </summary>
+        internal class Connection : A.TTransport
         {
-            readonly string host;
-            readonly int port, timeout;
-            A.Client.TSocketTransport socket;
+            readonly Func<ApacheThrift::Thrift.TConfiguration, int, A.TTransport> make;
+            A.TTransport socket;
 
-            public Connection(string host, int port, int timeout)
+            public Connection(int timeout, Func<ApacheThrift::Thrift.TConfiguration, int, A.TTransport> make)
             {
-                this.host = host;
-                this.port = port;
-                this.timeout = timeout;
+                Timeout = timeout;
+                this.make = make;
             }
 
-            A.Client.TSocketTransport Socket => socket ?? throw new A.TTransportException(A.TTransportException.ExceptionType.NotOpen, "Socket not open");
+            public int Timeout { get; set; }
+
+            A.TTransport Socket => socket ?? throw new A.TTransportException(A.TTransportException.ExceptionType.NotOpen, "Socket not open");
 
             public override bool IsOpen => socket?.IsOpen == true;
             public override ApacheThrift::Thrift.TConfiguration Configuration { get; } = new ApacheThrift::Thrift.TConfiguration();
@@ -59,8 +67,17 @@ namespace Thrift.Transport
             public override async Task OpenAsync(CancellationToken cancellationToken)
             {
                 Close();
-                socket = new A.Client.TSocketTransport(host, port, false, Configuration, timeout);
-                await socket.OpenAsync(cancellationToken);
+                socket = make(Configuration, Timeout);
+                var opening = socket.OpenAsync(cancellationToken);
+                try
+                {
+                    await (Timeout > 0 ? opening.WaitAsync(TimeSpan.FromMilliseconds(Timeout), cancellationToken) : opening);
+                }
+                catch
+                {
+                    Close();
+                    throw;
+                }
             }
 
             public override void Close()
@@ -73,6 +90,28 @@ namespace Thrift.Transport
             public override Task WriteAsync(byte[] buffer, int offset, int length, CancellationToken cancellationToken) => Socket.WriteAsync(buffer, offset, length, cancellationToken);
             public override Task FlushAsync(CancellationToken cancellationToken) => Socket.FlushAsync(cancellationToken);
             protected override void Dispose(bool disposing) => Close();
+        }
+    }
+
+    /// <summary>
+    /// TLS socket to host:port that shows the certificate and lets certValidator judge the
+    /// server's; connected on Open, and after Close, Open connects anew.
+    /// </summary>
+    public class TTLSSocket : TTransport
+    {
+        public TTLSSocket(string host, int port, int timeout, X509Certificate certificate, RemoteCertificateValidationCallback certValidator = null)
+            : base(new TSocket.Connection(timeout, (configuration, t) => new A.Client.TTlsSocketTransport(
+                IPAddress.TryParse(host, out var address) ? address : Dns.GetHostAddresses(host)[0], port, configuration, t,
+                certificate as X509Certificate2 ?? (certificate == null ? null : new X509Certificate2(certificate)), certValidator)))
+        {
+        }
+
+        /// <summary>
+        /// The timeout of the next Open and of the socket it opens.
+        /// </summary>
+        public int Timeout
+        {
+            set => ((TSocket.Connection)Inner).Timeout = value;
         }
     }
 
