@@ -1,9 +1,12 @@
 // A small working replacement of the app's transit server (which cannot be had): DataService, OnayService
-// and RoutingService under their multiplexed names, framed transport and binary protocol, on 127.0.0.1,
-// answering from its own data file (city.json) through the protocol's generated Processor classes.
+// and RoutingService under their multiplexed names, framed transport and binary protocol over TLS with its
+// own self-made certificate (server.pfx, no password; the app's taltetor.cfg pins its SHA-1 hash), on
+// 127.0.0.1, answering from its own data file (city.json) through the protocol's generated Processor classes.
 // Run it: dotnet run --project stubs/TransitServer -- 7443   (the port; default 7443)
 // In a test: using var server = new TransitServer(); (a free port) ... server.Port, server.City, Dispose.
 using System;
+using System.IO;
+using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using TalteTor.Protocol.Thrift;
 using Thrift.Protocol;
@@ -32,7 +35,7 @@ namespace TalteTor.Server
             processor.RegisterProcessor("DataService", new DataService.Processor(handler));
             processor.RegisterProcessor("OnayService", new OnayService.Processor(handler));
             processor.RegisterProcessor("RoutingService", new RoutingService.Processor(handler));
-            server = new TThreadPoolServer(processor, port);
+            server = new TThreadPoolServer(processor, port, X509CertificateLoader.LoadPkcs12FromFile(Path.Combine(AppContext.BaseDirectory, "server.pfx"), null));
             new Thread(server.Serve) { IsBackground = true }.Start();
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using Android.App;
 using Android.Content;
 using Android.OS;
@@ -11,7 +12,10 @@ using Android.Widget;
 using TalteTor.BroadcastReceivers;
 using TalteTor.Client.Models;
 using TalteTor.Helpers;
+using TalteTor.PlatformSpecific;
 using TalteTor.Services;
+using Thrift.Protocol;
+using Thrift.Server;
 using Xunit;
 using ZXing;
 using AlertDialog = Android.Support.V7.App.AlertDialog;
@@ -207,6 +211,24 @@ namespace TalteTor.Tests
                 FireCheck();
             }
             Assert.NotSame(notice, NotificationManager.Posted[CardService.LOW_BALANCE_ID]);
+        }
+
+        static CertificateManager Certificates => CertificateManager.Instance(Application.Context);
+
+        [Fact]
+        public void SessionRefusesServerWithoutPinnedCertificate()
+        {
+            // a TLS server that shows the app's own client certificate, not the pinned one
+            var impostor = new TThreadPoolServer(new TMultiplexedProcessor(), 0, Certificates.Certificate);
+            new Thread(impostor.Serve) { IsBackground = true }.Start();
+            try
+            {
+                Assert.False(new CommunicationManager { Port = impostor.Port }.OpenSession(Certificates));
+            }
+            finally
+            {
+                impostor.Stop();
+            }
         }
     }
 }

@@ -16,6 +16,7 @@ namespace TalteTor.Helpers
         public static int TIMEOUT_MILLISECONDS_MULTIPLIER = 2;
 
         TTransport transport = null;
+        TTLSSocket socket = null;
         TProtocol protocol = null;
 
         DataService.Iface dataService;
@@ -89,8 +90,8 @@ namespace TalteTor.Helpers
             {
                 if (transport == null)
                 {
-                    var tcpTransport = new TSocket(Host, Port, TimeoutMilliseconds);
-                    transport = new TFramedTransport(tcpTransport);
+                    socket = new TTLSSocket(Host, Port, TimeoutMilliseconds, certManager.Certificate, certManager.ServerCertificateValidator);
+                    transport = new TFramedTransport(socket);
                     protocol = new TBinaryProtocol(transport, true, true);
                 }
                 else
