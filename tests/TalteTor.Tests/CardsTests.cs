@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using Android.App;
 using Android.Content;
@@ -228,6 +231,29 @@ namespace TalteTor.Tests
             finally
             {
                 impostor.Stop();
+            }
+        }
+
+        [Fact]
+        public void RetriedSessionWaitsLonger()
+        {
+            // takes the connection, never answers the handshake
+            var silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            var min = CommunicationManager.TIMEOUT_MILLISECONDS_MIN;
+            CommunicationManager.TIMEOUT_MILLISECONDS_MIN = 200;
+            try
+            {
+                var manager = new CommunicationManager { Port = ((IPEndPoint)silent.LocalEndpoint).Port };
+                Assert.False(manager.OpenSession(Certificates));
+                var watch = Stopwatch.StartNew();
+                Assert.False(manager.OpenSession(Certificates));
+                Assert.InRange(watch.ElapsedMilliseconds, 300, 3000);
+            }
+            finally
+            {
+                CommunicationManager.TIMEOUT_MILLISECONDS_MIN = min;
+                silent.Stop();
             }
         }
     }

@@ -97,6 +97,7 @@ namespace TalteTor.Helpers
                 else
                 {
                     try { transport.Close(); } catch { }
+                    socket.Timeout = TimeoutMilliseconds;
                 }
                 transport.Open();
                 sessionIsOpen = true;
