@@ -104,6 +104,7 @@ namespace TalteTor.Helpers
             }
             catch (Exception e)
             {
+                sessionIsOpen = false;
                 IncreaseTimeout();
                 App.Trace(e.ToString());
             }
