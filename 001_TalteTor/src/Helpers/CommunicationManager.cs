@@ -164,9 +164,10 @@ namespace TalteTor.Helpers
             {
                 return DataService?.GetRoutePlans(since);
             }
-            catch
+            catch (Exception e)
             {
                 sessionIsOpen = false;
+                App.Trace(e.ToString());
             }
             return null;
         }
@@ -177,9 +178,10 @@ namespace TalteTor.Helpers
             {
                 return DataService?.GetProviders(since);
             }
-            catch
+            catch (Exception e)
             {
                 sessionIsOpen = false;
+                App.Trace(e.ToString());
             }
             return null;
         }
@@ -190,9 +192,10 @@ namespace TalteTor.Helpers
             {
                 return DataService?.GetVehicles(since);
             }
-            catch
+            catch (Exception e)
             {
                 sessionIsOpen = false;
+                App.Trace(e.ToString());
             }
             return null;
         }
@@ -217,9 +220,10 @@ namespace TalteTor.Helpers
             {
                 return RoutingService?.RouteByPoints(startPoint.ToTransport(), endPoint.ToTransport(), false, 5);
             }
-            catch
+            catch (Exception e)
             {
                 sessionIsOpen = false;
+                App.Trace(e.ToString());
             }
             return null;
         }
