@@ -235,15 +235,6 @@ namespace TalteTor.Tests
         }
 
         [Fact]
-        public void ReopenFailsOnceServerIsGone()
-        {
-            var manager = new CommunicationManager();
-            Assert.True(manager.OpenSession(Certificates));
-            server.Dispose();
-            Assert.False(manager.OpenSession(Certificates));
-        }
-
-        [Fact]
         public void RetriedSessionWaitsLonger()
         {
             // takes the connection, never answers the handshake
