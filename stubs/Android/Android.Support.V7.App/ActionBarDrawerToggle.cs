@@ -13,12 +13,12 @@ namespace Android.Support.V7.App
     {
         readonly DrawerLayout drawerLayout;
 
-        /// <summary>What the icon shows: the drawer open (an arrow) or closed (the menu bars).</summary>
-        public bool ShowsOpen { get; private set; }
+        // What the icon shows: the drawer open (an arrow) or closed (the menu bars).
+        bool showsOpen;
 
-        public void OnDrawerOpened(Android.Views.View drawerView) => ShowsOpen = true;
+        public void OnDrawerOpened(Android.Views.View drawerView) => showsOpen = true;
 
-        public void OnDrawerClosed(Android.Views.View drawerView) => ShowsOpen = false;
+        public void OnDrawerClosed(Android.Views.View drawerView) => showsOpen = false;
 
         public ActionBarDrawerToggle(Activity activity, DrawerLayout drawerLayout, int openDrawerContentDescRes, int closeDrawerContentDescRes)
         {
