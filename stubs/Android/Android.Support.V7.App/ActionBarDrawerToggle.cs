@@ -1,6 +1,6 @@
 // Stands in for android.support.v7.app.ActionBarDrawerToggle: with a toolbar, its navigation button opens
-// the drawer (PerformNavigationClick is the user's tap); as the drawer's listener it follows whether the
-// drawer is open, which its icon shows.
+// the drawer (PerformNavigationClick is the user's tap); it listens to the drawer, whose state only its
+// icon would show, and nothing is drawn.
 using Android.App;
 using Android.Content.Res;
 using Android.Support.V4.View;
@@ -13,12 +13,11 @@ namespace Android.Support.V7.App
     {
         readonly DrawerLayout drawerLayout;
 
-        // What the icon shows: the drawer open (an arrow) or closed (the menu bars).
-        bool showsOpen;
+        // Android turns the icon between the menu bars and the arrow here; nothing is drawn on the
+        // stand-in, so the drawer's news changes nothing.
+        public void OnDrawerOpened(Android.Views.View drawerView) { }
 
-        public void OnDrawerOpened(Android.Views.View drawerView) => showsOpen = true;
-
-        public void OnDrawerClosed(Android.Views.View drawerView) => showsOpen = false;
+        public void OnDrawerClosed(Android.Views.View drawerView) { }
 
         public ActionBarDrawerToggle(Activity activity, DrawerLayout drawerLayout, int openDrawerContentDescRes, int closeDrawerContentDescRes)
         {
