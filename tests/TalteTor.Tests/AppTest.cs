@@ -23,7 +23,7 @@ namespace TalteTor.Tests
         internal static void Init()
         {
             // the app's Resources/ and Assets/, wherever the build puts the tests
-            Android.Content.Res.Resources.AppFolder = Path.GetFullPath(Path.Combine(SourceFolder(), "..", "..", "001_TalteTor"));
+            Android.Content.Res.Resources.AppFolder = Path.GetFullPath(Path.Combine(SourceFolder(), "..", "..", "TalteTor"));
             var home = Path.Combine(Path.GetTempPath(), "taltetor-tests-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("HOME", home);
             Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.Create);

@@ -1,4 +1,4 @@
-// Stands in for android.content.res.Resources: the app's own resource files under 001_TalteTor/Resources,
+// Stands in for android.content.res.Resources: the app's own resource files under TalteTor/Resources,
 // found by name through the app's Resource class (read by reflection), values chosen by the locale of the
 // configuration (values/, values-<language>/). A resource with no file or value throws NotFoundException.
 using System;
@@ -41,7 +41,7 @@ namespace Android.Content.Res
             }
         }
 
-        /// <summary>The app's folder holding Resources/ and Assets/; by default the 001_TalteTor folder found above the running program.</summary>
+        /// <summary>The app's folder holding Resources/ and Assets/; by default the TalteTor folder found above the running program.</summary>
         public static string AppFolder
         {
             get
@@ -49,9 +49,9 @@ namespace Android.Content.Res
                 if (appFolder != null)
                     return appFolder;
                 for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
-                    if (Directory.Exists(Path.Combine(dir.FullName, "001_TalteTor", "Resources")))
-                        return appFolder = Path.Combine(dir.FullName, "001_TalteTor");
-                throw new DirectoryNotFoundException("No 001_TalteTor/Resources folder above " + AppContext.BaseDirectory);
+                    if (Directory.Exists(Path.Combine(dir.FullName, "TalteTor", "Resources")))
+                        return appFolder = Path.Combine(dir.FullName, "TalteTor");
+                throw new DirectoryNotFoundException("No TalteTor/Resources folder above " + AppContext.BaseDirectory);
             }
             set => appFolder = value;
         }
@@ -292,7 +292,7 @@ namespace Android.Content.Res
         Streaming = 2,
     }
 
-    /// <summary>Stands in for android.content.res.AssetManager: files under 001_TalteTor/Assets.</summary>
+    /// <summary>Stands in for android.content.res.AssetManager: files under TalteTor/Assets.</summary>
     public class AssetManager : Java.Lang.Object
     {
         public Stream Open(string fileName) => File.OpenRead(Path.Combine(Resources.AppFolder, "Assets", fileName));
