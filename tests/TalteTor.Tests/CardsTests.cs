@@ -26,7 +26,7 @@ using DialogButtonType = Android.Support.V7.App.DialogButtonType;
 
 namespace TalteTor.Tests
 {
-    /// <summary>J10, J11 and J12: the cards list, the card editor with the scanner, and the balance checks.</summary>
+    /// <summary>The cards list, the card editor with the scanner, and the balance checks.</summary>
     [Collection("App")]
     public class CardsTests : AppTest
     {

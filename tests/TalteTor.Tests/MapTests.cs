@@ -18,7 +18,7 @@ using DialogButtonType = Android.Support.V7.App.DialogButtonType;
 
 namespace TalteTor.Tests
 {
-    /// <summary>J7, J8 and J9: find way, routes and stops, opened from the drawer of the Trips screen.</summary>
+    /// <summary>Find way, routes and stops, opened from the drawer of the Trips screen.</summary>
     [Collection("App")]
     public class MapTests : AppTest
     {

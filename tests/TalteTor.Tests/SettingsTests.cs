@@ -20,7 +20,7 @@ using MediaColumns = Android.Provider.MediaStore.MediaColumns;
 
 namespace TalteTor.Tests
 {
-    /// <summary>J13, J14 and J15: the settings screen, the about screen and the drawer.</summary>
+    /// <summary>The settings screen, the about screen and the drawer.</summary>
     [Collection("App")]
     public class SettingsTests : AppTest
     {

@@ -11,7 +11,7 @@ using DialogButtonType = Android.Support.V7.App.DialogButtonType;
 
 namespace TalteTor.Tests
 {
-    /// <summary>J1 and J2: the app started through its launcher, against the transit server stand-in.</summary>
+    /// <summary>The app started through its launcher, against the transit server stand-in.</summary>
     [Collection("App")]
     public class StartTests : AppTest
     {

@@ -22,7 +22,7 @@ using DialogButtonType = Android.Support.V7.App.DialogButtonType;
 
 namespace TalteTor.Tests
 {
-    /// <summary>J5 and J6: a trip's alerts from the trip service, and the map that follows an active trip.</summary>
+    /// <summary>A trip's alerts from the trip service, and the map that follows an active trip.</summary>
     [Collection("App")]
     public class TripAlertsTests : AppTest
     {

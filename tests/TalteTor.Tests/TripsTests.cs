@@ -20,7 +20,7 @@ using SearchView = Android.Support.V7.Widget.SearchView;
 
 namespace TalteTor.Tests
 {
-    /// <summary>J3 and J4: the trips list and the trip editor, against the transit server stand-in.</summary>
+    /// <summary>The trips list and the trip editor, against the transit server stand-in.</summary>
     [Collection("App")]
     public class TripsTests : AppTest
     {
