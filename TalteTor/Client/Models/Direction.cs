@@ -111,10 +111,10 @@ namespace TalteTor.Client.Models
 						{
 							// Squared planar distance is enough for ranking and avoids a square
 							// root.
-							var seuqaredDistance = point.SquaredDistance(Segments[i].Points[j]);
-							if (seuqaredDistance < minDistance)
+							var squaredDistance = point.SquaredDistance(Segments[i].Points[j]);
+							if (squaredDistance < minDistance)
 							{
-								minDistance = seuqaredDistance;
+								minDistance = squaredDistance;
 								foundSegmentIndex = i;
 								foundPointIndex = j;
 							}
