@@ -92,7 +92,7 @@ namespace TalteTor.Client.Models
         public static int TextHeight { get; set; }
         public static int TextSelectedHeight { get; set; }
         public static int TextDx { get; set; }
-        public static int TextDxx { get; set; }
+        public static int TextSelectedDx { get; set; }
         public static int TextDy { get; set; }
 
         BitmapDescriptor StopBitmapDescriptor { get; set; }
@@ -351,7 +351,7 @@ namespace TalteTor.Client.Models
             TextHeight = GraphicsUtils.CalculateTextSize("{", TextPaint, true) + (int)(2 * dm);
             TextSelectedHeight = GraphicsUtils.CalculateTextSize("{", TextSelectedPaint, true) + (int)(2 * dm);
             TextDx = (int)(16 * dm);
-            TextDxx = (int)(24 * dm);
+            TextSelectedDx = (int)(24 * dm);
             TextDy = (int)(3 * dm);
 
             // bitmaps
@@ -904,7 +904,7 @@ namespace TalteTor.Client.Models
                     var markerOptions = new MarkerOptions().Anchor(0, 0.5F);
                     StopNameMarker = Map.AddMarker(markerOptions
                                                     .SetPosition(new LatLng(info.Point.Y, info.Point.X))
-                                                    .SetIcon(GraphicsUtils.GenerateTextLabel(info.Name, TextSelectedPaint, WhitePaint, TextSelectedHeight, TextDxx, TextDy)));
+                                                    .SetIcon(GraphicsUtils.GenerateTextLabel(info.Name, TextSelectedPaint, WhitePaint, TextSelectedHeight, TextSelectedDx, TextDy)));
                     StopNameMarker.ZIndex = 119;
                     StopNameMarker.Tag = new StopMarkerInfo() { IsLabel = true, StopId = info.Id };
 
@@ -1384,7 +1384,7 @@ namespace TalteTor.Client.Models
                     {
                         StopNameMarker = Map.AddMarker(labelmarkerOptions
                                                         .SetPosition(new LatLng(info.Point.Y, info.Point.X))
-                                                        .SetIcon(GraphicsUtils.GenerateTextLabel(info.Name, TextSelectedPaint, WhitePaint, TextSelectedHeight, TextDxx, TextDy)));
+                                                        .SetIcon(GraphicsUtils.GenerateTextLabel(info.Name, TextSelectedPaint, WhitePaint, TextSelectedHeight, TextSelectedDx, TextDy)));
                         StopNameMarker.ZIndex = 119;
                     }
 

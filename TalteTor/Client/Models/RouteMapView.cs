@@ -715,7 +715,7 @@ namespace TalteTor.Client.Models
                     // Labels sit at z 21 or 18, one below their stop markers at 22 or 19, so a dot
                     // is drawn over its own label.
                     marker.ZIndex = 21;
-                    marker.SetIcon(GraphicsUtils.GenerateTextLabel(text, RouteMap.TextSelectedPaint, RouteMap.WhitePaint, RouteMap.TextSelectedHeight, RouteMap.TextDxx, RouteMap.TextDy));
+                    marker.SetIcon(GraphicsUtils.GenerateTextLabel(text, RouteMap.TextSelectedPaint, RouteMap.WhitePaint, RouteMap.TextSelectedHeight, RouteMap.TextSelectedDx, RouteMap.TextDy));
                 }
                 else
                 {
