@@ -31,7 +31,7 @@ namespace TalteTor.Client.Models
 		public WayPoint StartPoint { get; set; }
 		public WayPoint EndPoint { get; set; }
 		IFindWayListener Listener { get; set; }
-		public int WayOptionIndex1 { get; set; } = -1;
+		int wayOptionIndex = -1;
 		public List<WayOption> WayOptions { get; set; }
 		public Dictionary<Int32, Route> RouteInfoMap { get; set; }
 		public Dictionary<Int32, String> StopMap { get; set; }
@@ -281,7 +281,7 @@ namespace TalteTor.Client.Models
 			}
 		}
 
-		public Int32 WayOptionIndex { get => WayOptionIndex1; set => WayOptionIndex1 = value; }
+		public Int32 WayOptionIndex { get => wayOptionIndex; set => wayOptionIndex = value; }
 
 		/// <summary>
 		/// Runs the server query and database lookups off the UI thread, then replaces the lists as
