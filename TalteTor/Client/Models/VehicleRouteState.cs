@@ -174,17 +174,17 @@ namespace TalteTor.Client.Models
                                     // Angle between the local route heading and the vehicle
                                     // azimuth: above 120 counts as an error, below 60 removes one,
                                     // and values in between leave the count unchanged.
-                                    double sc = Math.Abs(actualVector.GetAngle() - vehicle.Azimuth);
+                                    double headingDifference = Math.Abs(actualVector.GetAngle() - vehicle.Azimuth);
                                     // Headings either side of north, such as 350 and 10, are 20
                                     // degrees apart, not 340.
-                                    if (sc > 180)
-                                        sc = 360 - sc;
+                                    if (headingDifference > 180)
+                                        headingDifference = 360 - headingDifference;
 
-                                    if (sc > 120)
+                                    if (headingDifference > 120)
                                     {
                                         this.DirectionErrors++;
                                     }
-                                    else if (sc < 60 && this.DirectionErrors > 0)
+                                    else if (headingDifference < 60 && this.DirectionErrors > 0)
                                     {
                                         this.DirectionErrors--;
                                     }
