@@ -423,19 +423,19 @@ namespace TalteTor.Client.Models
                                 // This is the direction turned 90 degrees counterclockwise, so
                                 // every arrow sits on the same side of the line relative to
                                 // travel.
-                                var ortoDir = new Vector2(-normSegmentDir.Y, normSegmentDir.X);
-                                var newMidPoint = midPoint + ortoDir * zoomOffset;
+                                var orthoDir = new Vector2(-normSegmentDir.Y, normSegmentDir.X);
+                                var newMidPoint = midPoint + orthoDir * zoomOffset;
                                 // The 90 degree shift lines the arrow icon up with the segment
                                 // direction. Flat markers rotate with the map, so the bearing
                                 // argument is not needed here.
-                                var a = (float)Extensions.GetAngle(segmentDir) - 90f;
+                                var rotation = (float)Extensions.GetAngle(segmentDir) - 90f;
                                 var markerOptions = new MarkerOptions();
 
                                 markerOptions.Flat(true);
                                 markerOptions
                                     .Anchor(0.5f, 0.5f)
                                     .SetPosition(new LatLng(newMidPoint.Y, newMidPoint.X))
-                                    .SetRotation(a)
+                                    .SetRotation(rotation)
                                     .SetIcon(icon);
 
                                 markers.Add(markerOptions);
@@ -526,8 +526,8 @@ namespace TalteTor.Client.Models
             var layerDrawable = ((LayerDrawable)ContextCompat.GetDrawable(context, Resource.Drawable.route_shape));
             var gradientDrawable = (GradientDrawable)layerDrawable.FindDrawableByLayerId(Resource.Id.ringShape);
 
-            var orange = new Android.Graphics.Color((int)new Android.Graphics.Color(unchecked((int)0xfff44336)));
-            var headOrangeColor = new Android.Graphics.Color((int)new Android.Graphics.Color(unchecked((int)0xff4fc3f7)));
+            var controlColor = new Android.Graphics.Color((int)new Android.Graphics.Color(unchecked((int)0xfff44336)));
+            var controlInvColor = new Android.Graphics.Color((int)new Android.Graphics.Color(unchecked((int)0xff4fc3f7)));
             var whiteColor = RouteMap.WhitePaint.Color;
 
             var routeColor = new Android.Graphics.Color(this.Color);
@@ -546,10 +546,10 @@ namespace TalteTor.Client.Models
             gradientDrawable.SetColor(whiteColor);
             stopBitmapDescriptor = BitmapDescriptorFactory.FromBitmap(GraphicsUtils.DrawableToBitmap(layerDrawable));
 
-            gradientDrawable.SetColor(orange);
+            gradientDrawable.SetColor(controlColor);
             stopControlBitmapDescriptor = BitmapDescriptorFactory.FromBitmap(GraphicsUtils.DrawableToBitmap(layerDrawable));
 
-            gradientDrawable.SetColor(headOrangeColor);
+            gradientDrawable.SetColor(controlInvColor);
             stopControlInvBitmapDescriptor = BitmapDescriptorFactory.FromBitmap(GraphicsUtils.DrawableToBitmap(layerDrawable));
 
 
@@ -571,10 +571,10 @@ namespace TalteTor.Client.Models
             gradientDrawable.SetColor(whiteColor);
             this.stopMiniBitmapDescriptor = BitmapDescriptorFactory.FromBitmap(GraphicsUtils.DrawableToBitmap(layerDrawable));
 
-            gradientDrawable.SetColor(orange);
+            gradientDrawable.SetColor(controlColor);
             stopControlMiniBitmapDescriptor = BitmapDescriptorFactory.FromBitmap(GraphicsUtils.DrawableToBitmap(layerDrawable));
 
-            gradientDrawable.SetColor(headOrangeColor);
+            gradientDrawable.SetColor(controlInvColor);
             stopControlMiniInvBitmapDescriptor = BitmapDescriptorFactory.FromBitmap(GraphicsUtils.DrawableToBitmap(layerDrawable));
 
 
@@ -592,10 +592,10 @@ namespace TalteTor.Client.Models
             gradientDrawable.SetColor(whiteColor);
             stopSelectedBitmapDescriptor = BitmapDescriptorFactory.FromBitmap(GraphicsUtils.DrawableToBitmap(layerDrawable));
 
-            gradientDrawable.SetColor(orange);
+            gradientDrawable.SetColor(controlColor);
             stopControlSelectedBitmapDescriptor = BitmapDescriptorFactory.FromBitmap(GraphicsUtils.DrawableToBitmap(layerDrawable));
 
-            gradientDrawable.SetColor(headOrangeColor);
+            gradientDrawable.SetColor(controlInvColor);
             this.stopControlSelectedInvBitmapDescriptor = BitmapDescriptorFactory.FromBitmap(GraphicsUtils.DrawableToBitmap(layerDrawable));
 
 
