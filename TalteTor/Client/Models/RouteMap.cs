@@ -391,7 +391,7 @@ namespace TalteTor.Client.Models
                 ResetRouteStates();
 
                 GrayPaint = new Paint() { Color = Color.Gray };
-                GrayPaint.SetColorFilter(new LightingColorFilter((int)GrayPaint.Color, 1));
+                GrayPaint.SetColorFilter(new LightingColorFilter(GrayPaint.Color, 1));
                 Color grayColor = Color.Gray;
                 grayColor.A = 128;
                 AuxLineColor = grayColor.ToArgb();
@@ -520,7 +520,7 @@ namespace TalteTor.Client.Models
                 Paint paint = new Paint() { Color = new Color(color), TextSize = vehicleTextSize };
                 // LightingColorFilter with the color as multiplier and 1 as additive tints the
                 // drawn bitmaps toward that color.
-                paint.SetColorFilter(new LightingColorFilter((int)paint.Color, 1));
+                paint.SetColorFilter(new LightingColorFilter(paint.Color, 1));
                 paint.SetTypeface(Typeface.DefaultBold);
 
                 // 2. Gray if stationary

@@ -109,7 +109,7 @@ namespace TalteTor.Client.Models
                     {
                         Color = new Android.Graphics.Color(route.Color)
                     };
-                    Paint.SetColorFilter(new LightingColorFilter((int)Paint.Color, 1));
+                    Paint.SetColorFilter(new LightingColorFilter(Paint.Color, 1));
 
                     Stops = new List<List<StopLocalized>>();
                     LineOptions = new List<PolylineOptions>();
@@ -262,7 +262,7 @@ namespace TalteTor.Client.Models
                     Type = route.Type;
                     Direction = optionItem.Direction;
                     Paint = new Paint() { Color = new Android.Graphics.Color(route.Color) };
-                    Paint.SetColorFilter(new LightingColorFilter((int)Paint.Color, 1));
+                    Paint.SetColorFilter(new LightingColorFilter(Paint.Color, 1));
                     Stops = new List<List<StopLocalized>>()
                     {
                         new List<StopLocalized>(),
@@ -526,8 +526,8 @@ namespace TalteTor.Client.Models
             var layerDrawable = ((LayerDrawable)ContextCompat.GetDrawable(context, Resource.Drawable.route_shape));
             var gradientDrawable = (GradientDrawable)layerDrawable.FindDrawableByLayerId(Resource.Id.ringShape);
 
-            var controlColor = new Android.Graphics.Color((int)new Android.Graphics.Color(unchecked((int)0xfff44336)));
-            var controlInvColor = new Android.Graphics.Color((int)new Android.Graphics.Color(unchecked((int)0xff4fc3f7)));
+            var controlColor = new Android.Graphics.Color(unchecked((int)0xfff44336));
+            var controlInvColor = new Android.Graphics.Color(unchecked((int)0xff4fc3f7));
             var whiteColor = RouteMap.WhitePaint.Color;
 
             var routeColor = new Android.Graphics.Color(this.Color);
