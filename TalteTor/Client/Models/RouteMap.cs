@@ -172,15 +172,13 @@ namespace TalteTor.Client.Models
 
         public void MoveCamera(CameraPosition cameraPosition)
         {
-            var newCameraUpdate = CameraUpdateFactory.NewCameraPosition(cameraPosition);
-            Map.AnimateCamera(newCameraUpdate);
+            Map.AnimateCamera(CameraUpdateFactory.NewCameraPosition(cameraPosition));
         }
 
         public void MoveCamera(LatLng position, float zoom = 0)
         {
             // A zoom of 0 or below means keep the current camera zoom.
-            var newCameraPositionBuilder = CameraPosition.InvokeBuilder().Target(position).Zoom(zoom > 0 ? zoom : Map.CameraPosition.Zoom);
-            MoveCamera(newCameraPositionBuilder.Build());
+            MoveCamera(CameraPosition.InvokeBuilder().Target(position).Zoom(zoom > 0 ? zoom : Map.CameraPosition.Zoom).Build());
         }
 
         public void InitMap(GoogleMap googleMap, Context context, MAP_TYPE mapType, CameraPosition cameraPosition = null)
@@ -1187,8 +1185,7 @@ namespace TalteTor.Client.Models
                                 {
                                     marker.Position = vehicle.Location.ToLatLng();
 
-                                    var drawable = GetVehicleIcon(vehicle, (RouteType)route.Type, route.Color, (int)Map.CameraPosition.Bearing);
-                                    marker.SetIcon(drawable);
+                                    marker.SetIcon(GetVehicleIcon(vehicle, (RouteType)route.Type, route.Color, (int)Map.CameraPosition.Bearing));
                                 }
                                 // Existing markers are hidden rather than removed so they can be
                                 // reused when the vehicle reappears.
@@ -1200,8 +1197,7 @@ namespace TalteTor.Client.Models
                                 markerOptions.Anchor(0.5F, 0.5F);
                                 markerOptions.SetPosition(vehicle.Location.ToLatLng());
 
-                                var drawable = GetVehicleIcon(vehicle, (RouteType)route.Type, route.Color, (int)Map.CameraPosition.Bearing);
-                                markerOptions.SetIcon(drawable);
+                                markerOptions.SetIcon(GetVehicleIcon(vehicle, (RouteType)route.Type, route.Color, (int)Map.CameraPosition.Bearing));
 
                                 marker = Map.AddMarker(markerOptions);
                                 marker.ZIndex = 23;

@@ -484,9 +484,7 @@ namespace TalteTor.Client.Models
                 };
             }
 
-            var stop = this.Stops[Direction].FirstOrDefault(s => s.Id == id);
-
-            return stop;
+            return this.Stops[Direction].FirstOrDefault(s => s.Id == id);
         }
 
         /// <summary>
@@ -818,8 +816,7 @@ namespace TalteTor.Client.Models
 
         public void RedrawStop(RouteMap map, int id)
         {
-            var stop = GetStop(id);
-            this.RedrawStop(map, stop);
+            this.RedrawStop(map, GetStop(id));
         }
 
         public void RedrawStop(RouteMap map, StopLocalized stop)
