@@ -792,8 +792,6 @@ namespace TalteTor.Client.Models
                 {
                     if (isControlStop)
                     {
-                        isControlStop = true;
-
                         var inv = ColorSwatch.Instance.IsReddish(Color);
 
                         if (isSelected)
