@@ -1052,9 +1052,9 @@ namespace TalteTor.Client.Models
                 bool found = true;
                 foreach (RouteMapView route in Routes)
                 {
-                    foreach (List<StopLocalized> i in route.Stops)
+                    foreach (List<StopLocalized> stops in route.Stops)
                     {
-                        if (i.Any(s => s.Id == key))
+                        if (stops.Any(s => s.Id == key))
                         {
                             found = false;
                             break;
