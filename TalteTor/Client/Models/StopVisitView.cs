@@ -45,9 +45,9 @@ namespace TalteTor.Client.Models
             dest.WriteString(this.RouteNames);
 
             dest.WriteInt(RouteIds.Count);
-            foreach (int idx in this.RouteIds)
+            foreach (int routeId in this.RouteIds)
             {
-                dest.WriteInt(idx);
+                dest.WriteInt(routeId);
             }
         }
 
@@ -78,9 +78,9 @@ namespace TalteTor.Client.Models
             stop.RouteNames = source.ReadString();
 
             // Count prefix written by WriteToParcel.
-            int stopSize = source.ReadInt();
+            int routeCount = source.ReadInt();
 
-            for (var i = 0; i < stopSize; i++)
+            for (var i = 0; i < routeCount; i++)
             {
                 // Goes through AddRoute, so duplicate ids in the parcel are dropped.
                 stop.AddRoute(source.ReadInt());
