@@ -102,7 +102,7 @@ namespace TalteTor.Client.Models
 
         Circle StopRangeCircle { get; set; }
 
-        // Cnstructor
+        // Constructor
         public RouteMap(Context context, MAP_MODE mapMode = MAP_MODE.ROUTE)
         {
             Context = context;
@@ -1222,7 +1222,7 @@ namespace TalteTor.Client.Models
 
         #endregion
 
-        #region Find Wau
+        #region Find Way
 
         public void ClearWayPoints()
         {
