@@ -1,5 +1,6 @@
 using Android.App;
 using Android.Content;
+using TalteTor.Client.Models;
 using TalteTor.Services;
 
 namespace TalteTor.BroadcastReceivers
@@ -16,7 +17,7 @@ namespace TalteTor.BroadcastReceivers
 
                 // The card check is rescheduled only when setting 12, which defaults to 2, is
                 // above zero.
-                if (App.LoadIntSetting(12, 2) > 0)
+                if (App.LoadIntSetting((int)Setting.KEYS.CHECK_BALANCE_TIMES_A_DAY, 2) > 0)
                 {
                     CardService.RescheduleCheck(context, 5);
                 }

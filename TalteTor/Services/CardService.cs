@@ -37,7 +37,7 @@ namespace TalteTor.Services
         {
             // The language is loaded here because the notification text and the alert strings come
             // from LocalizedContext.
-            App.Language = (LANGUAGE)App.LoadIntSetting(1, (int)LANGUAGE.NOT_SET);
+            App.Language = (LANGUAGE)App.LoadIntSetting((int)Setting.KEYS.LANGUAGE, (int)LANGUAGE.NOT_SET);
             // Recreate the context with the selected culture
             LocalizedContext = LocaleManager.UpdateResources(this.BaseContext, App.Language.ToLocaleString());
 
