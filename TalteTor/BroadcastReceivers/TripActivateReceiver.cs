@@ -28,7 +28,7 @@ namespace TalteTor.BroadcastReceivers
 
                     // From API 26 a background start must use StartForegroundService, and the
                     // service must then call StartForeground promptly.
-                    if ((int)Build.VERSION.SdkInt >= 26)
+                    if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
                     {
                         context.StartForegroundService(i);
                     }

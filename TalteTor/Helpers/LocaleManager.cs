@@ -24,7 +24,7 @@ namespace TalteTor.Helpers
                 Configuration configuration = context.Resources.Configuration;
                 // Configuration.Locales only exists from API 24 (N); older versions have the
                 // single Locale field.
-                if ((int)Android.OS.Build.VERSION.SdkInt < (int)Android.OS.BuildVersionCodes.N)
+                if (Android.OS.Build.VERSION.SdkInt < Android.OS.BuildVersionCodes.N)
                 {
                     return configuration.Locale;
                 }
@@ -85,7 +85,7 @@ namespace TalteTor.Helpers
 
                 // CreateConfigurationContext is only available from API 17; below that, only the
                 // deprecated in-place update exists.
-                if ((int)Android.OS.Build.VERSION.SdkInt >= (int)Android.OS.BuildVersionCodes.JellyBeanMr1)
+                if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.JellyBeanMr1)
                 {
                     config.SetLocale(locale);
                     context = context.CreateConfigurationContext(config);

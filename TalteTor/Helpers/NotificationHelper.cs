@@ -171,7 +171,7 @@ namespace TalteTor.Helpers
 		/// </summary>
 		private static string CreateNotificationChannel(Context context, string channelId, string channelName)
 		{
-			if ((int)Build.VERSION.SdkInt >= 26)
+			if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
 			{
 				var channel = new NotificationChannel(channelId, channelName, NotificationImportance.Low);
 				channel.LockscreenVisibility = NotificationVisibility.Private;

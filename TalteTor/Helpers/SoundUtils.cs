@@ -46,7 +46,7 @@ namespace TalteTor.Helpers
 		{
 			Vibrator vibration;
 			vibration = (Vibrator)context.GetSystemService(Context.VibratorService);
-			if((int)Build.VERSION.SdkInt >= 26)
+			if(Build.VERSION.SdkInt >= BuildVersionCodes.O)
 			{
 				// 500 ms one-shot; an amplitude of -1 is VibrationEffect.DEFAULT_AMPLITUDE.
 				vibration.Vibrate(Android.OS.VibrationEffect.CreateOneShot(500, -1));

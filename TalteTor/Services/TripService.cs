@@ -909,11 +909,11 @@ namespace TalteTor.Services
                 {
                     // From API 23, SetAndAllowWhileIdle lets the alarm fire in Doze. SetExact is
                     // used from API 21, and plain Set below that.
-                    if ((int)Build.VERSION.SdkInt >= (int)BuildVersionCodes.M)
+                    if (Build.VERSION.SdkInt >= BuildVersionCodes.M)
                     {
                         alarmManager.SetAndAllowWhileIdle(AlarmType.RtcWakeup, time, tripPendingIntent);
                     }
-                    else if ((int)Build.VERSION.SdkInt >= (int)BuildVersionCodes.Lollipop)
+                    else if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
                     {
                         alarmManager.SetExact(AlarmType.RtcWakeup, time, tripPendingIntent);
                     }

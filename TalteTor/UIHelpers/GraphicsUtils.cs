@@ -122,7 +122,7 @@ namespace TalteTor.UIHelpers
 			int left = 10;
 			// Below API 17, compound padding includes the button drawable, so 10 px is subtracted
 			// from it instead of using a fixed 10.
-			if ((int)Android.OS.Build.VERSION.SdkInt < 17)
+			if (Android.OS.Build.VERSION.SdkInt < Android.OS.BuildVersionCodes.JellyBeanMr1)
 			{
 				left = radio.CompoundPaddingLeft;
 				if (left > 10)
