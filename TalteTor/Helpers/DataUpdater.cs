@@ -53,7 +53,7 @@ namespace TalteTor.Helpers
                     // This one list collects deleted ids for routes, stops, providers, vehicles
                     // and plans in turn. It must be cleared after each use, or ids from one kind
                     // would be deleted from the next kind's table.
-                    var deleteRoutes = new List<int>();
+                    var deletedIds = new List<int>();
 
                     var tRoutes = manager.GetRoutes(timestamp);
                     if (tRoutes != null)
@@ -62,7 +62,7 @@ namespace TalteTor.Helpers
                         {
                             if (route.Deleted)
                             {
-                                deleteRoutes.Add(route.Id);
+                                deletedIds.Add(route.Id);
                             }
                             else
                             {
@@ -71,16 +71,16 @@ namespace TalteTor.Helpers
                         }
                     }
 
-                    if (deleteRoutes.Count > 0)
+                    if (deletedIds.Count > 0)
                     {
                         // remove deleted routes
-                        DatabaseRepository.Instance.DeleteRoutes(deleteRoutes);
+                        DatabaseRepository.Instance.DeleteRoutes(deletedIds);
                         // Stubs share ids with their routes and must be removed together with
                         // them, or a deleted route would still appear in stub-based lists.
-                        DatabaseRepository.Instance.DeleteRouteStubs(deleteRoutes);
+                        DatabaseRepository.Instance.DeleteRouteStubs(deletedIds);
 
                         // reset list
-                        deleteRoutes.Clear();
+                        deletedIds.Clear();
                     }
 
 
@@ -184,7 +184,7 @@ namespace TalteTor.Helpers
                         {
                             if (stop.Deleted)
                             {
-                                deleteRoutes.Add(stop.Id);
+                                deletedIds.Add(stop.Id);
                             }
                             else
                             {
@@ -194,10 +194,10 @@ namespace TalteTor.Helpers
 
                         // Stop deletes run before upserts, so a stop that is both deleted and
                         // re-sent in one batch ends up stored.
-                        if (deleteRoutes.Count > 0)
+                        if (deletedIds.Count > 0)
                         {
-                            DatabaseRepository.Instance.DeleteStops(deleteRoutes);
-                            deleteRoutes.Clear();
+                            DatabaseRepository.Instance.DeleteStops(deletedIds);
+                            deletedIds.Clear();
                         }
 
                         if (stops.Count > 0)
@@ -232,7 +232,7 @@ namespace TalteTor.Helpers
                         {
                             if (provider.Deleted)
                             {
-                                deleteRoutes.Add(provider.Id);
+                                deletedIds.Add(provider.Id);
                             }
                             else
                             {
@@ -240,10 +240,10 @@ namespace TalteTor.Helpers
                             }
                         }
 
-                        if (deleteRoutes.Count > 0)
+                        if (deletedIds.Count > 0)
                         {
-                            DatabaseRepository.Instance.DeleteProviders(deleteRoutes);
-                            deleteRoutes.Clear();
+                            DatabaseRepository.Instance.DeleteProviders(deletedIds);
+                            deletedIds.Clear();
                         }
 
                         if (providers.Count > 0)
@@ -266,7 +266,7 @@ namespace TalteTor.Helpers
                         {
                             if (vehicle.Deleted)
                             {
-                                deleteRoutes.Add(vehicle.Id);
+                                deletedIds.Add(vehicle.Id);
                             }
                             else
                             {
@@ -274,10 +274,10 @@ namespace TalteTor.Helpers
                             }
                         }
 
-                        if (deleteRoutes.Count > 0)
+                        if (deletedIds.Count > 0)
                         {
-                            DatabaseRepository.Instance.DeleteVehicles(deleteRoutes);
-                            deleteRoutes.Clear();
+                            DatabaseRepository.Instance.DeleteVehicles(deletedIds);
+                            deletedIds.Clear();
                         }
 
                         if (vehicles.Count > 0)
@@ -301,7 +301,7 @@ namespace TalteTor.Helpers
                         {
                             if (plan.Deleted)
                             {
-                                deleteRoutes.Add(plan.RouteId);
+                                deletedIds.Add(plan.RouteId);
                             }
                             else
                             {
@@ -310,9 +310,9 @@ namespace TalteTor.Helpers
                         }
 
                         // This is the last use of the shared list, so it is not cleared here.
-                        if (deleteRoutes.Count > 0)
+                        if (deletedIds.Count > 0)
                         {
-                            DatabaseRepository.Instance.DeleteRoutePlans(deleteRoutes);
+                            DatabaseRepository.Instance.DeleteRoutePlans(deletedIds);
                         }
 
                         if (plans.Count > 0)
