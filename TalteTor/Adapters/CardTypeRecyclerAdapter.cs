@@ -54,9 +54,9 @@ namespace TalteTor.Adapters
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
         {
             // Types without their own colour reuse the first colour.
-            var type = Colors.Count > position ? Colors[position] : Colors[0];
+            var color = Colors.Count > position ? Colors[position] : Colors[0];
             CardTypeViewHolder view = holder as CardTypeViewHolder;
-            (view.ColorImageView.Background as GradientDrawable).SetColor(type);
+            (view.ColorImageView.Background as GradientDrawable).SetColor(color);
             if (position == SelectedIndex)
             {
                 view.ColorImageView.SetImageDrawable(ContextCompat.GetDrawable(Context, Resource.Mipmap.ic_done_white_24dp));

@@ -86,12 +86,12 @@ namespace TalteTor.Adapters
                 view.CaptionView.Text = settingView.Caption;
                 view.CaptionView.SetCompoundDrawablesWithIntrinsicBounds(settingView.IconId, 0, 0, 0);
 
-                int colorId;
+                int color;
                 // The value is a packed ARGB integer; unparsable values fall back to
                 // iconColorDark.
-                if (int.TryParse(settingView.Value, out colorId))
+                if (int.TryParse(settingView.Value, out color))
                 {
-                    (view.ValueView.Background as GradientDrawable).SetColor(new Android.Graphics.Color(colorId));
+                    (view.ValueView.Background as GradientDrawable).SetColor(new Android.Graphics.Color(color));
                 }
                 else
                 {

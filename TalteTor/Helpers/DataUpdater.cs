@@ -107,11 +107,11 @@ namespace TalteTor.Helpers
 
                                 foreach (var trip in trips)
                                 {
-                                    foreach (var routeIds in trip.RouteIds)
+                                    foreach (var tripRoute in trip.RouteIds)
                                     {
-                                        if (!tripRouteIds.Contains(routeIds.Id))
+                                        if (!tripRouteIds.Contains(tripRoute.Id))
                                         {
-                                            tripRouteIds.Add(routeIds.Id);
+                                            tripRouteIds.Add(tripRoute.Id);
                                         }
                                     }
                                 }

@@ -444,8 +444,8 @@ namespace TalteTor.Services
             {
                 try
                 {
-                    string serverTime;
-                    List<State> states = commManager.GetLocations(routeIds, locationSince, routeStatusSince, out serverTime);
+                    string error;
+                    List<State> states = commManager.GetLocations(routeIds, locationSince, routeStatusSince, out error);
                     if (states != null)
                     {
                         long maxTime = DateTime.UtcNow.Ticks;
