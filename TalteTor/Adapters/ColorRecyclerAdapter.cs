@@ -43,10 +43,10 @@ namespace TalteTor.Adapters
         {
             ImageView imgView = new ImageView(parent.Context);
             int dimension = (int)Context.Resources.GetDimension(Resource.Dimension.color_item_form_size);
-            var layoutPrams = new LinearLayout.LayoutParams(dimension, dimension);
+            var layoutParams = new LinearLayout.LayoutParams(dimension, dimension);
             // Margins are raw pixels, not dp.
-            layoutPrams.SetMargins(8, 8, 8, 8);
-            imgView.LayoutParameters = layoutPrams;
+            layoutParams.SetMargins(8, 8, 8, 8);
+            imgView.LayoutParameters = layoutParams;
 
             // Mutated, so each circle keeps the colour it is bound to.
             Drawable drawable = ContextCompat.GetDrawable(Context, Resource.Drawable.circle_shape).Mutate();

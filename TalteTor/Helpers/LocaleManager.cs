@@ -7,11 +7,11 @@ namespace TalteTor.Helpers
 {
     public class LocaleManager
     {
-        public static bool IsLanguageSet(Context context, string langugage)
+        public static bool IsLanguageSet(Context context, string language)
         {
             if (context != null)
             {
-                return GetLocale(context)?.Language == langugage;
+                return GetLocale(context)?.Language == language;
             }
 
             return false;
