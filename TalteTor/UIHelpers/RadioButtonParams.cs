@@ -28,10 +28,11 @@ namespace TalteTor.UIHelpers
 		/// </summary>
 		public static RadioButtonParams Get(Context context)
 		{
-			TextView temp = new TextView(context);
-			temp.Text = "000";
-			temp.TextSize = TextSize;
-			temp.Measure(0, 0);	var minTextWidth = temp.MeasuredWidth;
+			TextView textView = new TextView(context);
+			textView.Text = "000";
+			textView.TextSize = TextSize;
+			textView.Measure(0, 0);
+			var minTextWidth = textView.MeasuredWidth;
 
 			return new RadioButtonParams
 			{
