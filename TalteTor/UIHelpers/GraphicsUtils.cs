@@ -137,7 +137,7 @@ namespace TalteTor.UIHelpers
 
 		public static int DpToPixels(Android.Content.Context context, int dp)
 		{
-			return (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, (float)dp, context.Resources.DisplayMetrics);
+			return (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, dp, context.Resources.DisplayMetrics);
 		}
 	}
 }
