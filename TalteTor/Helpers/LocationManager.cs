@@ -137,7 +137,7 @@ namespace TalteTor.Helpers
 		{
 			if (locationListener != null && location != null)
 			{
-				var update = location.Provider == "gps" || lastLocation == null;
+				var update = location.Provider == Android.Locations.LocationManager.GpsProvider || lastLocation == null;
 
 				if (!update)
 				{
