@@ -173,7 +173,7 @@ namespace TalteTor.Helpers
 
         public static Route ToRoute(this RouteView route)
         {
-            var r = new Route
+            return new Route
             {
                 Id = route.Id,
                 Name = route.Name ?? string.Empty,
@@ -192,8 +192,6 @@ namespace TalteTor.Helpers
                     }
                 }
             };
-
-            return r;
         }
 
         public static RouteView ToRouteView(this Route route, Dictionary<int, string> stopMap = null)
@@ -237,7 +235,7 @@ namespace TalteTor.Helpers
 
         public static RouteView ToRouteView(this RouteStub route)
         {
-            var r = new RouteView
+            return new RouteView
             {
                 Id = route.Id,
                 Name = route.Name ?? string.Empty,
@@ -255,8 +253,6 @@ namespace TalteTor.Helpers
                     }
                 }
             };
-
-            return r;
         }
 
 

@@ -122,23 +122,19 @@ namespace TalteTor.Helpers
 			// user's settings for it.
 			var channelId = CreateNotificationChannel(context, "CardServiceId", "Card Service");
 
-			Notification notification = new NotificationCompat.Builder(context, channelId).SetSmallIcon(Resource.Drawable.card_transp_054)
+			return new NotificationCompat.Builder(context, channelId).SetSmallIcon(Resource.Drawable.card_transp_054)
                                                                .SetContentTitle(sTitle)
                                                                .Build();
-
-            return notification;
         }
 
         public static Notification GetTripServiceNotification(Context context)
         {
 			var channelId = CreateNotificationChannel(context, "TripServiceId", "Trip Service");
 
-			Notification notification = new NotificationCompat.Builder(context, channelId)
+			return new NotificationCompat.Builder(context, channelId)
                                                                .SetSmallIcon(Resource.Mipmap.bus)
                                                                .SetContentTitle("TalteTor")
                                                                .Build();
-
-            return notification;
         }
 
 		public static Notification GetTripServiceNotification(Context context, int id, string name)
@@ -154,14 +150,12 @@ namespace TalteTor.Helpers
             var pIntent = PendingIntent.GetActivity(context, 0, intent, PendingIntentFlags.UpdateCurrent);
 
 			var channelId = CreateNotificationChannel(context, "TripServiceId", "Trip Service");
-			Notification notification = new NotificationCompat.Builder(context, channelId)
+			return new NotificationCompat.Builder(context, channelId)
                                                                 .SetSmallIcon(Resource.Mipmap.bus)
                                                                 .SetContentTitle(sMessage)
                                                                 .SetContentText(context.Resources.GetString(Resource.String.lblRouteFinishedConfirm))
                                                                 .SetContentIntent(pIntent)
 																.Build();
-
-            return notification;
         }
 
 		/// <summary>
