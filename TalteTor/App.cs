@@ -108,25 +108,25 @@ namespace TalteTor
                 List<Setting> settings = DatabaseRepository.Instance.GetSettings();
                 if (settings != null && settings.Count > 0)
                 {
-                    Setting lang = settings.SingleOrDefault(s => s.Id == 1);
+                    Setting lang = settings.SingleOrDefault(s => s.Id == (int)Setting.KEYS.LANGUAGE);
                     if (lang != null)
                     {
                         Language = (LANGUAGE)lang.IntValue;
                     }
 
-                    Setting mapType = settings.SingleOrDefault(s => s.Id == 2);
+                    Setting mapType = settings.SingleOrDefault(s => s.Id == (int)Setting.KEYS.MAP_TYPE);
                     if(mapType != null)
                     {
                         MapType = (MAP_TYPE)mapType.IntValue;
                     }
 
-                    Setting locationColor = settings.SingleOrDefault(s => s.Id == 10);
+                    Setting locationColor = settings.SingleOrDefault(s => s.Id == (int)Setting.KEYS.LOCATION_COLOR);
                     if (locationColor != null)
                     {
                         LocationColor = locationColor.IntValue;
                     }
 
-                    Setting notificationType = settings.SingleOrDefault(s => s.Id == 5);
+                    Setting notificationType = settings.SingleOrDefault(s => s.Id == (int)Setting.KEYS.NOTIFICATION_TYPE);
                     if(notificationType != null)
                     {
                         NotificationType = (NOTIFICATION_TYPE)notificationType.IntValue;
@@ -136,55 +136,55 @@ namespace TalteTor
                         NotificationType = NOTIFICATION_TYPE.STANDARD;
                     }
 
-                    Setting notificationUri = settings.SingleOrDefault(s => s.Id == 7);
+                    Setting notificationUri = settings.SingleOrDefault(s => s.Id == (int)Setting.KEYS.CUSTOM_NOTIFICATION_URI);
                     if(notificationUri != null)
                     {
                         NotificationUri = notificationUri.StringValue;
                     }
 
-                    Setting notificationFileName = settings.SingleOrDefault(s => s.Id == 6);
+                    Setting notificationFileName = settings.SingleOrDefault(s => s.Id == (int)Setting.KEYS.CUSTOM_NOTIFICATION_FILE_NAME);
                     if (notificationFileName != null)
                     {
                         NotificationFileName = notificationFileName.StringValue;
                     }
 
-                    Setting notificationVolume = settings.SingleOrDefault(s => s.Id == 4);
+                    Setting notificationVolume = settings.SingleOrDefault(s => s.Id == (int)Setting.KEYS.NOTIFICATION_VOLUME);
                     if (notificationVolume != null)
                     {
                         NotificationVolume = notificationVolume.IntValue;
                     }
 
-                    Setting referenceRouteDisplayVehicles = settings.SingleOrDefault(s => s.Id == 8);
+                    Setting referenceRouteDisplayVehicles = settings.SingleOrDefault(s => s.Id == (int)Setting.KEYS.REFERENCE_ROUTE_DISPLAY_VEHICLES);
                     if (referenceRouteDisplayVehicles != null)
                     {
                         ReferenceRouteDisplayVehicles = referenceRouteDisplayVehicles.IntValue > 0;
                     }
 
-                    Setting displayStopNames = settings.SingleOrDefault(s => s.Id == 9);
+                    Setting displayStopNames = settings.SingleOrDefault(s => s.Id == (int)Setting.KEYS.REFERENCE_ROUTE_DISPLAY_STOP_NAMES);
                     if (displayStopNames != null)
                     {
                         ReferenceRouteDisplayStopNames = displayStopNames.IntValue > 0;
                     }
 
-                    Setting stopRouteDisplayVehicles = settings.SingleOrDefault(s => s.Id == 11);
+                    Setting stopRouteDisplayVehicles = settings.SingleOrDefault(s => s.Id == (int)Setting.KEYS.STOP_ROUTE_DISPLAY_VEHICLES);
                     if (stopRouteDisplayVehicles != null)
                     {
                         StopRouteDisplayVehicles = stopRouteDisplayVehicles.IntValue > 0;
                     }
 
-					Setting checkBalance = settings.SingleOrDefault(s => s.Id == 12);
+					Setting checkBalance = settings.SingleOrDefault(s => s.Id == (int)Setting.KEYS.CHECK_BALANCE_TIMES_A_DAY);
 					if (checkBalance != null)
 					{
                         CheckBalanceTimesADay = checkBalance.IntValue;
 					}
 
-                    Setting displayBothDir = settings.SingleOrDefault(s => s.Id == 13);
+                    Setting displayBothDir = settings.SingleOrDefault(s => s.Id == (int)Setting.KEYS.DISPLAY_VEHICLES_IN_BOTH_DIRECTIONS);
                     if (displayBothDir != null)
                     {
                         DisplayVehiclesInBothDirections = displayBothDir.IntValue > 0;
                     }
 
-                    Setting stopRouteLinksUpdate = settings.SingleOrDefault(s => s.Id == 19);
+                    Setting stopRouteLinksUpdate = settings.SingleOrDefault(s => s.Id == (int)Setting.KEYS.STOP_ROUTE_LINKS_UPDATE_REQUIRED);
                     if (stopRouteLinksUpdate != null)
                     {
                         StopRouteLinksUpdateRequired = stopRouteLinksUpdate.IntValue > 0;

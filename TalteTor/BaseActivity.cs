@@ -4,6 +4,7 @@ using Android.Content.PM;
 using Android.OS;
 using Android.Support.V4.App;
 using Android.Support.V7.App;
+using TalteTor.Client.Models;
 using TalteTor.Fragments;
 using TalteTor.Helpers;
 using TalteTor.Interfaces;
@@ -184,7 +185,7 @@ namespace TalteTor
         {
           // The language applies to the session either way, but it is stored as a preference only
           // when the user confirmed.
-          App.SaveSetting(1, (int)App.Language);
+          App.SaveSetting((int)Setting.KEYS.LANGUAGE, (int)App.Language);
         }
       }
     }

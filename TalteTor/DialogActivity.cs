@@ -85,7 +85,7 @@ namespace TalteTor
                 {
                     // The setting with Id 1 holds the language as an int. More than one such entry
                     // throws, which the catch below traces.
-                    var languageSetting = settings.SingleOrDefault(s => s.Id == 1);
+                    var languageSetting = settings.SingleOrDefault(s => s.Id == (int)Setting.KEYS.LANGUAGE);
                     if (languageSetting != null)
                     {
                         var language = (LANGUAGE)(languageSetting.IntValue);
