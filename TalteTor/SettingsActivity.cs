@@ -177,7 +177,7 @@ namespace TalteTor
             bool newVal;
             // The switch row stores its state as a bool string; it is saved as 1 or 0 only when it
             // differs from the current setting.
-            if (bool.TryParse(Adapter.GetItem(6).Value, out newVal) && newVal != App.DisplayVehiclesInBothDirections)
+            if (bool.TryParse(Adapter.GetItem(SELECT_DISPLAY_ALL_VEHICLES_VALUE).Value, out newVal) && newVal != App.DisplayVehiclesInBothDirections)
             {
                 App.DisplayVehiclesInBothDirections = newVal;
                 App.SaveSettingAsync((int)Setting.KEYS.DISPLAY_VEHICLES_IN_BOTH_DIRECTIONS, newVal ? 1 : 0);
@@ -187,7 +187,7 @@ namespace TalteTor
         void CheckVolumeSetting()
         {
             int newVolume;
-            if (int.TryParse(Adapter.GetItem(5).Value, out newVolume) && newVolume != App.NotificationVolume)
+            if (int.TryParse(Adapter.GetItem(SELECT_NOTIFICATION_VOLUME_VALUE).Value, out newVolume) && newVolume != App.NotificationVolume)
             {
                 App.NotificationVolume = newVolume;
                 App.SaveSettingAsync((int)Setting.KEYS.NOTIFICATION_VOLUME, newVolume);
@@ -237,9 +237,9 @@ namespace TalteTor
             App.LocationColor = color;
             App.SaveSettingAsync((int)Setting.KEYS.LOCATION_COLOR, color);
 
-            if (2 < Adapter.ItemCount)
+            if (SELECT_LOCATION_COLOR_DIALOG < Adapter.ItemCount)
             {
-                Adapter.GetItem(2).Value = color.ToString();
+                Adapter.GetItem(SELECT_LOCATION_COLOR_DIALOG).Value = color.ToString();
                 Adapter.NotifyDataSetChanged();
             }
         }
@@ -342,7 +342,7 @@ namespace TalteTor
                             int volume;
                             // The unsaved seek bar value is used for the preview; if it cannot be
                             // parsed, 100 is used.
-                            if (!int.TryParse(Adapter.GetItem(5).Value, out volume))
+                            if (!int.TryParse(Adapter.GetItem(SELECT_NOTIFICATION_VOLUME_VALUE).Value, out volume))
                                 volume = 100;
 
                             SoundUtils.PlayNotification(this, App.NotificationType, App.NotificationUri, volume, false);
@@ -441,7 +441,7 @@ namespace TalteTor
                     App.SaveSettingAsync((int)Setting.KEYS.CUSTOM_NOTIFICATION_URI, App.NotificationUri);
                     App.SaveSettingAsync((int)Setting.KEYS.CUSTOM_NOTIFICATION_FILE_NAME, App.NotificationFileName);
 
-                    var item = 4 < Adapter.ItemCount ? Adapter.GetItem(4) : null;
+                    var item = SELECT_NOTIFICATION_TYPE_DIALOG < Adapter.ItemCount ? Adapter.GetItem(SELECT_NOTIFICATION_TYPE_DIALOG) : null;
                     if (null != item)
                     {
                         item.Value = App.NotificationFileName;
