@@ -425,7 +425,7 @@ namespace TalteTor
 
         protected override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)
         {
-            if (requestCode == SELECT_NOTIFICATION_SOUND_DIALOG && (Result)resultCode == Result.Ok)
+            if (requestCode == SELECT_NOTIFICATION_SOUND_DIALOG && resultCode == Result.Ok)
             {
                 // An Ok result with no picked uri, such as the silent choice, changes nothing.
                 var uri = (Android.Net.Uri)data.GetParcelableExtra(RingtoneManager.ExtraRingtonePickedUri);
