@@ -207,7 +207,7 @@ namespace TalteTor
         void DisplayLanguageDialog()
         {
             // The language dialog uses id 0, which the result handler treats as the language case.
-            var dialog = new SingleChoiceDialogFragment(0, Resource.String.language, Resource.Array.languages, (int)Language, this, LocalizedContext);
+            var dialog = new SingleChoiceDialogFragment(SELECT_LANGUAGE_DIALOG, Resource.String.language, Resource.Array.languages, (int)Language, this, LocalizedContext);
             dialog.Show(SupportFragmentManager, "LanguageDialog");
         }
 
@@ -280,7 +280,7 @@ namespace TalteTor
             {
                 // A language change rebuilds the localized context and reloads every caption and
                 // value, not just one row.
-                case 0:
+                case SELECT_LANGUAGE_DIALOG:
                     {
                         App.Language = (LANGUAGE)choice;
                         App.SaveSetting((int)Setting.KEYS.LANGUAGE, (int)App.Language);

@@ -310,7 +310,7 @@ namespace TalteTor
 
         public void OnDialogPositiveResult(int dialogId, int choice, bool confirmed)
         {
-            if(dialogId == 0)
+            if(dialogId == SELECT_LANGUAGE_DIALOG)
             {
                 base.OnDialogPositiveResult(dialogId, choice, true);
                 this.ReloadDrawerUI(LocalizedContext);
