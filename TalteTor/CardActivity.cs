@@ -207,8 +207,8 @@ namespace TalteTor
         {
             if (!string.IsNullOrEmpty(card.Pan))
             {
-                int l = card.Pan.Length;
-                if (l == 8 || l == 19)
+                int panLength = card.Pan.Length;
+                if (panLength == 8 || panLength == 19)
                 {
                     card.Name = nameEditText.Text;
                     if (card.Pan.Length == 8)

@@ -139,7 +139,7 @@ namespace TalteTor
             {
                 // The bus_cards menu item's action view is cast to ImageView, and the dot is drawn
                 // into it.
-                var ivTripsNotifications = (ImageView)NavigationView.Menu.FindItem(Resource.Id.cards).ActionView;
+                var ivCardNotifications = (ImageView)NavigationView.Menu.FindItem(Resource.Id.cards).ActionView;
                 if (on)
                 {
                     var notificationIndicator = ContextCompat.GetDrawable(this, Resource.Drawable.circle_shape);
@@ -150,13 +150,13 @@ namespace TalteTor
                     {
                         Gravity = GravityFlags.CenterVertical,
                     };
-                    ivTripsNotifications.LayoutParameters = notificationIndicatorParams;
-                    ivTripsNotifications.SetImageDrawable(notificationIndicator);
+                    ivCardNotifications.LayoutParameters = notificationIndicatorParams;
+                    ivCardNotifications.SetImageDrawable(notificationIndicator);
                     CardNotificationSet = true;
                 }
                 else
                 {
-                    ivTripsNotifications.SetImageDrawable(null);
+                    ivCardNotifications.SetImageDrawable(null);
                     CardNotificationSet = false;
                 }
             }

@@ -190,11 +190,11 @@ namespace TalteTor
                 }
                 else if (data.HasExtra("Deleted"))
                 {
-                    int deleted = data.GetIntExtra("Deleted", 0);
+                    int deletedTripId = data.GetIntExtra("Deleted", 0);
 
-                    if(deleted > 0)
+                    if(deletedTripId > 0)
                     {
-                        int existingTripIndex = Trips.FindIndex(t => { return t.Id == deleted; });
+                        int existingTripIndex = Trips.FindIndex(t => { return t.Id == deletedTripId; });
 
                         if (existingTripIndex > -1)
                         {

@@ -77,10 +77,10 @@ namespace TalteTor.Fragments
                         }
                         if (SelectedItemIndex < chooseLangButtons.Length)
                         {
-                            var but = (Dialog as AlertDialog)?.GetButton((int)DialogButtonType.Positive);
-                            if (but != null)
+                            var positiveButton = (Dialog as AlertDialog)?.GetButton((int)DialogButtonType.Positive);
+                            if (positiveButton != null)
                             {
-                                but.Text = chooseLangButtons[SelectedItemIndex];
+                                positiveButton.Text = chooseLangButtons[SelectedItemIndex];
                             }
                         }
 

@@ -91,11 +91,11 @@ namespace TalteTor.Fragments
 
             // When the activity already has a RouteView, the controller starts with it so that
             // view state is reused.
-            RouteView view2 = ((RouteActivity)Activity).RouteView;
-            if (view2 != null)
+            RouteView routeView = ((RouteActivity)Activity).RouteView;
+            if (routeView != null)
             {
                 List<RouteView> routeViews = new List<RouteView>();
-                routeViews.Add(view2);
+                routeViews.Add(routeView);
 
                 RouteController = new RouteMap(routeViews, this.Activity, MAP_MODE.ROUTE);
             }

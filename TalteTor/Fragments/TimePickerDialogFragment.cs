@@ -23,10 +23,10 @@ namespace TalteTor.Fragments
 
         public static TimePickerDialogFragment NewInstance(Action<DateTime> onTimeSelected)
         {
-            TimePickerDialogFragment bsf = new TimePickerDialogFragment();
-            bsf.timeSelectedHandler = onTimeSelected;
+            TimePickerDialogFragment fragment = new TimePickerDialogFragment();
+            fragment.timeSelectedHandler = onTimeSelected;
 
-            return bsf;
+            return fragment;
         }
 
         public override Dialog OnCreateDialog(Bundle savedInstanceState)
