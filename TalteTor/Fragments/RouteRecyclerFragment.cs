@@ -58,8 +58,7 @@ namespace TalteTor.Fragments
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            View v = inflater.Inflate(Resource.Layout.route_recycler_fragment, container, false);
-            var view = v as RecyclerView;
+            var view = inflater.Inflate(Resource.Layout.route_recycler_fragment, container, false) as RecyclerView;
 
             view.SetLayoutManager(new LinearLayoutManager(view.Context));
             view.SetAdapter(this.Adapter);
