@@ -102,7 +102,8 @@ namespace TalteTor
             }
             catch (Exception ex)
             {
-                App.Trace(ex.ToString()); }
+                App.Trace(ex.ToString());
+            }
         }
 
         #region IDialogInterfaceOnDismissListener implementation
