@@ -158,8 +158,6 @@ namespace TalteTor
         private void NumberEditText_TextChanged(object sender, TextChangedEventArgs e)
         {
             int selectStart = numberEditText.SelectionStart;
-            int count = e.AfterCount;
-            int before = e.BeforeCount;
             string input = e.Text.ToString();
 
             string noSpaces = input.Replace(" ", string.Empty);
