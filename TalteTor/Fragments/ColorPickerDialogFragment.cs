@@ -117,9 +117,7 @@ namespace TalteTor.Fragments
                         });
                     }
 
-                    var dialog = builder.Create();
-
-                    return dialog;
+                    return builder.Create();
 
             }
         }

@@ -151,9 +151,7 @@ namespace TalteTor.Fragments
                     builder.SetOnDismissListener(DismissListener);
                 }
           
-                var dialog = builder.Create();
-
-                return dialog;
+                return builder.Create();
 
             }
         }

@@ -99,9 +99,7 @@ namespace TalteTor.Fragments
                     });
                 }
           
-                var dialog = builder.Create();
-
-                return dialog;
+                return builder.Create();
 
             }
         }

@@ -102,9 +102,7 @@ namespace TalteTor.Fragments
                     }
                 });
 
-                var dialog = builder.Create();
-
-                return dialog;
+                return builder.Create();
 
             }
         }

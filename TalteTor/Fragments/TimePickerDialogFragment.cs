@@ -32,8 +32,7 @@ namespace TalteTor.Fragments
         public override Dialog OnCreateDialog(Bundle savedInstanceState)
         {
             DateTime now = DateTime.Now;
-            var dialog = new TimePickerDialog(Activity, this, now.Hour, now.Minute, true);
-            return dialog;
+            return new TimePickerDialog(Activity, this, now.Hour, now.Minute, true);
         }
 
         public void OnTimeSet(TimePicker view, int hourOfDay, int minute)
