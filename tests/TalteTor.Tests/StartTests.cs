@@ -83,12 +83,12 @@ namespace TalteTor.Tests
             Looper.MainLooper.PumpUntilIdle();
 
             Assert.Empty(Dialog.Open);
-            Assert.Equal(LANGUAGE.RUSSIAN, (LANGUAGE)App.LoadIntSetting(1, -1));
+            Assert.Equal(LANGUAGE.RUSSIAN, (LANGUAGE)App.LoadIntSetting((int)Setting.KEYS.LANGUAGE, -1));
             Assert.Equal("Мои поездки", trips.Title);
             Assert.Equal("Маршруты", trips.NavigationView.Menu.FindItem(Resource.Id.routes).TitleFormatted);
 
             // back to the first run for the other tests
-            App.SaveSetting(1, (int)LANGUAGE.NOT_SET);
+            App.SaveSetting((int)Setting.KEYS.LANGUAGE, (int)LANGUAGE.NOT_SET);
         }
     }
 }
