@@ -986,7 +986,7 @@ namespace TalteTor
                             doneButton.Visibility = ViewStates.Gone;
                         }
                         RouteController?.ClearRoutes(findWay);
-                        DisplayWayOptoinsDialog();
+                        DisplayWayOptionsDialog();
                         break;
                     case FindWay.STAGE.WAY_OPTION:
                         WayOption wayOption = findWay.SelectedWayOption;
@@ -1165,7 +1165,7 @@ namespace TalteTor
             }
         }
 
-        private void DisplayWayOptoinsDialog()
+        private void DisplayWayOptionsDialog()
         {
             try
             {
