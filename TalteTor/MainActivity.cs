@@ -1190,9 +1190,9 @@ namespace TalteTor
         {
             try
             {
-                ConfirmDialogFragment exitDialog = new ConfirmDialogFragment(WAY_OPTIONS_NOT_FOUND_DIALOG, Resource.String.way_options_not_found, Resource.String.try_again, 0, Resource.String.ok, this);
-                exitDialog.LoadFromResources(LocalizedContext.Resources);
-                exitDialog.Show(SupportFragmentManager, "WayOptionsNotFoundDialog");
+                ConfirmDialogFragment notFoundDialog = new ConfirmDialogFragment(WAY_OPTIONS_NOT_FOUND_DIALOG, Resource.String.way_options_not_found, Resource.String.try_again, 0, Resource.String.ok, this);
+                notFoundDialog.LoadFromResources(LocalizedContext.Resources);
+                notFoundDialog.Show(SupportFragmentManager, "WayOptionsNotFoundDialog");
             }
             catch { }
         }
