@@ -1013,10 +1013,10 @@ namespace TalteTor
                             }
                             // This assumes the selected option has at least one item. The first
                             // item's route gets checked and its end stop fills the panel.
-                            var rw = wayOption.Items.FirstOrDefault();
-                            routesGroup.Check(rw.RouteId);
+                            var firstItem = wayOption.Items.FirstOrDefault();
+                            routesGroup.Check(firstItem.RouteId);
 
-                            panelBottomTextView.Text = findWay.StopMap.GetValueOrDefault(rw.EndStopId) ?? string.Empty; ;
+                            panelBottomTextView.Text = findWay.StopMap.GetValueOrDefault(firstItem.EndStopId) ?? string.Empty; ;
                             panelBottomTextView.SetCompoundDrawablesWithIntrinsicBounds(0, 0, Resource.Mipmap.ic_clear_black_24dp, 0);
                             panelBottomTextView.SetPadding(GraphicsUtils.DpToPixels(this, 32), 0, 0, 0);
 
