@@ -1016,7 +1016,7 @@ namespace TalteTor
                             var firstItem = wayOption.Items.FirstOrDefault();
                             routesGroup.Check(firstItem.RouteId);
 
-                            panelBottomTextView.Text = findWay.StopMap.GetValueOrDefault(firstItem.EndStopId) ?? string.Empty; ;
+                            panelBottomTextView.Text = findWay.StopMap.GetValueOrDefault(firstItem.EndStopId) ?? string.Empty;
                             panelBottomTextView.SetCompoundDrawablesWithIntrinsicBounds(0, 0, Resource.Mipmap.ic_clear_black_24dp, 0);
                             panelBottomTextView.SetPadding(GraphicsUtils.DpToPixels(this, 32), 0, 0, 0);
 
