@@ -233,7 +233,7 @@ namespace TalteTor
             tripServiceConnection.Binder?.Service.SetReferenceRoute(RouteView);
 
             tripStateReceiver = new TripStateReceiver(this);
-            var filter = new IntentFilter { Priority = 1000 };
+            var filter = new IntentFilter { Priority = (int)IntentFilterPriority.HighPriority };
             filter.AddAction(TripService.TripStateUpdatedAction);
             RegisterReceiver(tripStateReceiver, filter);
         }

@@ -183,7 +183,7 @@ namespace TalteTor
 				{
 					tripStateReceiver = new TripStateReceiver(this);
 					// Priority 1000 only orders delivery among receivers of this action.
-					var updateIntentFilter = new IntentFilter {Priority = 1000};
+					var updateIntentFilter = new IntentFilter {Priority = (int)IntentFilterPriority.HighPriority};
 					updateIntentFilter.AddAction(TripService.TripStateUpdatedAction);
 					RegisterReceiver(tripStateReceiver, updateIntentFilter);
 					receiverRegistered = true;
