@@ -140,8 +140,8 @@ namespace TalteTor
         /// </summary>
         void SetupViewPager(ViewPager viewPager)
         {
-            busRecyclerFragment = new RouteRecyclerFragment(0, false);
-            trolleyRecyclerFragment = new RouteRecyclerFragment(1, false);
+            busRecyclerFragment = new RouteRecyclerFragment((int)RouteType.BUS, false);
+            trolleyRecyclerFragment = new RouteRecyclerFragment((int)RouteType.TROLLEYBUS, false);
 
             TabAdapter adapter = new TabAdapter(SupportFragmentManager);
 
@@ -268,8 +268,8 @@ namespace TalteTor
                 // here.
                 if (Routes.Count > 0)
                 {
-                    busRecyclerFragment.SetRoutes(Routes.Where(r => r.Type == 0));
-                    trolleyRecyclerFragment.SetRoutes(Routes.Where(r => r.Type == 1));
+                    busRecyclerFragment.SetRoutes(Routes.Where(r => r.Type == (int)RouteType.BUS));
+                    trolleyRecyclerFragment.SetRoutes(Routes.Where(r => r.Type == (int)RouteType.TROLLEYBUS));
                 }
                 else
                 {
@@ -322,8 +322,8 @@ namespace TalteTor
 
                     if (Routes.Count > 0)
                     {
-                        busRecyclerFragment.SetRoutes(Routes.Where(r => r.Type == 0));
-                        trolleyRecyclerFragment.SetRoutes(Routes.Where(r => r.Type == 1));
+                        busRecyclerFragment.SetRoutes(Routes.Where(r => r.Type == (int)RouteType.BUS));
+                        trolleyRecyclerFragment.SetRoutes(Routes.Where(r => r.Type == (int)RouteType.TROLLEYBUS));
 
                         if (updated)
                         {
@@ -377,9 +377,9 @@ namespace TalteTor
                 try
                 {
                     var route = data.GetParcelableExtra("ColorChanged") as RouteView;
-                    if (route.Type == 0)
+                    if (route.Type == (int)RouteType.BUS)
                         busRecyclerFragment.NotifyDataSetChanged(route);
-                    else if (route.Type == 1)
+                    else if (route.Type == (int)RouteType.TROLLEYBUS)
                         trolleyRecyclerFragment.NotifyDataSetChanged(route);
                 }
                 catch

@@ -140,8 +140,8 @@ namespace TalteTor
         }
         void SetupViewPager(ViewPager viewPager)
         {
-            busRecyclerFragment = new RouteRecyclerFragment(0, true);
-            trolleyRecyclerFragment = new RouteRecyclerFragment(1, true);
+            busRecyclerFragment = new RouteRecyclerFragment((int)RouteType.BUS, true);
+            trolleyRecyclerFragment = new RouteRecyclerFragment((int)RouteType.TROLLEYBUS, true);
 
             TabAdapter adapter = new TabAdapter(SupportFragmentManager);
 
@@ -389,8 +389,8 @@ namespace TalteTor
 
                     // Selection flags are set before the lists are handed over, so the fragments
                     // show them straight away.
-                    busRecyclerFragment.SetRoutes(Routes.Where(r => r.Type == 0));
-                    trolleyRecyclerFragment.SetRoutes(Routes.Where(r => r.Type == 1));
+                    busRecyclerFragment.SetRoutes(Routes.Where(r => r.Type == (int)RouteType.BUS));
+                    trolleyRecyclerFragment.SetRoutes(Routes.Where(r => r.Type == (int)RouteType.TROLLEYBUS));
                 }
                 else
                 {

@@ -821,7 +821,7 @@ namespace TalteTor
 				{
 					// Type 0 holds buses and type 1 trolleybuses; a route of any other type is in
 					// neither list.
-					List<RouteMapView> buses = stopInfo.Routes.Where(r => r.Type == 0).ToList();
+					List<RouteMapView> buses = stopInfo.Routes.Where(r => r.Type == (int)RouteType.BUS).ToList();
 					if (buses.Count > 0)
 					{
 						Buses.Clear();
@@ -834,7 +834,7 @@ namespace TalteTor
 						busLayout.Visibility = ViewStates.Gone;
 					}
 
-					List<RouteMapView> trolleys = stopInfo.Routes.Where(r => r.Type == 1).ToList();
+					List<RouteMapView> trolleys = stopInfo.Routes.Where(r => r.Type == (int)RouteType.TROLLEYBUS).ToList();
 					if (trolleys.Count > 0)
 					{
 						Trolleys.Clear();
