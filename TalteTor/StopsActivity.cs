@@ -879,7 +879,7 @@ namespace TalteTor
 			viewRoutesButton.Visibility = ViewStates.Gone;
 		}
 
-		#region TripServLstnr
+		#region ITripServiceListener
 
 		public void OnStatesUpdated()
 		{
