@@ -121,7 +121,7 @@ namespace TalteTor
 
             // Set OnClick Listeners
             FindViewById<CardView>(Resource.Id.routesCard).Click += RoutesCardView_Click;
-            FindViewById<CardView>(Resource.Id.stopsCard).Click += CtlStopsCardView_Click;
+            FindViewById<CardView>(Resource.Id.stopsCard).Click += ControlStopsCardView_Click;
             FindViewById<CardView>(Resource.Id.scheduleCard).Click += ScheduleCardView_Click;
 
             this.nameEditText = FindViewById<EditText>(Resource.Id.name);
@@ -339,7 +339,7 @@ namespace TalteTor
         /// <summary>
         /// Control stops are chosen from the trip's routes, so routes must be picked first.
         /// </summary>
-        private void CtlStopsCardView_Click(object sender, EventArgs e)
+        private void ControlStopsCardView_Click(object sender, EventArgs e)
         {
             if (this.trip.Routes.Count == 0)
             {
