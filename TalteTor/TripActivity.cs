@@ -193,7 +193,7 @@ namespace TalteTor
             {
                 this.refresher.Refreshing = true;
 
-                Trip tempTrip = null;
+                Trip loadedTrip = null;
 
                 await Task.Run(() =>
                 {
@@ -201,22 +201,22 @@ namespace TalteTor
                     // and the route is added to it below.
                     if (this.tripRoute != null && this.trip.Id == 0)
                     {
-                        tempTrip = new Trip();
+                        loadedTrip = new Trip();
                     }
                     else
                     {
-                        tempTrip = DatabaseRepository.Instance.GetTrip(this.trip.Id);
+                        loadedTrip = DatabaseRepository.Instance.GetTrip(this.trip.Id);
                     }
 
                     // GetTrip may return null; then the screen keeps its current state and only
                     // the views are refreshed.
-                    if (tempTrip != null)
+                    if (loadedTrip != null)
                     {
                         if (this.tripRoute != null)
                         {
                             // SingleOrDefault throws if the trip holds more than one entry with
                             // this route id.
-                            var sameTripRoute = tempTrip.RouteIds.SingleOrDefault(x => x.Id == this.tripRoute.Id);
+                            var sameTripRoute = loadedTrip.RouteIds.SingleOrDefault(x => x.Id == this.tripRoute.Id);
 
                             // The route is already in the trip, so only its direction is replaced
                             // and no second entry is added.
@@ -226,17 +226,17 @@ namespace TalteTor
                             }
                             else
                             {
-                                tempTrip.RouteIds.Add(this.tripRoute);
+                                loadedTrip.RouteIds.Add(this.tripRoute);
                             }
                         }
 
                         // A trip with no route ids gets no routes and no control stops, even when
                         // it has stop ids.
-                        if(tempTrip.RouteIds.Count > 0)
+                        if(loadedTrip.RouteIds.Count > 0)
                         {
                             var routeIdsArr = new BsonArray();
                             var routesMap = new Dictionary<int, int>();
-                            foreach( var tripRoute in tempTrip.RouteIds)
+                            foreach( var tripRoute in loadedTrip.RouteIds)
                             {
                                 routeIdsArr.Add(tripRoute.Id);
                                 // If an id appears more than once, the first entry's direction is
@@ -299,14 +299,14 @@ namespace TalteTor
                                         routeView.Direction = routesMap[route.Id];
                                     }
 
-                                    tempTrip.Routes.Add(routeView);
+                                    loadedTrip.Routes.Add(routeView);
                                 }
 
                                 // Control stops are rebuilt from their ids only when at least one
                                 // of the trip's routes was found.
-                                foreach (var controlStopId in tempTrip.StopIds)
+                                foreach (var controlStopId in loadedTrip.StopIds)
                                 {
-                                    tempTrip.ControlStops.Add(new StopView
+                                    loadedTrip.ControlStops.Add(new StopView
                                     {
                                         Id = controlStopId,
                                         Name = stops.GetValueOrDefault(controlStopId) ?? string.Empty
@@ -319,11 +319,11 @@ namespace TalteTor
 
                 // The trip fields are set here on the UI thread, after the worker has finished,
                 // and not inside Task.Run.
-                if (tempTrip != null)
+                if (loadedTrip != null)
                 {
-                    this.trip.SetRoutes(tempTrip.Routes, false);
-                    this.trip.SetControlStops(tempTrip.ControlStops);
-                    this.trip.SetSchedule(tempTrip);
+                    this.trip.SetRoutes(loadedTrip.Routes, false);
+                    this.trip.SetControlStops(loadedTrip.ControlStops);
+                    this.trip.SetSchedule(loadedTrip);
                 }
 
                 this.refresher.Refreshing = false;
