@@ -235,15 +235,15 @@ namespace TalteTor
                         if(loadedTrip.RouteIds.Count > 0)
                         {
                             var routeIdsArr = new BsonArray();
-                            var routesMap = new Dictionary<int, int>();
+                            var routeDirections = new Dictionary<int, int>();
                             foreach( var tripRoute in loadedTrip.RouteIds)
                             {
                                 routeIdsArr.Add(tripRoute.Id);
                                 // If an id appears more than once, the first entry's direction is
                                 // the one kept.
-                                if(!routesMap.ContainsKey(tripRoute.Id))
+                                if(!routeDirections.ContainsKey(tripRoute.Id))
                                 {
-                                    routesMap.Add(tripRoute.Id, tripRoute.Dr);
+                                    routeDirections.Add(tripRoute.Id, tripRoute.Dr);
                                 }
                             }
                             // The query matches routes by "_id" in a single call instead of one
@@ -294,9 +294,9 @@ namespace TalteTor
                                         }
                                     }
 
-                                    if (routesMap.ContainsKey(route.Id))
+                                    if (routeDirections.ContainsKey(route.Id))
                                     {
-                                        routeView.Direction = routesMap[route.Id];
+                                        routeView.Direction = routeDirections[route.Id];
                                     }
 
                                     loadedTrip.Routes.Add(routeView);
