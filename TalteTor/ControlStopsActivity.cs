@@ -383,11 +383,11 @@ namespace TalteTor
 
         private void DisplayColorDialog()
         {
-            var selectRoute = RouteController.SelectedRoute;
-            if (selectRoute != null)
+            var selectedRoute = RouteController.SelectedRoute;
+            if (selectedRoute != null)
             {
                 // The picker opens with the route's current colour.
-                var colorDialog = new ColorPickerDialogFragment(this, ColorSwatch.Instance.Colors, new Color(selectRoute.Color), null);
+                var colorDialog = new ColorPickerDialogFragment(this, ColorSwatch.Instance.Colors, new Color(selectedRoute.Color), null);
                 colorDialog.Dismissed += ColorDialog_Dismissed;
                 colorDialog.Show(SupportFragmentManager, "ColorPickerDialog");
             }
