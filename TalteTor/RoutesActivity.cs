@@ -233,12 +233,12 @@ namespace TalteTor
 
                 await Task.Run(() =>
                 {
-                    int t = 0;
+                    int waitedMilliseconds = 0;
                     // Waits at most 30000 ms for a running update, checking every 500 ms (60
                     // checks). After that it reads whatever the database holds.
-                    while(DataUpdater.Updating && t < 30000)
+                    while(DataUpdater.Updating && waitedMilliseconds < 30000)
                     {
-                        t += 500;
+                        waitedMilliseconds += 500;
                         Thread.Sleep(500);
                     }
 
