@@ -246,7 +246,6 @@ namespace TalteTor
                     {
                         var stopMap = DatabaseRepository.Instance.GetStopMap(App.Language, null);
 
-                        var availableColors = ColorSwatch.Instance.Occupied.Count;
                         // Sorting by OrderBy keeps the stored display order in both tabs.
                         foreach (var item in from r in DatabaseRepository.Instance.GetRouteStubs(null)
                                              orderby r.OrderBy
@@ -306,7 +305,6 @@ namespace TalteTor
 
                         var stopMap = DatabaseRepository.Instance.GetStopMap(App.Language, null);
 
-                        var availableColors = ColorSwatch.Instance.Occupied.Count;
                         foreach (var item in from r in DatabaseRepository.Instance.GetRouteStubs(null)
                                              orderby r.OrderBy
                                              select r)
