@@ -1673,6 +1673,6 @@ namespace TalteTor
                 InitRouteSelectionPanel();
             }
         }
-	}
-	#endregion
+        #endregion
+    }
 }
