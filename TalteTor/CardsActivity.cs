@@ -579,7 +579,7 @@ namespace TalteTor
         /// </summary>
         private void FadeBackgroundImage(bool fade)
         {
-            if ((int)Build.VERSION.SdkInt >= 16)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.JellyBean)
             {
                 bgImage.ImageAlpha = fade ? 90 : 255;
             }

@@ -400,7 +400,7 @@ namespace TalteTor
             {
                 // ButtonDrawable is only available from API 23. Older versions load a fresh
                 // drawable and tint that instead.
-                if ((int)global::Android.OS.Build.VERSION.SdkInt < 23)
+                if (global::Android.OS.Build.VERSION.SdkInt < global::Android.OS.BuildVersionCodes.M)
                 {
                     var drawable = ContextCompat.GetDrawable(this, Resource.Drawable.radiobutton);
                     drawable.SetColorFilter(args.Color, PorterDuff.Mode.Multiply);

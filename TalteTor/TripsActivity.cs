@@ -372,7 +372,7 @@ namespace TalteTor
 
         private void FadeBackgroundImage(bool fade)
         {
-            if ((int)Build.VERSION.SdkInt >= 16)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.JellyBean)
             {
                 this.bgImage.ImageAlpha = fade ? 90 : 255;
             }

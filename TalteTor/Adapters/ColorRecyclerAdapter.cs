@@ -51,7 +51,7 @@ namespace TalteTor.Adapters
             // Mutated, so each circle keeps the colour it is bound to.
             Drawable drawable = ContextCompat.GetDrawable(Context, Resource.Drawable.circle_shape).Mutate();
             // Below API 16 the Background setter is unavailable, so the deprecated method is used.
-            if ((int)Android.OS.Build.VERSION.SdkInt < 16)
+            if (Android.OS.Build.VERSION.SdkInt < Android.OS.BuildVersionCodes.JellyBean)
             {
                 imgView.SetBackgroundDrawable(drawable);
             }

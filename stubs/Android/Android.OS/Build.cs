@@ -3,6 +3,7 @@ namespace Android.OS
 {
     public enum BuildVersionCodes
     {
+        JellyBean = 16,
         JellyBeanMr1 = 17,
         Lollipop = 21,
         M = 23,
