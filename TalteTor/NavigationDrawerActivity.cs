@@ -137,7 +137,7 @@ namespace TalteTor
         {
             try
             {
-                // The bus_cards menu item's action view is cast to ImageView, and the dot is drawn
+                // The cards menu item's action view is cast to ImageView, and the dot is drawn
                 // into it.
                 var ivCardNotifications = (ImageView)NavigationView.Menu.FindItem(Resource.Id.cards).ActionView;
                 if (on)

@@ -133,7 +133,7 @@ namespace TalteTor.Fragments
             // its default colour.
             if (Adapter.SelectedIndex > -1 && iconDrawable != null)
             {
-                // The cast assumes the pin_circle drawable is a shape drawable; any other resource
+                // The cast assumes the circle_shape drawable is a shape drawable; any other resource
                 // type throws here.
                 var gradientDrawable = (GradientDrawable)iconDrawable;
                 gradientDrawable.SetColor((int)Colors[Adapter.SelectedIndex]);
