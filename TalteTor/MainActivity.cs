@@ -97,13 +97,14 @@ namespace TalteTor
 
             // A trip id arrives with the launching intent, for example from a notification. Only
             // ids above zero are taken. The trip is marked pending, because it can only be
-            // activated once the map is ready.
+            // activated once the map is ready. Only the trips list's tap sends "TripName": that trip
+            // the user chose manually.
             if (Intent != null && Intent.HasExtra("TripId"))
             {
                 int tripId = Intent.GetIntExtra("TripId", 0);
                 if (tripId > 0)
                 {
-                    ActiveTrip = new Trip { Id = tripId, Name = Intent.GetStringExtra("TripName") ?? string.Empty };
+                    ActiveTrip = new Trip { Id = tripId, Name = Intent.GetStringExtra("TripName") ?? string.Empty, ManuallyActivated = Intent.HasExtra("TripName") };
                     ActiveTripPending = true;
                 }
             }

@@ -139,8 +139,26 @@ namespace TalteTor.Tests
             Assert.Equal(new[] { work.Id }, DatabaseRepository.Instance.GetTrips().Select(t => t.Id));
 
             Ui(() => Item(trips, 0).PerformClick());
-            Assert.Equal(work.Id, Current<MainActivity>().Intent.GetIntExtra("TripId", 0));
+            var main = Current<MainActivity>();
+            Assert.Equal(work.Id, main.Intent.GetIntExtra("TripId", 0));
             Assert.DoesNotContain(trips, Application.Activities);
+
+            // TripService's TripId 0 (the trip is over) leaves the trip the user chose on the map,
+            // and clears one that was started with "TripId" alone, as a notification starts it
+            bool RoutesStayWhenServiceEndsTrip(MainActivity shown)
+            {
+                Assert.True(Looper.MainLooper.PumpUntil(() => Map(shown).Polylines.Count > 0, 5000));
+                var over = new Intent(TripService.TripStateUpdatedAction);
+                over.PutExtra("TripId", 0);
+                Ui(() => Application.Context.SendBroadcast(over));
+                return Map(shown).Polylines.Count > 0;
+            }
+            Assert.True(RoutesStayWhenServiceEndsTrip(main));
+            Ui(main.Finish);
+            var notified = new Intent(Application.Context, typeof(MainActivity));
+            notified.PutExtra("TripId", work.Id);
+            Ui(() => Application.Context.StartActivity(notified));
+            Assert.False(RoutesStayWhenServiceEndsTrip(Current<MainActivity>()));
         }
 
         [Fact]
